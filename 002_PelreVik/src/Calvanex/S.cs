@@ -1,0 +1,26 @@
+namespace Calvanex
+{
+    /// <summary>
+    /// Holds only a first-use flag; unlike Snew, a new instance starts with it false.
+    /// </summary>
+    public sealed class S
+    {
+        private bool firstTime;
+
+        public S()
+        {
+        }
+
+        public bool FirstTime
+        {
+            get
+            {
+                return this.firstTime;
+            }
+            set
+            {
+                this.firstTime = value;
+            }
+        }
+    }
+}
