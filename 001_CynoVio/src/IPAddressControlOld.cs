@@ -195,5 +195,75 @@ namespace CynoVio
             ShowString();
         }
 
+        private bool allowInternalTab = true;
+        private bool autoHeight = false;
+
+        /// <summary>
+        /// false: клавиша Tab уходит из элемента сразу, поля 2-4 в обход табуляции.
+        /// </summary>
+        public bool AllowInternalTab
+        {
+            get { return allowInternalTab; }
+            set
+            {
+                allowInternalTab = value;
+                numericUpDown2.TabStop = numericUpDown3.TabStop = numericUpDown4.TabStop = value;
+            }
+        }
+
+        /// <summary>
+        /// true: высота элемента подгоняется под высоту поля ввода.
+        /// </summary>
+        public bool AutoHeight
+        {
+            get { return autoHeight; }
+            set { autoHeight = value; }
+        }
+
+        public bool ReadOnly
+        {
+            get { return numericUpDown1.ReadOnly; }
+            set { numericUpDown1.ReadOnly = numericUpDown2.ReadOnly = numericUpDown3.ReadOnly = numericUpDown4.ReadOnly = value; }
+        }
+
+        public byte[] GetAddressBytes()
+        {
+            return new byte[] { GetFirst(), GetNext1(), GetNext2(), GetLast() };
+        }
+
+        /// <summary>
+        /// Показывает значения (в т.ч. заданные SetValue) и ставит курсор в поле field (0-3).
+        /// </summary>
+        public void SetFieldFocus(int field)
+        {
+            ShowString();
+            TextBox[] fields = { numericUpDown1, numericUpDown2, numericUpDown3, numericUpDown4 };
+            if ((field >= 0) && (field < 4))
+            {
+                fields[field].Focus();
+                fields[field].SelectAll();
+            }
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (autoHeight && (numericUpDown1 != null)) height = numericUpDown1.PreferredHeight + Height - ClientSize.Height;
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
+        /// <summary>
+        /// Четыре поля делят ширину элемента поровну, чтобы при любой ширине были видны все части адреса.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            if (numericUpDown4 == null) return;
+            int w = ClientSize.Width / 4;
+            numericUpDown1.Width = w - 2;
+            numericUpDown2.SetBounds(w, 0, w - 2, numericUpDown1.Height);
+            numericUpDown3.SetBounds(2 * w, 0, w - 2, numericUpDown1.Height);
+            numericUpDown4.SetBounds(3 * w, 0, ClientSize.Width - 3 * w, numericUpDown1.Height);
+        }
+
     }
 }

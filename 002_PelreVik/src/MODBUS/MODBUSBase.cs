@@ -2,7 +2,7 @@ using System;
 
 namespace MODBUS
 {
-    public sealed class MODBUSBase
+    public static class MODBUSBase
     {
         /// <summary>
         /// These texts are both display names and lookup keys for GetCodeByParityStringM, so
@@ -35,7 +35,7 @@ namespace MODBUS
         /// Matching is exact and case-sensitive; null or unmatched text gives NONE, which is
         /// indistinguishable from a real NONE.
         /// </summary>
-        public static ParityInd GetCodeByParityStringM(String str)
+        public static ParityInd GetCodeByParityStringM(this String str)
         {
             switch (str)
             {
@@ -63,7 +63,7 @@ namespace MODBUS
         /// <summary>
         /// UNKNOWN and any unlisted type give the unknown-device text, which maps back to UNKNOWN.
         /// </summary>
-        public static String GetTypeStringByCode(MODBUSDEVICES devtype)
+        public static String GetTypeStringByCode(this MODBUSDEVICES devtype)
         {
             switch (devtype)
             {
@@ -80,7 +80,7 @@ namespace MODBUS
         /// <summary>
         /// Null or unmatched text yields UNKNOWN rather than an error.
         /// </summary>
-        public static MODBUSDEVICES GetCodeByTypeStringM(String str)
+        public static MODBUSDEVICES GetCodeByTypeStringM(this String str)
         {
             switch(str)
             {

@@ -1,9 +1,4 @@
-using ZBS.ControlBase;
-using ZBS.AddConfig;
 using System.Windows.Forms;
-using ZBase.Controls;
-using PhysicKAU;
-using ZBSrv;
 
 namespace PelreVik
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
-using PelreVik.CfgDataSetTableAdapters;
 using System.Xml.Serialization;
 using System.Net;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using ZBUS;
-using KAU;
 
 namespace PelreVik
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using ZBUS;
-using OLC;
 
 namespace PelreVik
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using PelreVik.CfgDataSetTableAdapters;
 using ZBUS;
 using MODBUS;
 
@@ -23,7 +22,7 @@ namespace PelreVik
         /// <param name="AdapterAddress"></param>
         /// <param name="ds"></param>
         /// <returns></returns>
-        public bool InitWriteConfSize(byte AdapterAddress, CfgDataSet ds, string datetime, string filename, TreeView NTree)
+        public bool InitWriteConfSize(byte AdapterAddress, CfgDataSet ds, string datetime, string filename, TreeView NTree = null)
         {
             bool rezult = true;
             UInt32 keyfull;

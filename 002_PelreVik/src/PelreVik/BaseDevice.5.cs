@@ -1,4 +1,3 @@
-using ControlsLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data;

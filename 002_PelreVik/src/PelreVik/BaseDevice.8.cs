@@ -1,4 +1,3 @@
-using BaseFormControl;
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -6,16 +5,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Linq;
 using ZBUS;
-using ZBUS.LC;
-using ZBUS.KA;
-using ZBUS.KAU;
-using ZBUS.KTS;
-using ZBUS.Bush;
-using ZBUS.AutomatIndicatorPanel;
 
 using CynoVio;
-using ZBUS.Domain.US;
-using PelreVik.Domain;
 
 namespace PelreVik {
     public partial class BaseDevice {
@@ -599,9 +590,9 @@ namespace PelreVik {
                     // reset flag (bit 4 wins with value 2), bit 5 clear means overload mode, and
                     // the text moves from offset 6 to 12.
                     if (ver != null && ver.VersijaPrefix >= 2 && dat.Length > 7) {
-                        aminioRow.fireResetFlag = StaticFunction.TESTBIT((int)dat[0], 3) ? (byte)1 : (byte)0;
-                        if (StaticFunction.TESTBIT((int)dat[0], 4)) aminioRow.fireResetFlag = 2;
-                        if (StaticFunction.TESTBIT((int)dat[0], 5)) aminioRow.rejim_overload = false; else aminioRow.rejim_overload = true;
+                        aminioRow.fireResetFlag = StaticFunction.TESTBIT(dat[0], 3) ? (byte)1 : (byte)0;
+                        if (StaticFunction.TESTBIT(dat[0], 4)) aminioRow.fireResetFlag = 2;
+                        if (StaticFunction.TESTBIT(dat[0], 5)) aminioRow.rejim_overload = false; else aminioRow.rejim_overload = true;
                         aminioRow.offPowerTime = dat[6];
                         aminioRow.timeIgnore = dat[7];
                         locOffSet = 12;
@@ -696,7 +687,7 @@ namespace PelreVik {
             if (dat != null && dat.Length > 1) {
                 // Only bit 0 of the first byte becomes flagControl; zone bytes are at 5 and 6 and
                 // text starts at 8.
-                controlRow.flagControl = StaticFunction.TESTBIT((int)dat[0], 0) ? (byte)1 : (byte)0;
+                controlRow.flagControl = StaticFunction.TESTBIT(dat[0], 0) ? (byte)1 : (byte)0;
                 if (dat.Length > 6) {
                     controlRow.numberZone = dat[5];
                     controlRow.numberZoneHIght = dat[6];
@@ -761,7 +752,7 @@ namespace PelreVik {
                     // The input is enabled only by bit 1 of the first byte; a nonzero byte without
                     // that bit still leaves it disabled. The zone is at offset 10 and text at 12.
                     aminioRow.enabled = false;
-                    if (StaticFunction.TESTBIT((int)dat[0], 1)) aminioRow.enabled = true;
+                    if (StaticFunction.TESTBIT(dat[0], 1)) aminioRow.enabled = true;
                     aminioRow.zone = BitConverter.ToUInt16(dat, 10);
                     byte locOffSet = 12;
                     if (dat.Length > locOffSet) {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
 using System.Timers;
-using ZBUSServer5;
 using ZBUS;
 using System.Collections;
 using System.Linq;

@@ -154,6 +154,10 @@ namespace PelreVik
         AllSizeJurReseived = 5,
         FirstSAizeJurReseived = 6,
         AllSizeJurErrorReseived = 7,
+        FLAG_READ_OK = 8,
+        FLAG_READ_ERROR = 9,
+        ERROR_PREPARE = 10,
+        ERROR_READ = 11,
     }
 
     public enum FlagSetText
@@ -174,70 +178,6 @@ namespace PelreVik
         SUSSES = 3,
     }
 
-    public enum PH_DRV_ERROR_EXCEPTION
-    {
-        UNKNOWN = 255,
-        TCP_LOST = 64,
-        OUT_OF_RANGE_H = 13,
-        OUT_OF_RANGE_A2 = 8,
-        OUT_OF_RANGE_CURRENT = 9,
-        NOT_CREATED_OBJECT = 14,
-        NOT_FIND_ITEM = 12,
-        LENGHT_SMALL = 1,
-        DOUBLE_ID = 33,
-        ERROR_TYPE = 6,
-        DOUBLE_BLOCK = 44,
-        TREE_END_CONF = 34,
-        DOUBLE_ADRESS = 5,
-        DOUBLE_FOR_COM = 7,
-        OUT_OF_RANGE_COM = 11,
-        OUT_OF_RANGE_PU = 2,
-        NOT_EGAL_SEQUENCE_ADRES = 15,
-        ZONE_END_CONF = 41,
-        ZONE_NUM_CONF = 43,
-        ZONE_EMPTY_BLOK_CONF = 45,
-        ZONE_KOLPO_FAULT_CONF = 57,
-        ZONE_DOUBLE_CONF = 56,
-        TREE_KSCH_CONF = 35,
-        TREE_KSCH_NODE_CONF = 36,
-        TREE_KSCH_FORM_CONF = 37,
-        IO_NUM_CONF = 38,
-        IO_ADR_CONF = 39,
-        NOTE_H_CONF = 40,
-        OUT_OF_RANGE_A1 = 10,
-        BT_NUM_CONF = 42,
-        KBB_NUM_CONF = 46,
-        KBB_ADR_CONF = 47,
-        ID_OBJ_D = 58,
-        TREE_NODE_CONF = 48,
-        NOT_FOR_ALL_COM = 3,
-        NOT_FOR_ALL_BLOK = 49,
-        ZONE_PO_EMPTY = 50,
-        ZONE_PO_FAUL = 51,
-        ZONE_PO_TYPE_FAUL = 52,
-        ZONE_ID_FAUL = 53,
-        ZONE_BT_PARENT = 54,
-        ZONE_I_ERROR = 55,
-        ZONE_PO_ANOTER = 65,
-        OUT_OF_RANGE_SEQUENCE_CU = 16,
-        INPUT_OUT_OF_RANGE = 17,
-        INPUT_ERROR_ACB_E = 18,
-        INPUT_TYPE_A1_UNKNOWN = 19,
-        INPUT_ERROR_ALG_E = 20,
-        INPUT_ERROR_ACA_E = 21,
-        INPUT_ERROR_AIE_E = 22,
-        INPUT_ERROR_CHQ_CP = 23,
-        INPUT_ERROR_CHQ_AB = 24,
-        INPUT_ERROR_CHQ_BS = 25,
-        INPUT_ERROR_CHQ_MZ = 26,
-        INPUT_ERROR_CHQ_Z = 27,
-        INPUT_ERROR_CHQ_S = 28,
-        INPUT_ERROR_CHQ_R = 29,
-        INPUT_ERROR_CHQ_B = 30,
-        INPUT_ERROR_CHQ_SIO = 31,
-        INPUT_ERROR_ATG_E = 32,
-    }
-
     public enum PH_DRV_STATE_CONF_SIZE
     {
         S_UNKNOWN = 0,
@@ -247,6 +187,7 @@ namespace PelreVik
         S_NOT_VERIFI = 2,
         S_NOT_ = 7,
         S_ERROR_ANSWER = 8,
+        USED = 9,
     }
 
     public enum PH_DRV_TYPE_CONF_SIZE
@@ -292,6 +233,10 @@ namespace PelreVik
         NOT_SELECTED = 0x01,
         START_ZBUSSERVER = 0x02,
         CHANGE_LISTENERADRES = 0x03,
+        // открыть порт и подключиться к устройству - те же задачи, что запуск сервера и смена адреса прослушивания
+        OPEN_PORT = START_ZBUSSERVER,
+        DO_OPEN_COM = START_ZBUSSERVER,
+        CONNECT_TO_DEVICE = CHANGE_LISTENERADRES,
         WRITE_CONFIG_AND_VERIFI = 0x08,
         WRITE_CONFIG = 0x09,
         READ_CONFIG_ALL = 0x10,
@@ -313,6 +258,28 @@ namespace PelreVik
         UNMASKED = 0x36,
         UNMASKED_CHILDRN = 0x37,
         RESET = 0x38,
+        // задачи без реализации (нужны только для компиляции; в списке задач не предлагаются)
+        SCAN_ZONE = 0x39,
+        INIT_ACTIVATE = 0x3A,
+        CLEAR_ACTIVATE = 0x3B,
+        INIT_ALARM = 0x3C,
+        CLEAR_ALARM = 0x3D,
+        DIG_GROUP_CONTROL = 0x3E,
+        DIG_GROUP_OFF = 0x3F,
+        RELE_ON = 0x40,
+        RELE_OFF = 0x41,
+        ANALOG_SIMULATE = 0x42,
+        READ_FIRE_STATISTIC_VOICE = 0x43,
+        VOICE_STATON = 0x44,
+        WRITE_PARAM = 0x45,
+        READ_DATE_BUILD = 0x46,
+        WRITE_PRG = 0x47,
+        WRITE_BOOT = 0x48,
+        WRITE_PACK_PRG = 0x49,
+        ERASE_MEMORY_0 = 0x4A,
+        ERASE_MEMORY_1 = 0x4B,
+        WRITE_CONFIGURATION = 0x4C,
+        ERASE_CONFIGURATION = 0x4D,
     }
 
     [CLSCompliant(false)]
@@ -328,6 +295,16 @@ namespace PelreVik
         READ_JURNAL_A = 0x25,
         READ_TrereDevice = 0x26,
         WRITE_TreeDevice = 0x27,
+        // отчеты списка FillCmbReportsList: по журналу - те же, что READ_JURNAL_* (ключи 8-12 списка совпадают с задачами чтения журналов)
+        JURNAL_MASK = READ_JURNAL_MASK,
+        JURNAL_FIRE = READ_JURNAL_FIRE,
+        JURNAL_FAULT = READ_JURNAL_FAULT,
+        JURNAL_A = READ_JURNAL_A,
+        JURNAL_A_ALL = READ_JURNAL_A_ALL,
+        CURRENT_ADRESS = 0x28,
+        ADAPTER_ADR_READ = 0x29,
+        PLATES_CUR = 0x2A,
+        ALARM = 0x2B,
     }
 
     public enum StateDev

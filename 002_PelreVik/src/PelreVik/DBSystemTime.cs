@@ -23,8 +23,25 @@ namespace PelreVik
             public UInt16 MilliSecond;
         }
 
-        [DllImport("Kernel32.dll", SetLastError = false)]
-        private static extern void GetLocalTime([In, Out] ref MySystemTime st);
+        [DllImport("Kernel32.dll", EntryPoint = "GetLocalTime", SetLastError = false)]
+        private static extern void GetLocalTimeKernel32([In, Out] ref MySystemTime st);
+
+        /// <summary>
+        /// Местное время из Kernel32.dll; где его нет (Mono), из DateTime.Now
+        /// </summary>
+        private static void GetLocalTime(ref MySystemTime st)
+        {
+            try
+            {
+                GetLocalTimeKernel32(ref st);
+            }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                DateTime now = DateTime.Now;
+                st.Year = (UInt16)now.Year; st.Month = (UInt16)now.Month; st.DayOfWeek = (UInt16)now.DayOfWeek; st.Day = (UInt16)now.Day;
+                st.Hour = (UInt16)now.Hour; st.Minute = (UInt16)now.Minute; st.Second = (UInt16)now.Second; st.MilliSecond = (UInt16)now.Millisecond;
+            }
+        }
 
          /// <summary>
          /// Layout: day, month, two-digit year, hour, minute, second. For example 2024-03-05

@@ -94,7 +94,7 @@ namespace PelreVik
                                 // high byte and Address in the low byte. For example, Type 2 and
                                 // Address 5 give 2*256+5 = 517. This value is compared with the
                                 // CodeErrorForSendReseiv codes.
-                                SrvCodeError = inferr.Type * 256 + inferr.Address;
+                                SrvCodeError = (uint)(inferr.Type * 256 + inferr.Address);
                                 // Any server error marks the port as disconnected before the error
                                 // is classified. Without it, the connection would still read as up
                                 // for the rest of this branch.

@@ -1,7 +1,5 @@
 using System;
 using System.Threading;
-using KAUConfig.Classes;
-using KAUConfig.Controls;
 using ZBUSServer;
 
 

@@ -1,6 +1,5 @@
 using System;
 
-using ProjectPH.Subsystem;
 
 namespace PelreVik
 {

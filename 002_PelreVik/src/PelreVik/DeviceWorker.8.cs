@@ -3,9 +3,6 @@ using System;
 using System.Collections.Generic; 
 using ZBUS; 
 using System.Windows.Forms; 
-using PHFiltrIzv; 
-using Log; 
-using PHReportConf; 
 
 namespace PelreVik
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Threading;
 using ZBUS;
 using CynoVio;
-using Log;
 using System.Net.NetworkInformation;
 using System.Net;
 

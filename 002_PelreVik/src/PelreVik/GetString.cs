@@ -951,7 +951,7 @@ namespace PelreVik
         /// <param name="stP"></param>
         /// <param name="sussess"></param>
         /// <returns></returns>
-        public static Boolean isReady(StateProg stP, Boolean sussess)
+        public static Boolean isReady(StateProg stP, Boolean sussess = true)
         {
             // True only for final read states that agree with sussess: NEW_DEVICE_OK and READED_OK
             // when it is true, NEW_DEVICE_READER_ERROR and READED_ERROR when it is false. Every

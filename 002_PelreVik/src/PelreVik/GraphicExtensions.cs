@@ -6,14 +6,14 @@ using System.Drawing.Drawing2D;
 
 namespace PelreVik
 {
-    public sealed class GraphicExtensions
+    public static class GraphicExtensions
     {
        /// <summary>
        /// Draws a filled rounded rectangle with the outline on top. radius should be at most half
        /// of both width and height, or the corner arcs overlap; for example, with a 100x40 rect the
        /// radius must be at most 20.
        /// </summary>
-       public static void DrawRoundRect(Graphics gr, Pen pen, float radius, Rectangle rect, Color backcolor)
+       public static void DrawRoundRect(this Graphics gr, Pen pen, float radius, Rectangle rect, Color backcolor)
         {
             try
             {

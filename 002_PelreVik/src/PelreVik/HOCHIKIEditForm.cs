@@ -62,7 +62,7 @@ namespace PelreVik
             // Only ACA_E and ALG_E switch dB units back on. Each extra InputPage made below sets
             // ShowDbUnits = false itself, because a new page does not take over this setting.
             tp1.ShowDbUnits = false;
-            OutputPage op;
+            OutputUPage op;
             switch (type)
             {
                 // Two plain contact inputs: threshold, gradient and deactivation fields are
@@ -166,10 +166,10 @@ namespace PelreVik
                 // 0 and 1 and the input on page 2.
                 case HOCHIKIDEVICES.CHQ_B:
                 case HOCHIKIDEVICES.CHQ_R:
-                    op = new OutputPage(1);
+                    op = new OutputUPage(1);
                     op.ZonesButtonClick += Output_ZonesButtonClick;
                     IOTabControl.TabPages.Add(op);
-                    op = new OutputPage(2);
+                    op = new OutputUPage(2);
                     op.ZonesButtonClick += Output_ZonesButtonClick;
                     IOTabControl.TabPages.Add(op);
                     tp1 = new InputPage(3,type);
@@ -184,7 +184,7 @@ namespace PelreVik
                 // A single output on page 0, with no input page.
                 case HOCHIKIDEVICES.CHQ_AB:
                 case HOCHIKIDEVICES.CHQ_BS_WS:
-                    op = new OutputPage(1);
+                    op = new OutputUPage(1);
                     op.ZonesButtonClick += Output_ZonesButtonClick;
                     IOTabControl.TabPages.Add(op);
                     break;
@@ -197,7 +197,7 @@ namespace PelreVik
                     tp1.GradientVisible = false;
                     tp1.GradientUnitVisible = false;
                     IOTabControl.TabPages.Add(tp1);
-                    op = new OutputPage(2);
+                    op = new OutputUPage(2);
                     op.ZonesButtonClick += Output_ZonesButtonClick;
                     IOTabControl.TabPages.Add(op);
                     break;
@@ -316,7 +316,7 @@ namespace PelreVik
                 ZBUS.HOCHIKIDEVICES hcode = ZBUSBase.HOCHIKIBase.GetCodeByTypeString(hrow.type);
                 CfgDataSet.hochiki_ioRow ioRowI = null;
                 InputPage ipage = null;
-                OutputPage opage = null;
+                OutputUPage opage = null;
                 switch (hcode)
                 {
                     case ZBUS.HOCHIKIDEVICES.ACA_E:
@@ -349,7 +349,7 @@ namespace PelreVik
                             lcadr, (ulong)fadr, 1);
                         if (ioRowI == null)
                             throw new Exception();
-                        opage = IOTabControl.TabPages[0] as OutputPage;
+                        opage = IOTabControl.TabPages[0] as OutputUPage;
                         ioRowI.act_condition = opage.ActivationCondition;
                         ioRowI.deact_condition = opage.DeactivationCondition;
                         ioRowI.delay = opage.Delay;
@@ -371,7 +371,7 @@ namespace PelreVik
                                 lcadr, (ulong)fadr, (byte)(i + 1));
                             if (ioRowI == null)
                                 throw new Exception();
-                            opage = IOTabControl.TabPages[i] as OutputPage;
+                            opage = IOTabControl.TabPages[i] as OutputUPage;
                             ioRowI.act_condition = opage.ActivationCondition;
                             ioRowI.deact_condition = opage.DeactivationCondition;
                             ioRowI.delay = opage.Delay;
@@ -441,7 +441,7 @@ namespace PelreVik
                             lcadr, (ulong)fadr, 2);
                         if (ioRowI == null)
                             throw new Exception();
-                        opage = IOTabControl.TabPages[1] as OutputPage;
+                        opage = IOTabControl.TabPages[1] as OutputUPage;
                         ioRowI.act_condition = opage.ActivationCondition;
                         ioRowI.deact_condition = opage.DeactivationCondition;
                         ioRowI.delay = opage.Delay;
@@ -593,7 +593,7 @@ namespace PelreVik
             ZBUS.HOCHIKIDEVICES hcode = ZBUSBase.HOCHIKIBase.GetCodeByTypeString(hrow.type);
             CfgDataSet.hochiki_ioRow ioRowI = null;
             InputPage ipage = null;
-            OutputPage opage = null;
+            OutputUPage opage = null;
             switch (hcode)
             {
                 case ZBUS.HOCHIKIDEVICES.ACA_E:
@@ -628,7 +628,7 @@ namespace PelreVik
                         lcadr, (ulong)fadr, 1);
                     if (ioRowI == null)
                         throw new Exception();
-                    opage = IOTabControl.TabPages[0] as OutputPage;
+                    opage = IOTabControl.TabPages[0] as OutputUPage;
                     opage.ActivationCondition = ioRowI.act_condition;
                     opage.DeactivationCondition = ioRowI.deact_condition;
                     opage.Delay = ioRowI.delay;
@@ -648,7 +648,7 @@ namespace PelreVik
                             lcadr, (ulong)fadr, (byte)(i + 1));
                         if (ioRowI == null)
                             throw new Exception();
-                        opage = IOTabControl.TabPages[i] as OutputPage;
+                        opage = IOTabControl.TabPages[i] as OutputUPage;
                         opage.ActivationCondition = ioRowI.act_condition;
                         opage.DeactivationCondition = ioRowI.deact_condition;
                         opage.Delay = ioRowI.delay;
@@ -719,7 +719,7 @@ namespace PelreVik
                         lcadr, (ulong)fadr, 2);
                     if (ioRowI == null)
                         throw new Exception();
-                    opage = IOTabControl.TabPages[1] as OutputPage;
+                    opage = IOTabControl.TabPages[1] as OutputUPage;
                     opage.ActivationCondition = ioRowI.act_condition;
                     opage.DeactivationCondition = ioRowI.deact_condition;
                     opage.Delay = ioRowI.delay;

@@ -48,13 +48,13 @@ namespace PelreVik {
 			this.MainSplitContainer = new System.Windows.Forms.SplitContainer();
 			this.TaskSplitContainer = new System.Windows.Forms.SplitContainer();
 			this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
-			this.ipMaskrdControl3 = new IPAddressControlLib.IPAddressControl();
-			this.ipMaskrdControl2 = new IPAddressControlLib.IPAddressControl();
+			this.ipMaskrdControl3 = new CynoVio.IPAddressControlOld();
+			this.ipMaskrdControl2 = new CynoVio.IPAddressControlOld();
 			this.e_label5 = new System.Windows.Forms.Label();
 			this.e_label4 = new System.Windows.Forms.Label();
 			this.e_label3 = new System.Windows.Forms.Label();
 			this.e_label2 = new System.Windows.Forms.Label();
-			this.ipAddressControl1 = new IPAddressControlLib.IPAddressControl();
+			this.ipAddressControl1 = new CynoVio.IPAddressControlOld();
 			this.DescriptionTextBox = new CynoVio.EditTextKodeByte();
 			this.label1 = new System.Windows.Forms.Label();
 			this.button1 = new System.Windows.Forms.Button();
@@ -645,13 +645,13 @@ namespace PelreVik {
 		private CynoVio.EditTextKodeByte DescriptionTextBox;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.NumericUpDown numericUpDown1;
-		private IPAddressControlLib.IPAddressControl ipMaskrdControl3;
-		private IPAddressControlLib.IPAddressControl ipMaskrdControl2;
+		private CynoVio.IPAddressControlOld ipMaskrdControl3;
+		private CynoVio.IPAddressControlOld ipMaskrdControl2;
 		private System.Windows.Forms.Label e_label5;
 		private System.Windows.Forms.Label e_label4;
 		private System.Windows.Forms.Label e_label3;
 		private System.Windows.Forms.Label e_label2;
-		private IPAddressControlLib.IPAddressControl ipAddressControl1;
+		private CynoVio.IPAddressControlOld ipAddressControl1;
 		public bool flag_edit = true;
 	}
 }

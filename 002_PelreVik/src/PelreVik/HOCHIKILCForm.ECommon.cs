@@ -1,7 +1,7 @@
 namespace PelreVik
 {
     using System.Windows.Forms;
-    using IPAddressControlLib;
+    using CynoVio;
 
     public partial class HOCHIKILCForm
     {

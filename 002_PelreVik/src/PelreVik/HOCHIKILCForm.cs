@@ -8,7 +8,7 @@ namespace PelreVik
     using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
-    using IPAddressControlLib;
+    using CynoVio;
 
     public partial class HOCHIKILCForm : PHEForm
     {

@@ -1,5 +1,5 @@
 using ZBUS;
-using ZBUS.ZBUSBase;
+using static ZBUS.ZBUSBase;
 
 namespace PelreVik
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
 using ZBUS;
+using MODBUS;
 namespace PelreVik
 {
     public partial class ModBusAdapterForm : PHEForm

@@ -5,7 +5,6 @@ namespace PelreVik
     using System.Drawing;
     using System.Data.Common;
     using System.Windows.Forms;
-    using OLC;
 
     /// <summary>
     /// Класс окна конфигурации модуля сопряжения ModBus

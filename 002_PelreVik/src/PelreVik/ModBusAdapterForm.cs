@@ -1,9 +1,4 @@
 using System.Windows.Forms;
-using OLCControl3.Support;
-using Objects.Devices;
-using Objects.Connections;
-using ZTVLib.ZBUS;
-using PushApp;
 
 namespace PelreVik
 {
@@ -56,7 +51,7 @@ namespace PelreVik
 		/// <summary>
 		/// панель устройств
 		/// </summary>
-		private ToolStrip DeviceToolStrip;
+		protected ToolStrip DeviceToolStrip;
 		/// <summary>
 		/// общая панель
 		/// </summary>
@@ -207,7 +202,7 @@ namespace PelreVik
 		/// <summary>
 		/// Устройства второго порта
 		/// </summary>
-		private DevicePanel Port2NetTableLayoutPanel;
+		protected DevicePanel Port2NetTableLayoutPanel;
 		/// <summary>
 		/// Добавить аппаратуру Акуструм
 		/// </summary>
@@ -278,7 +273,7 @@ namespace PelreVik
 		/// <summary>
 		/// Созранённый полный адрес
 		/// </summary>
-		private ulong fulladr = 0;
+		protected ulong fulladr = 0;
 		/// <summary>
 		/// Тип добавляемого прибора
 		/// </summary>
@@ -316,6 +311,356 @@ namespace PelreVik
 		/// </summary>
 		private ToolStripButton seldev;
 
-		
+		/// <summary>
+		/// Максимальный адрес устройства на порту 2 (247, 127, 30, 28 или 32 в зависимости от режима)
+		/// </summary>
+		protected int kol_max_item1 = 247;
+		/// <summary>
+		/// Максимальный адрес устройства на порту 3
+		/// </summary>
+		private int kol_max_item2 = 247;
+		/// <summary>
+		/// Последний адрес порта 2 при разделении адресов между портами
+		/// </summary>
+		private int enable_dev_item1 = 247;
+		/// <summary>
+		/// Первый адрес порта 3 при разделении адресов между портами
+		/// </summary>
+		private int enable_dev_item2 = 247;
+		/// <summary>
+		/// Номер активной вкладки панели устройств
+		/// </summary>
+		private int ind_palel = 0;
+		/// <summary>
+		/// Признак того, что при загрузке формы была создана запись адаптера по умолчанию
+		/// </summary>
+		private static bool add_default = false;
+		/// <summary>
+		/// Протокол обмена адаптера
+		/// </summary>
+		private ZBUS.ADAPTER_PROTOCOL rtu_tcp = ZBUS.ADAPTER_PROTOCOL.TCP;
+		/// <summary>
+		/// Сетевой адрес адаптера (младший байт полного адреса)
+		/// </summary>
+		public ulong AdapterAddress = 0;
+		/// <summary>
+		/// Адрес платы, на которой находится адаптер
+		/// </summary>
+		public ulong BoardAddress = 0;
+
+		/// <summary>
+		/// Создание окна модуля сопряжения ModBus
+		/// </summary>
+		/// <param name="fadr">полный адрес адаптера</param>
+		/// <param name="devtype">тип адаптера</param>
+		/// <param name="isRoot">адаптер - самостоятельное устройство (не вложен в прибор)</param>
+		public ModBusAdapterForm(ulong fadr, ZBUS.DEVICES devtype, bool isRoot)
+		{
+			InitializeComponent();
+			this.bd_data = new CfgDataSet();
+			this.fulladr = fadr;
+			this.AdapterAddress = fadr & 0xFF;
+			this.MBdevtype = devtype;
+			this.AdapterTyp = devtype;
+			this.isindependent = isRoot;
+			this.filename = "";
+			// у вложенного адаптера нет вкладки линии
+			if (!isindependent)
+				AdapterDevicesTabControl.TabPages.Remove(VerticalNetTabPage);
+			else
+				TaskPanel.Visible = false;
+			// порт 3 и режимы ретранслятора есть только у адаптера MODBUS_ADAPTER_RW
+			if (MBdevtype != ZBUS.DEVICES.MODBUS_ADAPTER_RW)
+			{
+				AdapterDevicesTabControl.TabPages.Remove(Port3DevicesTabPage);
+				Port3GroupBox.Visible = false;
+				label1.Visible = false;
+				Rejim2.Visible = false;
+			}
+			// тип линии, длина слова и стоп-биты задаются у адаптера MODBUS_ADAPTERMB_RW
+			if (MBdevtype != ZBUS.DEVICES.MODBUS_ADAPTERMB_RW)
+			{
+				label4.Visible = false;
+				port2TypLine.Visible = false;
+				label6.Visible = false;
+				port2kbit.Visible = false;
+				label5.Visible = false;
+				port2kStopBit.Visible = false;
+			}
+			PelreVikMain.AddUserLogEntry("ModBusAdapterForm: создание формы, адрес " + fadr.ToString());
+		}
+
+		/// <summary>
+		/// Данные конфигурации
+		/// </summary>
+		public CfgDataSet DeviceData
+		{
+			get
+			{
+				return this.bd_data;
+			}
+		}
+
+		/// <summary>
+		/// Имя файла конфигурации, показывается в заголовке окна
+		/// </summary>
+		public string TargetFile
+		{
+			set
+			{
+				this.filename = value;
+				this.Text = "Модуль сопряжения ModBus: " + value;
+			}
+			get
+			{
+				return this.filename;
+			}
+		}
+
+		/// <summary>
+		/// Отмечает изменения в заголовке окна; самостоятельный адаптер сразу фиксирует изменения
+		/// </summary>
+		public void SetChanges()
+		{
+			this.Text = this.Text.TrimEnd("*".ToCharArray()) + "*";
+			if (isindependent)
+				this.bd_data.AcceptChanges();
+		}
+
+		/// <summary>
+		/// Очищает панели устройств при закрытии формы
+		/// </summary>
+		public void ClearDevicePanel()
+		{
+			PelreVikMain.AddUserLogEntry("ModBusAdapterForm: очистка");
+			if (Port2NetTableLayoutPanel != null)
+			{
+				Port2NetTableLayoutPanel.DeviceAction -= new DevicePanel.DeviceEventHandler(Port2DevicePanel_DeviceAction);
+				Port2NetTableLayoutPanel.ContextMenuOpening -= new System.ComponentModel.CancelEventHandler(Port2DevicePanel_ContextMenuOpening);
+				Port2NetTableLayoutPanel.ClearPanel();
+				Port2NetTableLayoutPanel = null;
+			}
+			if (Port3NetTableLayoutPanel != null)
+			{
+				Port3NetTableLayoutPanel.DeviceAction -= new DevicePanel.DeviceEventHandler(Port3DevicePanel_DeviceAction);
+				Port3NetTableLayoutPanel.ContextMenuOpening -= new System.ComponentModel.CancelEventHandler(Port3DevicePanel_ContextMenuOpening);
+				Port3NetTableLayoutPanel.ClearPanel();
+				Port3NetTableLayoutPanel = null;
+			}
+			if (VerticalNetTableLayoutPanel != null)
+			{
+				VerticalNetTableLayoutPanel.ClearPanel();
+				VerticalNetTableLayoutPanel = null;
+			}
+		}
+
+		/// <summary>
+		/// Заменяет обработчики панели устройств порта 2 (для адаптеров с другими таблицами устройств)
+		/// </summary>
+		protected void SetPort2Handlers(DevicePanel.DeviceEventHandler action, System.ComponentModel.CancelEventHandler menu)
+		{
+			Port2NetTableLayoutPanel.DeviceAction -= new DevicePanel.DeviceEventHandler(Port2DevicePanel_DeviceAction);
+			Port2NetTableLayoutPanel.ContextMenuOpening -= new System.ComponentModel.CancelEventHandler(Port2DevicePanel_ContextMenuOpening);
+			Port2NetTableLayoutPanel.DeviceAction += action;
+			Port2NetTableLayoutPanel.ContextMenuOpening += menu;
+		}
+
+		/// <summary>
+		/// Удаление устройства с порта 2 вместе с его привязками
+		/// </summary>
+		protected void DeleteDeviceFromPort2Net(byte adr)
+		{
+			DeleteDeviceFromNet(adr, "Порт2", Port2NetTableLayoutPanel);
+		}
+
+		/// <summary>
+		/// Удаление устройства с порта 3 вместе с его привязками
+		/// </summary>
+		private void DeleteDeviceFromPort3Net(byte adr)
+		{
+			DeleteDeviceFromNet(adr, "Порт3", Port3NetTableLayoutPanel);
+		}
+
+		/// <summary>
+		/// Удаляет устройство ModBus и все строки, ссылающиеся на него
+		/// </summary>
+		private void DeleteDeviceFromNet(byte adr, string port, DevicePanel panel)
+		{
+			if (MBdevtype == ZBUS.DEVICES.MODBUS_ADAPTER_RTU)
+			{
+				string rtusel = string.Format("address = {0} AND adapter_adress = {1}", adr, fulladr);
+				foreach (CfgDataSet.modbus_rtu_zonesARow za in bd_data.modbus_rtu_zonesA.Select(rtusel)) za.Delete();
+				foreach (CfgDataSet.modbus_rtu_zonesBRow zb in bd_data.modbus_rtu_zonesB.Select(rtusel)) zb.Delete();
+				CfgDataSet.modbus_rtu_devicesRow rrow = bd_data.modbus_rtu_devices.FindByaddressadapter_address(adr, fulladr);
+				if (rrow != null) rrow.Delete();
+				bd_data.modbus_rtu_zonesA.AcceptChanges();
+				bd_data.modbus_rtu_zonesB.AcceptChanges();
+				bd_data.modbus_rtu_devices.AcceptChanges();
+			}
+			else
+			{
+				string sel = string.Format("modbus_device_address = {0} AND adapter_address = {1} AND port = '{2}'", adr, fulladr, port);
+				foreach (CfgDataSet.modbus_state_eventRow r in bd_data.modbus_state_event.Select(sel)) r.Delete();
+				foreach (CfgDataSet.modbus_zone_f_eventRow r in bd_data.modbus_zone_f_event.Select(sel)) r.Delete();
+				foreach (CfgDataSet.modbus_zone_g_eventRow r in bd_data.modbus_zone_g_event.Select(sel)) r.Delete();
+				string fsel = string.Format("address = {0} AND adapter_address = {1} AND port = '{2}'", adr, fulladr, port);
+				foreach (CfgDataSet.modbus_filter_codRow r in bd_data.modbus_filter_cod.Select(fsel)) r.Delete();
+				foreach (CfgDataSet.modbus_filter_zoneRow r in bd_data.modbus_filter_zone.Select(fsel)) r.Delete();
+				foreach (CfgDataSet.modbus_filter_commandRow r in bd_data.modbus_filter_command.Select(fsel)) r.Delete();
+				CfgDataSet.modbus_devicesRow row = bd_data.modbus_devices.FindByaddressadapter_addressport(adr, fulladr, port);
+				if (row != null) row.Delete();
+				bd_data.AcceptChanges();
+			}
+			if (panel != null)
+			{
+				panel.SetDevice(adr, ZBUS.DEVICES.UNKNOWN);
+				panel.SetFontColor(adr, System.Drawing.Color.Black);
+			}
+			PelreVikMain.AddUserLogEntry("ModBusAdapterForm: удалено устройство " + adr.ToString() + " " + port);
+		}
+
+		/// <summary>
+		/// Обработка событий о присоединении вложенного меню к девайсу для канала 3
+		/// </summary>
+		void Port3DevicePanel_ContextMenuOpening(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			try
+			{
+				ContextMenuStrip senderT = sender as ContextMenuStrip;
+				DevicePictureBox item = senderT.SourceControl as DevicePictureBox;
+				DevicePanel Parent = item.Parent as DevicePanel;
+				for (int i = 0; i < senderT.Items.Count; i++)
+					senderT.Items[i].Enabled = false;
+				CfgDataSet.modbus_devicesRow row = bd_data.modbus_devices.FindByaddressadapter_addressport(item.Address, fulladr, "Порт3");
+				if (row != null)
+				{
+					Parent.EnabledActions = DevicePanel.DeviceActions.VIEW | DevicePanel.DeviceActions.DELETE;
+				}
+				else
+				{
+					Parent.EnabledActions = DevicePanel.DeviceActions.NONE;
+				}
+				if (Parent.SelectionMode)
+					Parent.EnabledActions |= DevicePanel.DeviceActions.RESET_SELECTION;
+			}
+			catch (System.Exception ex)
+			{
+				PelreVikMain.AddException(ex);
+			}
+		}
+
+		/// <summary>
+		/// Смена вкладки: набор кнопок панели устройств соответствует режиму показанного порта
+		/// </summary>
+		private void AdapterDevicesTabControl_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			ind_palel = AdapterDevicesTabControl.SelectedIndex;
+			CfgDataSet.modbus_adapterRow madap = bd_data.modbus_adapter.FindByaddress(fulladr);
+			if (madap == null || MBdevtype == ZBUS.DEVICES.MODBUS_ADAPTER_RTU)
+				return;
+			string mode = null;
+			if (AdapterDevicesTabControl.SelectedTab == Port2DevicesTabPage) mode = madap.port2_mode;
+			if (AdapterDevicesTabControl.SelectedTab == Port3DevicesTabPage) mode = madap.port3_mode;
+			if (mode == null)
+				return;
+			DeviceToolStrip.SuspendLayout();
+			DeviceToolStrip.Items.Clear();
+			if (MBdevtype == ZBUS.DEVICES.MODBUS_ADAPTERMB_RW)
+				DeviceToolStrip.Items.Add(this.AddEPButton);
+			else if (mode.CompareTo(default_mode) == 0)
+				DeviceToolStrip.Items.AddRange(new ToolStripItem[] { this.AdapterToolStripButton, this.AddAcypButton });
+			else
+				DeviceToolStrip.Items.AddRange(new ToolStripItem[] { this.ModBusDeviceStripButton, this.AddFireAlertButton });
+			DeviceToolStrip.ResumeLayout();
+		}
+
+		/// <summary>
+		/// Открывает окно настроек ModBus-устройства, соответствующее его типу.
+		/// Окно работает с копией данных; по OK копия становится данными адаптера.
+		/// </summary>
+		/// <param name="type">тип устройства</param>
+		/// <param name="adr">адрес устройства на порту</param>
+		/// <param name="port">порт адаптера</param>
+		protected void UpdateDeviceData(MODBUS.MODBUSDEVICES type, ulong adr, string port)
+		{
+			try
+			{
+				DialogResult res;
+				CfgDataSet data = (CfgDataSet)bd_data.Copy();
+				if (MBdevtype == ZBUS.DEVICES.MODBUS_ADAPTER_RTU)
+				{
+					ModBusRTUDeviceEPForm f = new ModBusRTUDeviceEPForm(type, isindependent);
+					f.BoardAddress = BoardAddress;
+					f.AdapterAddress = AdapterAddress;
+					f.DeviceAddress = (byte)adr;
+					f.fulladr = fulladr;
+					f.Port = port;
+					f.DeviceData = data;
+					res = f.ShowDialog();
+					data = f.DeviceData;
+				}
+				else if (type == MODBUS.MODBUSDEVICES.EP4)
+				{
+					ModBusDeviceEPForm f = new ModBusDeviceEPForm(type, isindependent);
+					f.BoardAddress = BoardAddress;
+					f.AdapterAddress = AdapterAddress;
+					f.DeviceAddress = (byte)adr;
+					f.fulladr = fulladr;
+					f.Port = port;
+					f.DeviceData = data;
+					res = f.ShowDialog();
+					data = f.DeviceData;
+				}
+				else
+				{
+					// устройство в режиме Master имеет таблицу управления
+					CfgDataSet.modbus_devicesRow row = bd_data.modbus_devices.FindByaddressadapter_addressport((byte)adr, fulladr, port);
+					if (row != null && row.mode == default_modeN)
+					{
+						ModBusDeviceMForm f = new ModBusDeviceMForm(type);
+						f.BoardAddress = BoardAddress;
+						f.AdapterAddress = AdapterAddress;
+						f.DeviceAddress = adr;
+						f.fulladr = fulladr;
+						f.Port = port;
+						f.DeviceData = data;
+						res = f.ShowDialog();
+						data = f.DeviceData;
+					}
+					else
+					{
+						ModBusDeviceSForm f = new ModBusDeviceSForm(type);
+						f.BoardAddress = BoardAddress;
+						f.AdapterAddress = AdapterAddress;
+						f.DeviceAddress = adr;
+						f.fulladr = fulladr;
+						f.Port = port;
+						f.DeviceData = data;
+						res = f.ShowDialog();
+						data = f.DeviceData;
+					}
+				}
+				if (res == DialogResult.OK)
+				{
+					this.bd_data = data;
+					SetChanges();
+					PelreVikMain.AddUserLogEntry("ModBusAdapterForm: изменены настройки устройства ModBus " + port + " адрес " + adr.ToString());
+				}
+			}
+			catch (System.Exception ex)
+			{
+				PelreVikMain.AddException(ex);
+			}
+			this.Invalidate(true);
+		}
+
+		/// <summary>
+		/// Закрытие формы: очистка панелей устройств
+		/// </summary>
+		private void ModBusAdapterForm_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			PelreVikMain.AddUserLogEntry("ModBusAdapterForm: закрытие формы");
+			ClearForFormClosing(MBdevtype);
+		}
 	}
 }

@@ -102,6 +102,18 @@ namespace PelreVik
             codMessage = 0;
             devLst = LstDev;
         }
+
+        /// <summary>
+        /// Сообщение об одном устройстве: свой список из этого устройства и свой объект блокировки
+        /// </summary>
+        public ModifiTreeNod(bool m, BaseDevice decC) : this(m, 0, decC)
+        {
+        }
+
+        public ModifiTreeNod(bool m, byte cod_m, BaseDevice decC) : this(m, cod_m, decC, new object(), new List<BaseDevice>())
+        {
+            AddInDevList(decC);
+        }
         public void CleadDevList()
         {
             bool LockTookRef = false;

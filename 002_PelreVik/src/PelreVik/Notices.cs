@@ -650,5 +650,15 @@ namespace PelreVik
         ABSENT = 0x01,
 
         OK = 0x02,
+
+        READY_OK = 0x03,
+    }
+
+    /// <summary>
+    /// Цвет записи журнала; передается в SafeAddEntry как позиция, 0 - новая строка.
+    /// </summary>
+    public enum JURNAL_RECORD_COLOR
+    {
+        CLR_ERROR = 0,
     }
 }

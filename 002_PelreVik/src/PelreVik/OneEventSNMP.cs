@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using ZBase.AddConfig;
 using System.Windows.Forms;
-using ZBase.Controls;
-using ZBS.ControlBase;
 using System.Xml.Serialization;
 using ZBUS;
 

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using ZBase.AddConfig;
 using System.Windows.Forms;
-using ZBase.Controls;
-using ZBS.ControlBase;
 using System.Xml.Serialization;
 using ZBUS;
 

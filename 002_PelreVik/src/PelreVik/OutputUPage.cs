@@ -315,6 +315,14 @@ namespace PelreVik
         /// </summary>
         UNITESTDEVICES typeU;
 
+        /// <summary>
+        /// Выход устройства HOCHIKI: списки условий пожарного выхода, извещения не используются.
+        /// </summary>
+        public OutputUPage(Int32 output) : this(output, UNITESTDEVICES.UNKNOWN)
+        {
+            ActivationILabel.Visible = ActivationIComboBox.Visible = DeactivationILabel.Visible = DeactivationIComboBox.Visible = false;
+        }
+
         public OutputUPage(Int32 output, UNITESTDEVICES typeU)
         {
             InitializeComponent();

@@ -129,12 +129,12 @@ namespace PelreVik
         /// </summary>
         /// <param name="cdata"></param>
         public bool OKBtnClick(CfgDataSet cdata,
-                IPAddressControlLib.IPAddressControl ctrIP,
-                IPAddressControlLib.IPAddressControl ctrM,
-                IPAddressControlLib.IPAddressControl ctrS,
+                CynoVio.IPAddressControlOld ctrIP,
+                CynoVio.IPAddressControlOld ctrM,
+                CynoVio.IPAddressControlOld ctrS,
                 NumericUpDown nD, NumericUpDown nU,
-                IPAddressControlLib.IPAddressControl ctrSIP,
-                IPAddressControlLib.IPAddressControl ctrRSIP,
+                CynoVio.IPAddressControlOld ctrSIP,
+                CynoVio.IPAddressControlOld ctrRSIP,
                 List<uint> existAddress,
                 object sender, EventArgs e)
         {
@@ -273,9 +273,9 @@ namespace PelreVik
         /// </summary>
         /// <param name="cdata"></param>
         public bool OKBtnClick(CfgDataSet cdata,
-                       IPAddressControlLib.IPAddressControl ctrIP,
-                       IPAddressControlLib.IPAddressControl ctrM,
-                       IPAddressControlLib.IPAddressControl ctrS,
+                       CynoVio.IPAddressControlOld ctrIP,
+                       CynoVio.IPAddressControlOld ctrM,
+                       CynoVio.IPAddressControlOld ctrS,
                        NumericUpDown nD, NumericUpDown nU, List<uint> existAddress, object sender, EventArgs e)
         {
             bool res = true;
@@ -313,12 +313,12 @@ namespace PelreVik
         /// <param name="cdata"></param>
         /// <returns></returns>
         public bool OKBtnClick(CfgDataSet cdata,
-                IPAddressControlLib.IPAddressControl ctrIP,
-                IPAddressControlLib.IPAddressControl ctrM,
-                IPAddressControlLib.IPAddressControl ctrS,
-                IPAddressControlLib.IPAddressControl ctrIPD,
-                IPAddressControlLib.IPAddressControl ctrMD,
-                IPAddressControlLib.IPAddressControl ctrSD,
+                CynoVio.IPAddressControlOld ctrIP,
+                CynoVio.IPAddressControlOld ctrM,
+                CynoVio.IPAddressControlOld ctrS,
+                CynoVio.IPAddressControlOld ctrIPD,
+                CynoVio.IPAddressControlOld ctrMD,
+                CynoVio.IPAddressControlOld ctrSD,
                 NumericUpDown nD, NumericUpDown nU, List<uint> existAddress, object sender, EventArgs e)
         {
             bool res = true;
@@ -432,9 +432,9 @@ namespace PelreVik
         /// <param name="ctrS"></param>
         /// <param name="nD"></param>
         /// <param name="nU"></param>
-        public void SetTcpValueDown(IPAddressControlLib.IPAddressControl ctrIP,
-                        IPAddressControlLib.IPAddressControl ctrM,
-                        IPAddressControlLib.IPAddressControl ctrS, NumericUpDown nD, NumericUpDown nU)
+        public void SetTcpValueDown(CynoVio.IPAddressControlOld ctrIP,
+                        CynoVio.IPAddressControlOld ctrM,
+                        CynoVio.IPAddressControlOld ctrS, NumericUpDown nD, NumericUpDown nU)
         {
             if (b_tcp_row != null)
             {
@@ -454,10 +454,10 @@ namespace PelreVik
 
         }
 
-        public void SetTcpValueDopDown(  IPAddressControlLib.IPAddressControl ctrIp,
-                                      Label lSIp, IPAddressControlLib.IPAddressControl ctrSIp,
-                                      GroupBox grBox, Label lRIp, IPAddressControlLib.IPAddressControl ctrRIp,
-                                      Label lRSIp, IPAddressControlLib.IPAddressControl ctrRSIp)
+        public void SetTcpValueDopDown(  CynoVio.IPAddressControlOld ctrIp,
+                                      Label lSIp, CynoVio.IPAddressControlOld ctrSIp,
+                                      GroupBox grBox, Label lRIp, CynoVio.IPAddressControlOld ctrRIp,
+                                      Label lRSIp, CynoVio.IPAddressControlOld ctrRSIp)
         {
             if (b_tcp_row != null)
             {                               
@@ -485,9 +485,9 @@ namespace PelreVik
         /// <param name="ctrS"></param>
         /// <param name="nD"></param>
         /// <param name="nU"></param>
-        public void SetTcpValue(IPAddressControlLib.IPAddressControl ctrIP,
-                        IPAddressControlLib.IPAddressControl ctrM,
-                        IPAddressControlLib.IPAddressControl ctrS, NumericUpDown nD, NumericUpDown nU)
+        public void SetTcpValue(CynoVio.IPAddressControlOld ctrIP,
+                        CynoVio.IPAddressControlOld ctrM,
+                        CynoVio.IPAddressControlOld ctrS, NumericUpDown nD, NumericUpDown nU)
         {
             if (b_tcp_row != null)
             {
@@ -514,9 +514,9 @@ namespace PelreVik
         /// <param name="ctrS"></param>
         /// <param name="nD"></param>
         /// <param name="nU"></param>
-        public void SetIPDefaultValue(IPAddressControlLib.IPAddressControl ctrIP,
-                        IPAddressControlLib.IPAddressControl ctrM,
-                        IPAddressControlLib.IPAddressControl ctrS, NumericUpDown nD, NumericUpDown nU)
+        public void SetIPDefaultValue(CynoVio.IPAddressControlOld ctrIP,
+                        CynoVio.IPAddressControlOld ctrM,
+                        CynoVio.IPAddressControlOld ctrS, NumericUpDown nD, NumericUpDown nU)
         {
             ctrIP.IPSetString(0, 0, 0, 0);
             ctrM.IPSetString(255, 255, 255, 0);
@@ -535,10 +535,10 @@ namespace PelreVik
         /// <param name="ctrSIP"></param>
         /// <param name="ctrRIp"></param>
         /// <param name="ctrSRIp"></param>
-        public void SetIPDefaultDopValue(IPAddressControlLib.IPAddressControl ctrIP,
-                                         IPAddressControlLib.IPAddressControl ctrSIP,
-                                         IPAddressControlLib.IPAddressControl ctrRIp,
-                                         IPAddressControlLib.IPAddressControl ctrSRIp)
+        public void SetIPDefaultDopValue(CynoVio.IPAddressControlOld ctrIP,
+                                         CynoVio.IPAddressControlOld ctrSIP,
+                                         CynoVio.IPAddressControlOld ctrRIp,
+                                         CynoVio.IPAddressControlOld ctrSRIp)
         {
             
             ctrSIP.IPSetString(0, 0, 0, 0);
@@ -558,11 +558,11 @@ namespace PelreVik
         /// <param name="sender"></param>
         /// <param name="e"></param>              
         public void Work_Leave(bool existRez, int flag,
-                         IPAddressControlLib.IPAddressControl ctrIP,
-                        IPAddressControlLib.IPAddressControl ctrM,
-                        IPAddressControlLib.IPAddressControl ctrS, NumericUpDown nD, NumericUpDown nU,
-                        IPAddressControlLib.IPAddressControl ctrSIP,
-                        IPAddressControlLib.IPAddressControl ctrSRIP,
+                         CynoVio.IPAddressControlOld ctrIP,
+                        CynoVio.IPAddressControlOld ctrM,
+                        CynoVio.IPAddressControlOld ctrS, NumericUpDown nD, NumericUpDown nU,
+                        CynoVio.IPAddressControlOld ctrSIP,
+                        CynoVio.IPAddressControlOld ctrSRIP,
                         CfgDataSet phdata,
                         object sender, EventArgs e)
         {
@@ -865,9 +865,9 @@ namespace PelreVik
         /// without a null check.
         /// </summary>
         public void Work_Leave(int flag,
-                        IPAddressControlLib.IPAddressControl ctrIP,
-                        IPAddressControlLib.IPAddressControl ctrM,
-                        IPAddressControlLib.IPAddressControl ctrS, NumericUpDown nD, NumericUpDown nU,
+                        CynoVio.IPAddressControlOld ctrIP,
+                        CynoVio.IPAddressControlOld ctrM,
+                        CynoVio.IPAddressControlOld ctrS, NumericUpDown nD, NumericUpDown nU,
                         object sender, EventArgs e)
         {
             if (b_tcp_row != null)
@@ -891,12 +891,12 @@ namespace PelreVik
         /// without being replaced by 0.0.0.0.
         /// </summary>
         public void Work_Leave(int flag,
-                        IPAddressControlLib.IPAddressControl ctrIP,
-                        IPAddressControlLib.IPAddressControl ctrM,
-                        IPAddressControlLib.IPAddressControl ctrS, 
+                        CynoVio.IPAddressControlOld ctrIP,
+                        CynoVio.IPAddressControlOld ctrM,
+                        CynoVio.IPAddressControlOld ctrS, 
                         NumericUpDown nD, NumericUpDown nU,
-                        IPAddressControlLib.IPAddressControl ctrSIP,
-                        IPAddressControlLib.IPAddressControl ctrSRIP,
+                        CynoVio.IPAddressControlOld ctrSIP,
+                        CynoVio.IPAddressControlOld ctrSRIP,
                         object sender, EventArgs e)
         {
             if (b_tcp_row != null)
@@ -922,12 +922,12 @@ namespace PelreVik
         /// lower ones (…D) in the …Down columns. IPValue follows the upper IP only.
         /// </summary>
         public void Work_Leave(int flag,
-            IPAddressControlLib.IPAddressControl ctrIP,
-            IPAddressControlLib.IPAddressControl ctrM,
-            IPAddressControlLib.IPAddressControl ctrS,
-            IPAddressControlLib.IPAddressControl ctrIPD,
-            IPAddressControlLib.IPAddressControl ctrMD,
-            IPAddressControlLib.IPAddressControl ctrSD,
+            CynoVio.IPAddressControlOld ctrIP,
+            CynoVio.IPAddressControlOld ctrM,
+            CynoVio.IPAddressControlOld ctrS,
+            CynoVio.IPAddressControlOld ctrIPD,
+            CynoVio.IPAddressControlOld ctrMD,
+            CynoVio.IPAddressControlOld ctrSD,
             NumericUpDown nD, NumericUpDown nU,
             object sender, EventArgs e)
         {
@@ -960,9 +960,9 @@ namespace PelreVik
         /// <param name="sender"></param>
         /// <param name="e"></param>
         public void Work_Enter(int flag,
-                        IPAddressControlLib.IPAddressControl ctrIP,
-                        IPAddressControlLib.IPAddressControl ctrM,
-                        IPAddressControlLib.IPAddressControl ctrS, NumericUpDown nD, NumericUpDown nU,
+                        CynoVio.IPAddressControlOld ctrIP,
+                        CynoVio.IPAddressControlOld ctrM,
+                        CynoVio.IPAddressControlOld ctrS, NumericUpDown nD, NumericUpDown nU,
                         object sender, EventArgs e)
         {
             if ((flag == 3 || flag == 6))

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZBUS;
 
-using PelreVik.ConfigStuff;
 
 namespace PelreVik {
     public partial class PHNetForm : PHEForm {

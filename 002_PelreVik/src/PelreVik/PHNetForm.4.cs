@@ -7,14 +7,12 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Drawing;
 
-using ModBus;
 using ZBUS;
 using PelreVik;
 using PelreVik.PRM24;
 using PelreVik.Classes;
 using PelreVik.Ver2_0;
 
-using KCHUManager;
 
 namespace PelreVik
 {

@@ -1,16 +1,313 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
 using CynoVio;
-using IPAddressControlLib;
 using System.Linq;
 
 namespace PelreVik
 {
   public partial class PHNetForm : PHEForm
   {
+    #region данные формы
+
+    /// <summary>
+    /// Режимы просмотра зон: зоны контроля, срабатывания и блокировки.
+    /// </summary>
+    public enum ZONE_VIEWS
+    {
+      CONTROL_ZONES,
+      ACTIVATIONS_ZONES,
+      BLOCK_ZONES
+    }
+
+    private const string PH_MASTER_ID_STRING = BaseDevice.PH_MASTER_ID_STRING;
+
+    private CfgDataSet phdata;
+    private ulong fulladr;
+    private int curadr;
+    private string filename;
+    private bool isroot;
+    // Пока форма заполняется из данных, обработчики не считают это правкой пользователя.
+    private bool initForm = false;
+    private ToolStripButton seldev = null;
+    private ZONE_VIEWS ZoneView = ZONE_VIEWS.CONTROL_ZONES;
+    private ListViewItem dropZoneItem = null;
+    private List<CfgDataSet.devicesRow> devList = null;
+    private List<uint> exsistAdress = new List<uint>();
+    private int errorIP = 0;
+    private bool isExistPortMSI = false;
+    private bool rezPlatExist = false;
+    private DevicePanel SlaveDevicePanel;
+    private DevicePanel MateDevicePanel;
+    private DevicePanel CommutatorDevicePanel;
+
+    /// <summary>
+    /// Тип прибора: PHE_C_PANEL или PHE_E_PANEL.
+    /// </summary>
+    public ZBUS.DEVICES DeviceType { get; set; } = ZBUS.DEVICES.PHE_C_PANEL;
+
+    public CfgDataSet DeviceData
+    {
+      get { return phdata; }
+    }
+
+    public ulong DeviceAddress
+    {
+      get { return fulladr; }
+      set
+      {
+        fulladr = value;
+        curadr = (int)(value & 0xFF);
+      }
+    }
+
+    /// <summary>
+    /// Файл конфигурации; его имя показывается в заголовке и передается окнам устройств.
+    /// </summary>
+    public string TargetFile
+    {
+      set
+      {
+        filename = value;
+        Text = "Прибор Посейдон-Н: " + value;
+      }
+      get { return filename; }
+    }
+
+    #endregion
+
+    #region открытие и закрытие формы
+
+    /// <summary>
+    /// Новый проект получает строки прибора (devices, ph_panel); открытый файл уже содержит их.
+    /// Затем форма заполняется из phdata.
+    /// </summary>
+    private void PHNetForm_Shown(object sender, EventArgs e)
+    {
+      initForm = true;
+      CfgDataSet.devicesRow dr = phdata.devices.FindByaddress(fulladr);
+      if (dr == null)
+      {
+        dr = phdata.devices.NewdevicesRow();
+        dr.address = fulladr;
+        if (isroot) dr.level_id = ""; else dr.level_id = PH_MASTER_ID_STRING;
+        dr.type = ZBUS.ZBUSBase.GetTypeStringByCodeP(DeviceType);
+        dr.NumPR = 0;
+        phdata.devices.AdddevicesRow(dr);
+      }
+      else
+        DeviceType = ZBUS.ZBUSBase.GetCodeByTypeStringP(dr.type);
+      CfgDataSet.ph_panelRow pr = phdata.ph_panel.FindByaddress(fulladr);
+      if (pr == null)
+      {
+        pr = phdata.ph_panel.Newph_panelRow();
+        pr.address = fulladr;
+        pr.modification = ZBUS.ZBUSBase.GetPHCBStringByTypeCode(DeviceType == ZBUS.DEVICES.PHE_E_PANEL ? ZBUS.PH_CB_TYPE.PHE0_E : ZBUS.PH_CB_TYPE.PHE0_C);
+        phdata.ph_panel.Addph_panelRow(pr);
+      }
+      phdata.AcceptChanges();
+      IsEForm = (DeviceType == ZBUS.DEVICES.PHE_E_PANEL);
+
+      // Модификация из файла выставляется без обработчика, чтобы открытие не считалось изменением.
+      ModificationComboBox.SelectedValueChanged -= ModificationComboBox_SelectedValueChanged;
+      ModificationComboBox.SelectedValue = ZBUS.ZBUSBase.GetPHCBTypeCodeByString(pr.modification);
+      ModificationComboBox.SelectedValueChanged += ModificationComboBox_SelectedValueChanged;
+
+      UpdateData();
+      UpdateZones();
+      UpdateAlarmZones();
+      SlaveDevicePanel.fadr = (fulladr << 8) + 1;
+      SlaveDevicePanel.devpb_MouseClick(new DevicePictureBox(1), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+      initForm = false;
+      PelreVikMain.AddUserLogEntry("PHNetForm: показ, адрес " + fulladr.ToString());
+    }
+
+    private void PHNetForm_KeyDown(object sender, KeyEventArgs e)
+    {
+      if (e.KeyCode == Keys.Escape)
+      {
+        PelreVikMain.AddUserLogEntry("PHNetForm: нажата кнопка Escape");
+        RemoveToolStripSelection();
+      }
+    }
+
+    private void PHNetForm_FormClosed(object sender, FormClosedEventArgs e)
+    {
+      ClearForFormClosing(DeviceType);
+      PelreVikMain.AddUserLogEntry("PHNetForm: Закрытие формы");
+    }
+
+    public void ClearDevicePanel()
+    {
+      PelreVikMain.AddUserLogEntry("PHNetForm: очистка");
+      foreach (DevicePanel dp in new DevicePanel[] { SlaveDevicePanel, MateDevicePanel, CommutatorDevicePanel })
+      {
+        if (dp != null)
+        {
+          dp.Visible = false;
+          dp.DeviceAction -= new DevicePanel.DeviceEventHandler(this.DevicePanel_DeviceAction);
+          dp.ContextMenuOpening -= new CancelEventHandler(this.DevicePanel_ContextMenuOpening);
+          dp.ClearPanel();
+        }
+      }
+      SlaveDevicePanel = null;
+      MateDevicePanel = null;
+      CommutatorDevicePanel = null;
+    }
+
+    /// <summary>
+    /// Настройки порта UART4 хранятся в строке ph_panel только при сохранении проекта.
+    /// </summary>
+    public override void SaveForm()
+    {
+      MsiValueSave();
+    }
+
+    #endregion
+
+    #region панели устройств
+
+    /// <summary>
+    /// Копировать/вставить — только для подчиненных устройств; вариант прошивки — для занятой ячейки
+    /// подчиненной панели; удалить — для занятой ячейки любой панели.
+    /// </summary>
+    private void DevicePanel_ContextMenuOpening(object sender, CancelEventArgs e)
+    {
+      ContextMenuStrip cm = (ContextMenuStrip)sender;
+      DevicePictureBox dpb = (DevicePictureBox)cm.SourceControl;
+      DevicePanel dp = (DevicePanel)dpb.Parent;
+
+      for (int i = 0; i < cm.Items.Count; i++)
+        cm.Items[i].Enabled = false;
+
+      if (dpb.DeviceType != ZBUS.DEVICES.UNKNOWN)
+      {
+        if (dp == SlaveDevicePanel)
+        {
+          dp.EnabledActions = DevicePanel.DeviceActions.SAVE | DevicePanel.DeviceActions.DELETE | DevicePanel.DeviceActions.VIEW;
+          if (cm.Items.Count > 5) cm.Items[5].Enabled = true;
+        }
+        else
+          dp.EnabledActions = DevicePanel.DeviceActions.DELETE | DevicePanel.DeviceActions.VIEW;
+      }
+      else if (dp == SlaveDevicePanel)
+        dp.EnabledActions = DevicePanel.DeviceActions.LOAD;
+      else
+        dp.EnabledActions = DevicePanel.DeviceActions.NONE;
+      if (dp.SelectionMode)
+        dp.EnabledActions |= DevicePanel.DeviceActions.RESET_SELECTION;
+    }
+
+    /// <summary>
+    /// Обработчик событий панелей устройств (DevicePanel.DeviceEventHandler).
+    /// </summary>
+    void DevicePanel_DeviceAction(DevicePanel target, int adr, DevicePanel.DeviceActions action)
+    {
+      DevicePanel_DeviceAction(target, adr, action, null);
+    }
+
+    /// <summary>
+    /// Создание (CREATE) или удаление концентратора на подчиненной панели при загрузке конфигурации КЧУ.
+    /// </summary>
+    public void CreateORDeleteHandCUDevice(ulong adr, DevicePanel.DeviceActions action)
+    {
+      ToolStripButton store = seldev;
+      seldev = BUToolStripButton;
+      DevicePanel_DeviceAction(SlaveDevicePanel, (int)(adr & 0xFF), action, null);
+      seldev = store;
+    }
+
+    /// <summary>
+    /// Удаление контроллера (КУ) подчиненной панели при загрузке конфигурации КЧУ.
+    /// </summary>
+    public void CreateORDeleteHandKUDevice(ulong adr, DevicePanel.DeviceActions action)
+    {
+      DevicePanel_DeviceAction(SlaveDevicePanel, (int)(adr & 0xFF), action, null);
+    }
+
+    #endregion
+
+    #region интерфейс Ethernet
+
+    private void DescriptionTextBox_TextChanged(object sender, EventArgs e)
+    {
+      if (initForm)
+        return;
+      CfgDataSet.devicesRow r = phdata.devices.FindByaddress(fulladr);
+      if (r != null)
+      {
+        r.Description = DescriptionTextBox.Text;
+        phdata.devices.AcceptChanges();
+        SetChanges();
+      }
+    }
+
+    /// <summary>
+    /// Запись полей интерфейса в строку tcp_ip прибора с проверками PHEForm.Work_Leave
+    /// (flag: 1 - IP, 2 - шлюз, 3 - маска, 4 - служебный IP, 5 - служебный IP резервного прибора).
+    /// Первая правка создает строку tcp_ip.
+    /// </summary>
+    private void IPWork_Leave(int flag, object sender, EventArgs e)
+    {
+      if (!doWorkLeaveField)
+        return;
+      if (b_tcp_row != null)
+      {
+        Work_Leave(rezPlatExist, flag, ipAddressControl1, ipMaskrdControl2, ipMaskrdControl3, numericUpDown1, numericUpDown2,
+            ipAddressControl4, ipAddressControl2, phdata, sender, e);
+      }
+      else
+      {
+        b_tcp_row = phdata.tcp_ip.Newtcp_ipRow();
+        b_tcp_row.address = fulladr;
+        Work_Leave(rezPlatExist, flag, ipAddressControl1, ipMaskrdControl2, ipMaskrdControl3, numericUpDown1, numericUpDown2,
+            ipAddressControl4, ipAddressControl2, phdata, sender, e);
+        phdata.tcp_ip.Addtcp_ipRow(b_tcp_row);
+      }
+      phdata.tcp_ip.AcceptChanges();
+      SetChanges();
+    }
+
+    private void ipAddressControl1_Leave(object sender, EventArgs e)
+    {
+      IPWork_Leave(1, sender, e);
+    }
+
+    private void ipMaskrdControl3_Leave(object sender, EventArgs e)
+    {
+      IPWork_Leave(2, sender, e);
+    }
+
+    private void ipMaskrdControl2_Leave(object sender, EventArgs e)
+    {
+      IPWork_Leave(3, sender, e);
+    }
+
+    private void ipAddressControl4_Leave(object sender, EventArgs e)
+    {
+      IPWork_Leave(4, sender, e);
+    }
+
+    private void ipAddressControl2_Leave(object sender, EventArgs e)
+    {
+      IPWork_Leave(5, sender, e);
+    }
+
+    private void numericUpDown1_Leave(object sender, EventArgs e)
+    {
+      IPWork_Leave(0, sender, e);
+    }
+
+    private void ipMaskrdControl3_Enter(object sender, EventArgs e)
+    {
+      Work_Enter(3, ipAddressControl1, ipMaskrdControl2, ipMaskrdControl3, numericUpDown1, numericUpDown2, sender, e);
+    }
+
+    #endregion
 
     #region фнкции обработки
 

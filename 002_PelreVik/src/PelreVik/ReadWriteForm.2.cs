@@ -2,22 +2,12 @@ using System;
 using System.Collections.Generic;
 using Fenralin.Logging;
 using System.Windows.Forms;
-using Fenralin.Serializing;
 using System.Text;
 using System.Drawing;
-using Logger.Pult30;
-using PHDriverLogic;
-using Pelritor;
-using Pelritor.Pult30;
-using KAUConfig.Controls;
 using System.Xml.Schema;
 using System.Data;
 using Microsoft.Win32;
-using AlarmLog;
-using Logger.Pult30.Properties;
 
-using FreeHglt;
-using ParserFiltraCommand;
 
 using System.Drawing.Drawing2D;
 

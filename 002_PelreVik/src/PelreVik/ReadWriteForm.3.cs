@@ -5,7 +5,6 @@ using System.Data;
 using System.IO.Ports;
 using System.Text;
 using System.Windows.Forms;
-using CfgBackEnd;
 using ZBUS;
 
 namespace PelreVik

@@ -1,6 +1,5 @@
 using System;
 using ZBUS;
-using Log;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
@@ -224,20 +223,20 @@ namespace PelreVik
                                 
                                 ChildrnDeviceFind fndOne;
                                 
-                                // The two lists are compared by CDevAdress in both directions, so
+                                // The two lists are compared by Adress in both directions, so
                                 // a child missing from either side makes the result false;
                                 // duplicate addresses are not detected.
                                 foreach (ChildrnDeviceFind one in lstOneGroup)
                                 {
                                     strb.Append(one.AddInLog());
-                                    if ((fndOne = lstOne.Find(uu => uu.CDevAdress == one.CDevAdress)) == null) is_complete = false;
+                                    if ((fndOne = lstOne.Find(uu => uu.Adress == one.Adress)) == null) is_complete = false;
                                 }
                                 PelreVikMain.AddUserLogEntry(strb.ToString());
                                 strb = new StringBuilder(String.Format("У концентратора {0} :", StaticFunction.getAddressText(fAdress)));
                                 foreach (ChildrnDeviceFind one in lstOne)
                                 {
                                     strb.Append(one.AddInLog());
-                                    if ((fndOne = lstOneGroup.Find(uv => uv.CDevAdress == one.CDevAdress)) == null) is_complete = false;
+                                    if ((fndOne = lstOneGroup.Find(uv => uv.Adress == one.Adress)) == null) is_complete = false;
                                 }
                                 PelreVikMain.AddUserLogEntry(strb.ToString());
                             }

@@ -5,27 +5,15 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using Log;
 using Console = Log.ConsoleLog;
 using IConsole = Log.IConsoleLog;
 
 using PelreVik.Common_forms;
-using PelreVik.Common;
-using PelreVik.Odj_setting;
-using PelreVik.Trassa_form;
-using PelreVik.Reconfig;
-using PelreVik.BUNS_form;
 using PelreVikMain = PelreVik.Common_services.PelreVikMain;
 using ZBUS;
 using CynoVio;
-using Fenralin.Crypto;
 using ZBUSServer;
-using PelreVik.TypeTrassa2;
-using PelreVik.TypeTrassa2.IPSM;
-using PelreVik.Prt_setting;
-using IpAddressControlLib;
 
-using DataResume.Controls;
 namespace PelreVik
 {
     public partial class ReadWriteForm : BaseForm

@@ -1,10 +1,5 @@
 using System.Windows.Forms;
-using KAUConfig.Controls;
 using CynoVio;
-using PelreVik.Definitions;
-using PelreVik.Forms;
-using PelreVik.Schemes;
-using PelreVik.Schemes.MBS9M;
 
 namespace PelreVik
 {

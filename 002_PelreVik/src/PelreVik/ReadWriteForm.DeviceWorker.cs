@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using KAUConfig.Win32;
 using PelreVik.Properties;
 using ZBUS;
 using ZBUSServer;
@@ -66,7 +65,7 @@ namespace PelreVik
                                 // with ERROR_INITCOMPLETE and writes nothing.
                                 if (DeviceLinkToCom != null && DeviceLinkToCom.FullAdress == task.DevCurrent.FullAdress && GetString.isCuType(task.DevCurrent.DevType))
                                 {
-                                    c = parent.ProverkaChildrnListNotEqual(task.DevCurrent, isConnectCU: true, isMessageErrorClose: true);
+                                    c = parent.ProverkaChildrnListNotEqual(task.DevCurrent, true, true);
                                 }
                                     if (c)
                                     {
@@ -353,7 +352,7 @@ namespace PelreVik
 					PelreVikMain.AddUserLogEntry(string.Format("{3}  {4}SendResetForEndWriteConf->(команда Сброса  для {5}{0} Send {6}{1} Reseive {7}{2})", StaticFunction.getAddressText(baseDevice.FullAdress), ZBUS_COMMANDS.CMD_RST_RESET, ZBUS_NOTICES.EVT_RESET, " %%", " _F:", " _ADR:", " _K:", " _I:"));
 					// The reset is queued in state WAIT_AFTER_RESET_SEND, which matches the state
 					// the caller moves to on success.
-					task.FormWaitCommand(baseDevice, isAnswerA: false, 208, 192, 255, 0, 0, null, ZBUS_NOTICES_OWN.WAIT_AFTER_RESET_SEND);
+					task.FormWaitCommand(baseDevice, false, 208, 192, 255, 0, 0, null, ZBUS_NOTICES_OWN.WAIT_AFTER_RESET_SEND);
 					flag = false;
 					try
 					{

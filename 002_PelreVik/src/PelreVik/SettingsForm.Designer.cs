@@ -342,7 +342,7 @@ namespace PelreVik
 			this.LogNameTemplate.Name = "LogNameTemplate";
 			this.LogNameTemplate.Size = new System.Drawing.Size(120, 20);
 			this.LogNameTemplate.TabIndex = 12;
-			this.LogNameTemplate.Text = PelreVik.Properties.Settings.Default.ConnectionPort;
+			this.LogNameTemplate.Text = PelreVik.Properties.Settings.Default.LogNameTemplate;
 			// 
 			// MaxFileSizeNumericUpDown
 			// 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using static ZBUS.ZBUSBase;
 using ZBUS;
-using Log;
 using System.Linq;
 
 namespace PelreVik

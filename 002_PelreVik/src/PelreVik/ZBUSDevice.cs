@@ -7,8 +7,6 @@ using PelreVik.Ver2_0;
 
 
 using ZBUS;
-using PULTWindows;
-using TestPanel;
 
 namespace PelreVik
 {
@@ -228,10 +226,10 @@ namespace PelreVik
                         ((AMOutputForm)frm).SetChanges();
                         break;
                     case DEVICES.PH_INPUT://Сухие контакты
-                        ((AMInputForm)frm).SetChanges();
+                        ((AMInputCDForm)frm).SetChanges();
                         break;
                     case DEVICES.PH_INPUT_CD://Сухие контакты
-                        ((AMInputCDForm)frm).SetChanges();
+                        ((AMInputForm)frm).SetChanges();
                         break;
 
                     case DEVICES.REMOTE_TABLE://Матрица управления

@@ -401,4 +401,12 @@ namespace ZBUS
         Zone_Work = 2,
         Zone_Not = 0
     }
+
+    /// <summary>
+    /// Коды ответа UART; REPEAT_COMMAND - команда повторена (тот же код 206 проверяется при записи)
+    /// </summary>
+    public enum UART_KOD_ANSW
+    {
+        REPEAT_COMMAND = 206
+    }
 }

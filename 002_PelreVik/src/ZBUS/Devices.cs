@@ -76,6 +76,37 @@ namespace ZBUS
 
         PHE_E_PANEL = 9,
 
-        PH_E_ROUTER = 15
+        PH_E_ROUTER = 15,
+
+        MODBUS_ADAPTER = 275,
+
+        FEM_SYSTEM = 276,
+
+        MS_TUNNEL = 277,
+
+        SMOKE_EXTRACTION = 278,
+
+        BACKLIGHT = 279,
+
+        /// <summary>
+        /// тип не определен: при поиске в дереве подходит устройство любого типа
+        /// </summary>
+        P_UNDEFINED = 280,
+
+        C2000_2 = 281,
+
+        HOCHIKI_CD_CD_ZA = 282,
+
+        HOCHIKI_CM_ZA = 283,
+
+        MODBUS_FC = 284,
+
+        MODBUS_KAU = 285,
+
+        PDP8_PANEL_URAN = 286,
+
+        PUMP_STATION_10 = 287,
+
+        SHLZ = 288
     }
 }

@@ -12,7 +12,7 @@ using  PelreVik.Classes;
 
 namespace ZBUS
 {
-    public class StaticFunction
+    public static class StaticFunction
     {
     public const string  NAME_UNKNOWN =                "";
     public const string NAME_MODIFICATION =            "Модификация";
@@ -813,7 +813,7 @@ public static PelreVik.CfgDataSet.devicesRow AddKchUInDataSet(PelreVik.CfgDataSe
         /// <summary>
         /// A null array gives an empty string. A non-null one is decoded as Windows-1251 text.
         /// </summary>
-        public static String SetTextString(Byte[] t)
+        public static String SetTextString(this Byte[] t)
         {
             if (t!=null)
                return SetTextString(t, 0, t.Length);
@@ -1292,7 +1292,7 @@ public static PelreVik.CfgDataSet.devicesRow AddKchUInDataSet(PelreVik.CfgDataSe
             return s.ToString();
         }
 
-        public static String getDataText(Byte[] data)
+        public static String getDataText(this Byte[] data)
         {
             if (data == null) return " ";
             return getDataText(data, data.Length);

@@ -1,13 +1,10 @@
-using ZBUSServer.Server;
-using ZBUS.Notices;
-using PX5RS485;
 
 namespace ZBUS
 {
   /// <summary>
   /// Тут собраны все переменные уровня проги и некоторые методы.
   /// </summary>
-  public sealed partial class ZBUSBase
+  public static partial class ZBUSBase
   {
     /// <summary>
     /// Возвращает код типа уведомления по его строковому эквиваленту.

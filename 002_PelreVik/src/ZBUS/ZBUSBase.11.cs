@@ -10,7 +10,7 @@ namespace ZBUS
     /// <summary>
     /// Содержит классы, основанные на структурах для вывода их в свойства или нутри таблиц/листов
     /// </summary>
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
         /// <summary>
         /// Sets one bit in place. Bit should be 0..7; a higher bit shifts past the byte and is

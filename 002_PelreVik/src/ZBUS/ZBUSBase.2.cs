@@ -1,6 +1,6 @@
 namespace ZBUS
 {
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
 
         #region Перечисления (транзитом)
@@ -463,7 +463,7 @@ namespace ZBUS
         /// which parses back as RO. Codes not listed give "Неизвестное устройство", which parses as
         /// UNKNOWN.
         /// </summary>
-        public static string GetTypeStringByCodeP(DEVICES devtype)
+        public static string GetTypeStringByCodeP(this DEVICES devtype)
         {
             switch (devtype)
             {
@@ -501,7 +501,7 @@ namespace ZBUS
         /// be added here as well, or it falls through to DEVICES.UNKNOWN. Null and unmatched input
         /// also give UNKNOWN.
         /// </summary>
-        public static DEVICES GetCodeByTypeStringP(string str)
+        public static DEVICES GetCodeByTypeStringP(this string str)
         {
             switch (str)
             {

@@ -1,10 +1,9 @@
-using ZBUSEnums;
 using System.Xml.Serialization;
 
 
 namespace ZBUS
 {
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
         // Получить короткую строку типа прибора/ИУ от длинной
         public static string GetSmallStringByTypeStringP(string str)

@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using PelreVik;
-using A1000;
-using A1000.P1000;
-using A1000.Adapter;
 using System.Collections;
-using Log;
 
 namespace ZBUS
 {
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
-        public const int RESERVE_DEVICE_ADDRESS_DELTA = 30;
-
         #region InternalFunctions
         /// <summary>
         /// Builds the adapter's configuration as a jagged array indexed [table][row][byte]. Slot 1
@@ -508,7 +502,7 @@ namespace ZBUS
                             }
 
                             SortedList<byte, byte> converttablecommands = new SortedList<byte, byte>();
-                            SortedList<byte, byte> convertmodbustablecommands = InitConvertCommandTable(converttablecommands);
+                            InitConvertCommandTable(converttablecommands);
                             CfgDataSet.modbus_filter_commandRow[] commrows = (CfgDataSet.modbus_filter_commandRow[])
                                     srvdata.modbus_filter_command.Select(filter,"ModBusCommand ASC");
                             if (commrows != null && commrows.Length > 0)

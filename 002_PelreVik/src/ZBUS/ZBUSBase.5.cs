@@ -5,7 +5,7 @@ using PelreVik;
 
 namespace ZBUS
 {
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
         /// <summary>
         /// Builds the table set for a Modbus master/slave adapter. Addresses below 256 are treated

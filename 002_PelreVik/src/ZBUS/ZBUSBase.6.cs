@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using BCBlockS;
-using BCBlockS.Ports;
 using PelreVik;
 
 namespace ZBUS
@@ -10,7 +8,7 @@ namespace ZBUS
     /// <summary>
     /// Базовый реализует интерфейс одного устройства
     /// </summary>
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
         /// <summary>
         /// Возвращает конфигурацию для ПЭВМ из базы данных

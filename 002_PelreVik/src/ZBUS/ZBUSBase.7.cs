@@ -11,7 +11,7 @@ namespace ZBUS
     /// <summary> дополнительные функции для структур данных 0.7.11
     /// 
     /// </summary>
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
         /// <summary> Создать байт для АМИН из БД  0.5
         /// 

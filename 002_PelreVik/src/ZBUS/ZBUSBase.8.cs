@@ -4,19 +4,11 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Text;
 using System.Media;
-using CynoVio.VirtualMemory;
-using XMLUtils;
-using ZBUS.Commands;
-using ZBUS.PU.Commands;
-using ControlsLibrary;
-using ZBUS.Interface;
 using PelreVik;
-using ZBUS.ZBUSServer5;
-using ZBUS.PU.Messages;
 
 namespace ZBUS
 {
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
         ///<summary>Инициализация таблицы замен (ключ - modbus код, значение - замена по z-bus )
         ///</summary>

@@ -8,7 +8,7 @@ namespace ZBUS
      * \brief  Класс ZBUSBase базовый класс для взаимодействия с прибором по протоколу ZBUS
      */
 
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
         /// <summary>
         /// Метод GetNoticeStringByCode преобразует код идентификатора извещения в строку

@@ -4,7 +4,7 @@ using CynoVio;
 
 namespace ZBUS
 {
-    public sealed partial class ZBUSBase // структуры и константы
+    public static partial class ZBUSBase // структуры и константы
     {
         public sealed partial class UNITESTBase // структуры и константы автоматизированного тестирования
         {
@@ -129,9 +129,9 @@ namespace ZBUS
                 PelreVik.CfgDataSet.unitest_ioRow r = lcdata.unitest_io.Newunitest_ioRow();
                 // The second activation condition is set only for inputs. CreateDefaultUOutput
                 // leaves act_condition2 at whatever default the new row has.
-                r.act_condition2 = ZBUSBase.GetNoticeStringByCode(ZBUSBase.NOTICES.NO_NOTICES);
-                r.act_condition1 = ZBUSBase.GetNoticeStringByCode(ZBUSBase.NOTICES.NO_NOTICES);
-                r.deact_condition = ZBUSBase.GetNoticeStringByCode(ZBUSBase.NOTICES.NO_NOTICES);
+                r.act_condition2 = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
+                r.act_condition1 = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
+                r.deact_condition = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
                 r.delay = 0;
                 r.duration = 0;
                 r.hdev_adr = 0;
@@ -151,8 +151,8 @@ namespace ZBUS
             public static PelreVik.CfgDataSet.unitest_ioRow CreateDefaultUOutput(PelreVik.CfgDataSet lcdata)
             {
                 PelreVik.CfgDataSet.unitest_ioRow r = lcdata.unitest_io.Newunitest_ioRow();
-                r.act_condition1 = ZBUSBase.GetNoticeStringByCode(ZBUSBase.NOTICES.NO_NOTICES);
-                r.deact_condition = ZBUSBase.GetNoticeStringByCode(ZBUSBase.NOTICES.NO_NOTICES);
+                r.act_condition1 = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
+                r.deact_condition = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
                 r.delay = 0;
                 r.duration = 0;
                 r.hdev_adr = 0;

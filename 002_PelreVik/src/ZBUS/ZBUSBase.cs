@@ -1,11 +1,10 @@
-using Log;
 
 namespace ZBUS
 {
     /// <summary>
     /// Константы, сообщения об ошибках, переменные, которые используются в разных частях проекта
     /// </summary>
-    public sealed partial class ZBUSBase
+    public static partial class ZBUSBase
     {
         /* Константы и переменные */
         #region Константы и переменные

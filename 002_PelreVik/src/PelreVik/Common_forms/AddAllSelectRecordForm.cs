@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using ZBUS;
-using PelreVik.Hochiki_forms;
 using Fenralin.Logging;
 
 namespace PelreVik.Common_forms

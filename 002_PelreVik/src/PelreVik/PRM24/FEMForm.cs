@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using IPAddressControlLib;
+using IPAddressControl = CynoVio.IPAddressControlOld;
 using CynoVio;
 
 namespace PelreVik.PRM24
@@ -1269,7 +1269,7 @@ namespace PelreVik.PRM24
 				row.start_duration = (byte) StartPulsesDurationNumericUpDown.Value;
 				SetChanges();
 
-				FEMExtinguishControl.StartImpulseDuration = row.start_duration;
+				FEMExtinguishControl.StartImpulseDuration = (byte)row.start_duration;
 			}
 			catch (Exception ex)
 			{

@@ -1,0 +1,162 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using PelreVik.Common_forms;
+using Xunit;
+using ZBUS;
+
+namespace PelreVik.Tests
+{
+    /// <summary>
+    /// Модуль сопряжения ModBus и его устройства: настройки портов и таблица состояний попадают в строки
+    /// modbus_adapter / modbus_state_event через обработчики самих окон; окна не показываются.
+    /// </summary>
+    public class ModBusTests
+    {
+        const ulong Panel = 1;
+        const ulong Adapter = 2;
+
+        static T Field<T>(object o, string name)
+        {
+            Type t = o.GetType();
+            FieldInfo fi = null;
+            while (fi == null && t != null) { fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public); t = t.BaseType; }
+            return (T)fi.GetValue(o);
+        }
+
+        static void Call(object o, string method)
+        {
+            Type t = o.GetType();
+            MethodInfo mi = null;
+            while (mi == null && t != null) { mi = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly); t = t.BaseType; }
+            mi.Invoke(o, new object[] { o, EventArgs.Empty });
+        }
+
+        // Панель ПТ-Е с одной зоной и адаптером ModBus (адрес 2) с устройством 5 на порту 2
+        static CfgDataSet PanelData()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            CfgDataSet.devicesRow d = ds.devices.NewdevicesRow();
+            d.address = Panel;
+            d.type = ZBUSBase.GetTypeStringByCodeP(DEVICES.PHE_C_PANEL);
+            d.level_id = "";
+            ds.devices.AdddevicesRow(d);
+            CfgDataSet.zones_fRow z = ds.zones_f.Newzones_fRow();
+            z.number = 1;
+            z.text = "Зона";
+            z.ph_panel_address = Panel;
+            ds.zones_f.Addzones_fRow(z);
+            ds.AcceptChanges();
+            return ds;
+        }
+
+        static ModBusDeviceSForm OpenDevice()
+        {
+            CfgDataSet ds = PanelData();
+            CfgDataSet.modbus_devicesRow m = ds.modbus_devices.Newmodbus_devicesRow();
+            m.address = 5;
+            m.adapter_address = Adapter;
+            m.port = "Порт2";
+            m.type = MODBUS.MODBUSBase.GetTypeStringByCode(MODBUS.MODBUSDEVICES.ADAPTER);
+            m.mode = "Slave";
+            m.name = "Устройство 5";
+            m.state_numreg_table = 0;
+            m.state_address_table = 0;
+            m.zone_address_table = 0;
+            m.zone_numreg_table = 0;
+            m.impact_address_table = 0;
+            m.impact_numreg_table = 0;
+            m.IsOnRepeat = false;
+            ds.modbus_devices.Addmodbus_devicesRow(m);
+            ds.AcceptChanges();
+            ModBusDeviceSForm f = new ModBusDeviceSForm(MODBUS.MODBUSDEVICES.ADAPTER);
+            f.BoardAddress = Panel;
+            f.AdapterAddress = Adapter;
+            f.fulladr = Adapter;
+            f.DeviceAddress = 5;
+            f.Port = "Порт2";
+            f.DeviceData = ds;
+            Call(f, "ModBusDeviceForm_Load");
+            Call(f, "AddStateEventStripMenuItem_Click");
+            return f;
+        }
+
+        [Fact]
+        public void AdapterPortSettingsLandInModbusAdapterRow()
+        {
+            ModBusAdapterForm f = new ModBusAdapterForm(Adapter, DEVICES.MODBUS_ADAPTER_RW, false);
+            f.DeviceData.Merge(PanelData());
+            Call(f, "ModBusAdapterForm_Load");
+            Field<ComboBox>(f, "Port2RateComboBox").SelectedItem = "9600";
+            Field<ComboBox>(f, "Port3ParityComboBox").SelectedItem = "Нечет";
+
+            CfgDataSet.modbus_adapterRow row = f.DeviceData.modbus_adapter.FindByaddress(Adapter);
+            Assert.Equal(9600u, row.port2_rate);
+            Assert.Equal("Нечет", row.port3_parity);
+            Assert.True(row.port2_enable);
+        }
+
+        [Fact]
+        public void DeviceStateEventLandsInStateEventRowOnOk()
+        {
+            ModBusDeviceSForm f = OpenDevice();
+            DataGridView grid = Field<DataGridView>(f, "StateEventsDataGridView");
+            string fire = Field<DataGridViewComboBoxColumn>(f, "StateEventsColumn").Items[1].ToString();
+            grid.Rows[0].Cells[8].Value = fire;
+            Call(f, "OkButton_Click");
+
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            CfgDataSet.modbus_state_eventRow[] rows = (CfgDataSet.modbus_state_eventRow[])f.DeviceData.modbus_state_event.Select("modbus_device_address = 5 AND port = 'Порт2'");
+            Assert.Single(rows);
+            Assert.Equal(fire, rows[0].event_type);
+            Assert.Equal(Adapter, rows[0].adapter_address);
+        }
+
+        [Fact]
+        public void RegisterOutOfRangeIsRefused()
+        {
+            ModBusDeviceSForm f = OpenDevice();
+            DataGridView grid = Field<DataGridView>(f, "StateEventsDataGridView");
+            CfgDataSet.modbus_state_eventRow row = ((CfgDataSet.modbus_state_eventRow[])f.DeviceData.modbus_state_event.Select("modbus_device_address = 5"))[0];
+            ulong before = row.address;
+
+            grid.Rows[0].Cells[2].Value = "63";
+
+            Assert.Equal(before, row.address);
+        }
+
+        [Fact]
+        public void SelectionSavedAndLoadedThroughOpisDataSetGivesSameItems()
+        {
+            OpisDevice dev = new OpisDevice(0x0203, 7, 1, 2, "Устройство 7", "ПТ-Е 1: 7", true, DEVICES.MODBUS_ADAPTER_RW);
+            OpisDataSet opisds = new OpisDataSet();
+            OpisDataSet.DeviceLstRow newrow = opisds.DeviceLst.NewDeviceLstRow();
+            newrow.isadapter = dev.Isadapter;
+            newrow.A0 = dev.AdrA0;
+            newrow.A1 = dev.AdrA1;
+            newrow.dev_address = dev.Devadr;
+            newrow.fulladress = dev.Fulladr;
+            newrow.name = dev.Name;
+            newrow.text = dev.Text;
+            newrow.devtypes = (byte)dev.TypDevice;
+            opisds.DeviceLst.AddDeviceLstRow(newrow);
+            OpisDataSet.EventCodeRow ev = opisds.EventCode.NewEventCodeRow();
+            ev.code = (int)NOTICES.FIRE_2;
+            opisds.EventCode.AddEventCodeRow(ev);
+            opisds.AcceptChanges();
+            string file = Path.Combine(Path.GetTempPath(), "opis_" + Guid.NewGuid().ToString("N") + ".xml");
+            opisds.WriteXml(file);
+
+            OpisDataSet loaded = new OpisDataSet();
+            loaded.ReadXml(file);
+            File.Delete(file);
+            OpisDataSet.DeviceLstRow r = (OpisDataSet.DeviceLstRow)loaded.DeviceLst.Select()[0];
+            OpisDevice back = new OpisDevice(r.fulladress, r.dev_address, r.A1, r.A0, r.name, r.text, r.isadapter, (DEVICES)r.devtypes);
+
+            Assert.Equal(new object[] { dev.Fulladr, dev.Devadr, dev.AdrA1, dev.AdrA0, dev.Name, dev.Text, dev.Isadapter, dev.TypDevice },
+                new object[] { back.Fulladr, back.Devadr, back.AdrA1, back.AdrA0, back.Name, back.Text, back.Isadapter, back.TypDevice });
+            Assert.Equal((int)NOTICES.FIRE_2, ((OpisDataSet.EventCodeRow)loaded.EventCode.Select()[0]).code);
+        }
+    }
+}
