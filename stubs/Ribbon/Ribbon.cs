@@ -82,7 +82,8 @@ namespace System.Windows.Forms
             }
             tabControl.TabPages.Clear();
 
-            int itemsHeight = Math.Max(30, tabControl.DisplayRectangle.Height - 24);
+            // высота столбца элементов панели: место на вкладке без заголовка и рамки группы
+            int itemsHeight = Math.Max(30, tabControl.DisplayRectangle.Height - Font.Height - 12);
             foreach (RibbonTab tab in Tabs)
             {
                 TabPage page = new TabPage(tab.Text);
@@ -98,13 +99,15 @@ namespace System.Windows.Forms
                     grp.AutoSize = true;
                     grp.AutoSizeMode = AutoSizeMode.GrowAndShrink;
                     grp.Margin = new Padding(2, 0, 2, 0);
+                    grp.Padding = new Padding(2, 0, 2, 2);
                     FlowLayoutPanel items = new FlowLayoutPanel();
                     items.FlowDirection = FlowDirection.TopDown;
                     items.WrapContents = true;
                     items.AutoSize = true;
                     items.AutoSizeMode = AutoSizeMode.GrowAndShrink;
                     items.MaximumSize = new Size(0, itemsHeight);
-                    items.Dock = DockStyle.Fill;
+                    items.Margin = new Padding(0);
+                    items.Location = grp.DisplayRectangle.Location;
                     foreach (RibbonItem item in panel.Items)
                     {
                         items.Controls.Add(item.Control);

@@ -58,9 +58,11 @@ namespace System.Windows.Forms
             btn.AutoSize = true;
             btn.FlatStyle = FlatStyle.Flat;
             btn.FlatAppearance.BorderSize = 0;
+            btn.FlatAppearance.CheckedBackColor = SystemColors.GradientActiveCaption;
             btn.TextImageRelation = TextImageRelation.ImageBeforeText;
             btn.ImageAlign = ContentAlignment.MiddleLeft;
-            btn.Margin = new Padding(1);
+            btn.Margin = new Padding(1, 0, 1, 0);
+            btn.Padding = new Padding(0);
             btn.Click += new EventHandler(btn_Click);
             return btn;
         }

@@ -84,7 +84,7 @@ namespace System.Windows.Forms
             pnl.AutoSize = true;
             pnl.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             pnl.WrapContents = false;
-            pnl.Margin = new Padding(1);
+            pnl.Margin = new Padding(1, 0, 1, 0);
             label = new Label();
             label.AutoSize = true;
             label.Anchor = AnchorStyles.Left;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PelreVik.Common_forms;
@@ -102,7 +103,8 @@ namespace PelreVik.Tests
         {
             ModBusDeviceSForm f = OpenDevice();
             DataGridView grid = Field<DataGridView>(f, "StateEventsDataGridView");
-            string fire = Field<DataGridViewComboBoxColumn>(f, "StateEventsColumn").Items[1].ToString();
+            string fire = ZBUSBase.GetNoticeStringByCode(NOTICES.FIRE_2);
+            Assert.Contains(fire, Field<DataGridViewComboBoxColumn>(f, "StateEventsColumn").Items.Cast<object>().Select(i => i.ToString()));
             grid.Rows[0].Cells[8].Value = fire;
             Call(f, "OkButton_Click");
 

@@ -4,6 +4,9 @@ using System.Linq;
 using Fenralin.Logging;
 using Xunit;
 
+// журнал и настройки программы общие для всех тестов: тесты идут по одному
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PelreVik.Tests
 {
     public class StartTests
@@ -17,6 +20,7 @@ namespace PelreVik.Tests
             string name = "Calvanex-configurator5";
             typeof(ConfigXML).GetField("_aplname", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(config, name);
             string saved = string.Format("{0}\\{1}Setting.xml", dir, name);
+            Log.SetWorkDir(Path.GetTempPath());
             try
             {
                 config.WriteDataConfig(new DataProperties("оператор", "секрет 1"));

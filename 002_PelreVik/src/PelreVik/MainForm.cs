@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using PelreVik.PRM24;
 using PelreVik.Properties;
+using PelreVik.Ver2_0;
 using ZBUS;
 
 namespace PelreVik

@@ -259,8 +259,8 @@ namespace PelreVik
 
                 case DEVICES.PH_INPUT:
                     {
-                        PelreVik.Ver2_0.AMInputForm f = null;
-                        f = new PelreVik.Ver2_0.AMInputForm(fadr, false, false);
+                        PelreVik.AMInputForm f = null;
+                        f = new PelreVik.AMInputForm(fadr, false, false);
 
                         f.DenyAddressEdit();
                         f.TargetFile = filename;

@@ -65,19 +65,6 @@ namespace PelreVik
       }
     }
 
-    /// <summary>
-    /// Файл конфигурации; его имя показывается в заголовке и передается окнам устройств.
-    /// </summary>
-    public string TargetFile
-    {
-      set
-      {
-        filename = value;
-        Text = "Прибор Посейдон-Н: " + value;
-      }
-      get { return filename; }
-    }
-
     #endregion
 
     #region открытие и закрытие формы
@@ -101,6 +88,8 @@ namespace PelreVik
       }
       else
         DeviceType = ZBUS.ZBUSBase.GetCodeByTypeStringP(dr.type);
+      // Описание читается в UpdateData и не должно быть DBNull
+      if (dr.IsNull("Description")) dr.Description = "";
       CfgDataSet.ph_panelRow pr = phdata.ph_panel.FindByaddress(fulladr);
       if (pr == null)
       {

@@ -441,6 +441,13 @@ namespace PelreVik
         /// </summary> 
         /// <param name="Device"></param>
         /// <returns></returns>
+        public BaseDevice FindDeviceInTree(ulong Fulladress, bool fromDevice)
+        {
+            return this.FindDeviceInTree(Fulladress, fromDevice, ZBUS.DEVICES.P_UNDEFINED, false);
+        }
+        /// <summary>
+        /// поиск устройства в дереве выбора устройств по полному адресу и типу
+        /// </summary> 
         public BaseDevice FindDeviceInTree(ulong Fulladress, bool fromDevice, ZBUS.DEVICES tDev)
         {
             return this.FindDeviceInTree(Fulladress, fromDevice, tDev, false);

@@ -387,30 +387,40 @@ namespace PelreVik
         public void FillCmbTasksList()
         {
                 // общие действия с платой
-                lstTask.Add((byte)1, SELECTED_ACTION.READ_PARAM_DISCRET);
-                lstTask.Add((byte)2, SELECTED_ACTION.READ_CHECK_SUM_DRIV);
+                lstTask.Add((byte)1, SELECTED_ACTION.READ_CONFIG_ALL);
+                lstTask.Add((byte)2, SELECTED_ACTION.READ_CONFIG_CHECKED_OBJECT);
                 
-                lstTask.Add((byte)3, SELECTED_ACTION.WRITE_ALL_ADR);
-                lstTask.Add((byte)4, SELECTED_ACTION.CHECHK_ADRESS);
-                // With oneFileAdres set, the program read and program write tasks (keys 5 and 6)
+                lstTask.Add((byte)3, SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT);
+                lstTask.Add((byte)4, SELECTED_ACTION.READ_VERSION);
+                // With oneFileAdres set, the configuration write tasks (keys 5 and 6)
                 // are left out, so the keys are not contiguous.
                 if (!oneFileAdres)
                 {
-                    lstTask.Add((byte)5, SELECTED_ACTION.READ_PRG);
-                    lstTask.Add((byte)6, SELECTED_ACTION.WRITE_ALL_ADR_PRG);
+                    lstTask.Add((byte)5, SELECTED_ACTION.WRITE_CONFIG);
+                    lstTask.Add((byte)6, SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI);
                 }
                 // общие действия с концентратором
                 if (homeNodeOsnPHTree != null && (homeNodeSelectTree == homeNodeTree ||
                         GetString.isAdapterType(((BaseDevice)homeNodeTree.Tag).DevType)))
                 {                          
                     // выборочное
-                    lstTask.Add((byte)7, SELECTED_ACTION.READ_PLATES);
+                    lstTask.Add((byte)7, SELECTED_ACTION.READ_JURNAL);
                     lstTask.Add((byte)8, SELECTED_ACTION.READ_JURNAL_MASK);
                     lstTask.Add((byte)9, SELECTED_ACTION.READ_JURNAL_FIRE);
                     lstTask.Add((byte)10, SELECTED_ACTION.READ_JURNAL_FAULT);
                     lstTask.Add((byte)11, SELECTED_ACTION.READ_JURNAL_A);
                     lstTask.Add((byte)12, SELECTED_ACTION.READ_JURNAL_A_ALL);     
                 }
+                // состояние, отключение, активация и сброс
+                lstTask.Add((byte)22, SELECTED_ACTION.READ_STATE);
+                lstTask.Add((byte)23, SELECTED_ACTION.READ_STATE_A1A0);
+                lstTask.Add((byte)24, SELECTED_ACTION.MASKED);
+                lstTask.Add((byte)25, SELECTED_ACTION.UNMASKED);
+                lstTask.Add((byte)26, SELECTED_ACTION.MASKED_CHILDRN);
+                lstTask.Add((byte)27, SELECTED_ACTION.UNMASKED_CHILDRN);
+                lstTask.Add((byte)28, SELECTED_ACTION.ACTIVATE_CHILDRN);
+                lstTask.Add((byte)29, SELECTED_ACTION.DEACTIVATE_CHILDRN);
+                lstTask.Add((byte)30, SELECTED_ACTION.RESET);
                 // Tasks that write firmware, the bootloader, the configuration or erase memory are
                 // added only with full access.
                 if (access == (int)ACCESSTYPE.FULL)

@@ -5,11 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using Console = Log.ConsoleLog;
-using IConsole = Log.IConsoleLog;
-
 using PelreVik.Common_forms;
-using PelreVikMain = PelreVik.Common_services.PelreVikMain;
 using ZBUS;
 using CynoVio;
 using ZBUSServer;

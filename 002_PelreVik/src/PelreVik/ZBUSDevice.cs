@@ -115,18 +115,15 @@ namespace PelreVik
                         }
                        
                         break;
-                    // PH_INPUT opens AMInputCDForm and PH_INPUT_CD opens AMInputForm, while
-                    // SetChange casts them the other way round; both methods must be changed
-                    // together.
                     case DEVICES.PH_INPUT://Сухие контакты
-                        frm = new AMInputCDForm(adr, true, false);
-                        ((AMInputCDForm)frm).DeviceAddress = adr;
-                        datSetFRM = ((AMInputCDForm)frm).DeviceData;
-                        break;
-                    case DEVICES.PH_INPUT_CD://Сухие контакты
                         frm = new AMInputForm(adr, true, false);
                         ((AMInputForm)frm).DeviceAddress = adr;
                         datSetFRM = ((AMInputForm)frm).DeviceData;
+                        break;
+                    case DEVICES.PH_INPUT_CD://Сухие контакты
+                        frm = new AMInputCDForm(adr, true, false);
+                        ((AMInputCDForm)frm).DeviceAddress = adr;
+                        datSetFRM = ((AMInputCDForm)frm).DeviceData;
                         break;
 
                     case DEVICES.REMOTE_TABLE://Матрица управления
@@ -226,10 +223,10 @@ namespace PelreVik
                         ((AMOutputForm)frm).SetChanges();
                         break;
                     case DEVICES.PH_INPUT://Сухие контакты
-                        ((AMInputCDForm)frm).SetChanges();
+                        ((AMInputForm)frm).SetChanges();
                         break;
                     case DEVICES.PH_INPUT_CD://Сухие контакты
-                        ((AMInputForm)frm).SetChanges();
+                        ((AMInputCDForm)frm).SetChanges();
                         break;
 
                     case DEVICES.REMOTE_TABLE://Матрица управления

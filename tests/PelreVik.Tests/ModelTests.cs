@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+using ZBUS;
+
+namespace PelreVik.Tests
+{
+    public class ModelTests
+    {
+        static CfgDataSet.devicesRow AddDevice(CfgDataSet ds, ulong adr, DEVICES type)
+        {
+            CfgDataSet.devicesRow d = ds.devices.NewdevicesRow();
+            d.address = adr;
+            d.type = ZBUSBase.GetTypeStringByCodeP(type);
+            d.level_id = "";
+            d.NumPR = 0;
+            ds.devices.AdddevicesRow(d);
+            return d;
+        }
+
+        // Том сетевых настроек (file[6]) из tcp_ip: открытка 0 - IP, маска, шлюз нижнего уровня
+        // и порты младшим байтом вперед; далее по два элемента по 15 байт (младший байт адреса,
+        // IP, маска, шлюз), незанятый элемент заполнен 0xff до байта 30.
+        [Fact]
+        public void AddIPOpisTom_WritesRouterNetworkCards()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            AddDevice(ds, 5, DEVICES.PH_E_ROUTER);
+            CfgDataSet.devicesRow child = AddDevice(ds, 0x503, DEVICES.PHE_E_PANEL);
+            CfgDataSet.tcp_ipRow r = ds.tcp_ip.Newtcp_ipRow();
+            r.address = 5;
+            r.IpAdresDown = "192.168.1.10";
+            r.MaskaDown = "255.255.255.0";
+            r.ShlusDown = "192.168.1.1";
+            r.PortIn = 0x1234;
+            r.PortOut = 0x0102;
+            ds.tcp_ip.Addtcp_ipRow(r);
+            CfgDataSet.tcp_ipRow c = ds.tcp_ip.Newtcp_ipRow();
+            c.address = 0x503;
+            c.IPAdres = "10.0.0.3";
+            c.Maska = "255.0.0.0";
+            c.Shlus = "10.0.0.1";
+            ds.tcp_ip.Addtcp_ipRow(c);
+
+            byte[][][] file = new byte[8][][];
+            string errors = "";
+            bool isError = ZBUSBase.AddIPOpisTom(ds, 5, file, new List<CfgDataSet.devicesRow> { child }, ref errors);
+
+            Assert.False(isError);
+            Assert.Equal(new byte[] { 192, 168, 1, 10, 255, 255, 255, 0, 192, 168, 1, 1, 0x34, 0x12, 0x02, 0x01 }, file[6][0]);
+            Assert.Equal(new byte[] { 3, 10, 0, 0, 3, 255, 0, 0, 0, 10, 0, 0, 1 }, file[6][1].Take(13).ToArray());
+            for (int i = 15; i < 30; i++) Assert.Equal(0xff, file[6][1][i]);
+            Assert.Null(file[6][2]);
+        }
+    }
+}

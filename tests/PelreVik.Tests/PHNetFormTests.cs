@@ -1,0 +1,153 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZBUS;
+
+namespace PelreVik.Tests
+{
+    /// <summary>
+    /// Окно проекта (PHNetForm), созданное как в программе: ZBUSDevice.CreateDevice корневой панели.
+    /// Окно не показывается: его обработчики вызываются напрямую, диалог зоны закрывает таймер.
+    /// </summary>
+    public class PHNetFormTests
+    {
+        static object Field(object o, string name)
+        {
+            return typeof(PHNetForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        static void Invoke(object o, string method, params object[] args)
+        {
+            typeof(PHNetForm).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        static PHNetForm OpenProject(DEVICES panel, CfgDataSet file)
+        {
+            CfgDataSet data;
+            PHNetForm frm = (PHNetForm)ZBUSDevice.CreateDevice(true, panel, null, 1, 0, out data);
+            if (file != null)
+            {
+                data.Merge(file);
+                data.AcceptChanges();
+            }
+            Invoke(frm, "PHNetForm_Shown", frm, EventArgs.Empty);
+            return frm;
+        }
+
+        static void AddDevice(CfgDataSet ds, ulong address, DEVICES type)
+        {
+            CfgDataSet.devicesRow d = ds.devices.NewdevicesRow();
+            d.address = address;
+            d.type = ZBUSBase.GetTypeStringByCodeP(type);
+            d.level_id = BaseDevice.PH_MASTER_ID_STRING;
+            d.NumPR = 0;
+            ds.devices.AdddevicesRow(d);
+        }
+
+        // Создание зоны через EditZoneForm, который закрывается кнопкой OK с заданным текстом
+        static int CreateZone(PHNetForm frm, string text)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                EditZoneForm dlg = Application.OpenForms.OfType<EditZoneForm>().FirstOrDefault();
+                if (dlg == null) return;
+                t.Stop();
+                dlg.ZoneText = text;
+                dlg.DialogResult = DialogResult.OK;
+            };
+            t.Start();
+            int zone = frm.CreateNewZone();
+            t.Dispose();
+            return zone;
+        }
+
+        [Fact]
+        public void ZoneAndDeviceBindingOfNewProjectEndInZonesAndMaptZones()
+        {
+            PHNetForm frm = OpenProject(DEVICES.PHE_C_PANEL, null);
+            CfgDataSet data = frm.DeviceData;
+            Assert.NotNull(data.ph_panel.FindByaddress(1));
+
+            Assert.Equal(1, CreateZone(frm, "Склад"));
+            Assert.Equal(2, CreateZone(frm, "Насосная"));
+            Assert.Equal("Насосная", data.zones_f.FindBynumber(2).text);
+
+            // Прибор СБ-Г-Е ставится на подчиненную панель кнопкой панели инструментов и щелчком по ячейке 5
+            ToolStrip strip = (ToolStrip)Field(frm, "DeviceToolStrip");
+            ((ToolStripButton)strip.Items["HermesHSBIToolStripButton"]).PerformClick();
+            DevicePanel slave = (DevicePanel)Field(frm, "SlaveDevicePanel");
+            slave.devpb_MouseClick(slave.Controls["5"], new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            CfgDataSet.devicesRow fem = data.devices.FindByaddress(0x105);
+            Assert.Equal(DEVICES.FEM_GAS, ZBUSBase.GetCodeByTypeStringP(fem.type));
+            Assert.Equal(MainForm.GetLastNumPr(false, DEVICES.FEM_GAS), fem.NumPR);
+
+            // Настройки прибора (как их сохраняет окно СБ): зона контроля 1, срабатывание в зоне 1
+            CfgDataSet.ph_maptRow mapt = data.ph_mapt.Newph_maptRow();
+            mapt.address = 0x105;
+            mapt.modification = fem.type;
+            mapt.text = "СБ-Г";
+            mapt.zone = 1;
+            data.ph_mapt.Addph_maptRow(mapt);
+            CfgDataSet.mapt_zonesRow act = data.mapt_zones.Newmapt_zonesRow();
+            act.mapt_address = 0x105;
+            act.zone_number = 1;
+            act.condition = ZBUSBase.GetNoticeStringByCode(NOTICES.FIRE_2);
+            data.mapt_zones.Addmapt_zonesRow(act);
+            data.AcceptChanges();
+
+            // Вид "зоны срабатывания"; устройство перетаскивается с Ctrl (копирование) в зону 2
+            ContextMenuStrip menu = (ContextMenuStrip)Field(frm, "ZonesContextMenuStrip");
+            ToolStripMenuItem mode = (ToolStripMenuItem)menu.Items["ViewModeZonesToolStripMenuItem"];
+            ((ToolStripMenuItem)mode.DropDownItems["ActivationsZonesToolStripMenuItem"]).PerformClick();
+            ListView zones = (ListView)Field(frm, "ZonesListView");
+            ListViewItem dragged = zones.Items.Cast<ListViewItem>().Single(i => i.Group.Name == "1");
+            ListViewItem target = new ListViewItem { Group = zones.Groups["2"] };
+            typeof(PHNetForm).GetField("dropZoneItem", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(frm, target);
+            Invoke(frm, "ZonesListView_DragDrop", zones,
+                new DragEventArgs(new DataObject(dragged), 8, 0, 0, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.Copy));
+
+            Assert.NotNull(data.mapt_zones.FindBymapt_addresszone_number(0x105, 2));
+            Assert.NotNull(data.mapt_zones.FindBymapt_addresszone_number(0x105, 1));
+            Assert.EndsWith("*", frm.Text);
+            frm.Dispose();
+        }
+
+        [Fact]
+        public void DuplicateIPOfTwoRoutersMarksTheSlavePanel()
+        {
+            CfgDataSet file = new CfgDataSet();
+            AddDevice(file, 1, DEVICES.PHE_E_PANEL);
+            file.devices.FindByaddress(1).level_id = "";
+            CfgDataSet.ph_panelRow p = file.ph_panel.Newph_panelRow();
+            p.address = 1;
+            p.modification = ZBUSBase.GetPHCBStringByTypeCode(PH_CB_TYPE.PHE0_E);
+            file.ph_panel.Addph_panelRow(p);
+            foreach (ulong a in new ulong[] { 0x105, 0x106 })
+            {
+                AddDevice(file, a, DEVICES.PH_E_ROUTER);
+                CfgDataSet.tcp_ipRow t = file.tcp_ip.Newtcp_ipRow();
+                t.address = a;
+                t.IPAdres = "192.168.1.10";
+                t.Maska = "255.255.255.0";
+                t.Shlus = "192.168.1.1";
+                t.IpAdresDown = "192.168.2.10";
+                t.MaskaDown = "255.255.255.0";
+                t.ShlusDown = "192.168.2.1";
+                t.IPValue = MainForm.GetUintIP(t.IPAdres);
+                file.tcp_ip.Addtcp_ipRow(t);
+            }
+
+            PHNetForm frm = OpenProject(DEVICES.PHE_E_PANEL, file);
+
+            Assert.Equal(DEVICES.PHE_E_PANEL, frm.DeviceType);
+            DevicePanel slave = (DevicePanel)Field(frm, "SlaveDevicePanel");
+            Assert.Equal(Color.Cyan, slave.BackColor);
+            frm.Dispose();
+        }
+    }
+}
