@@ -1,6 +1,9 @@
 using System.Data;
 using System.IO;
+using System.Reflection;
+using System.Text;
 using Xunit;
+using ZBUS;
 
 namespace PelreVik.Tests
 {
@@ -67,6 +70,36 @@ namespace PelreVik.Tests
             CfgDataSet.devicesRow dup = ds.devices.NewdevicesRow();
             dup.address = Adr;
             Assert.Throws<ConstraintException>(() => ds.devices.AdddevicesRow(dup));
+        }
+
+        // описание (Description) не задано в сохраненной и снова открытой конфигурации: страница 2 заголовка - имя файла
+        [Fact]
+        public void PanelWithoutDescriptionWritesFileNameInHeader()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            CfgDataSet.devicesRow dev = ds.devices.NewdevicesRow();
+            dev.address = 1;
+            dev.type = ZBUSBase.GetTypeStringByCodeP(DEVICES.PHE_C_PANEL);
+            dev.level_id = "";
+            dev.NumPR = 0;
+            ds.devices.AdddevicesRow(dev);
+            CfgDataSet.ph_panelRow pr = ds.ph_panel.Newph_panelRow();
+            pr.address = 1;
+            pr.modification = ZBUSBase.GetPHCBStringByTypeCode(PH_CB_TYPE.PHE0_C);
+            ds.ph_panel.Addph_panelRow(pr);
+            ds.AcceptChanges();
+            MemoryStream ms = new MemoryStream();
+            ds.WriteXml(ms, XmlWriteMode.DiffGram);
+            ms.Position = 0;
+            CfgDataSet read = new CfgDataSet();
+            read.ReadXml(ms);
+
+            Assert.Null(read.devices.FindByaddress(1).Description);
+            BaseDevice panel = new BaseDevice(1);
+            panel.DevType = DEVICES.PHE_C_PANEL;
+            byte[][][] pages = (byte[][][])typeof(BaseDevice).GetMethod("GetInitConfigData", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(panel, new object[] { read, "", @"C:\cfg\obj.xml", null, (byte)0 });
+            Assert.Equal("obj.xml", Encoding.GetEncoding(1251).GetString(pages[0][2]).TrimEnd('\0'));
         }
     }
 }

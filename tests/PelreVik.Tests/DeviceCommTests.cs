@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -47,29 +48,49 @@ namespace PelreVik.Tests
             return port;
         }
 
+        static void AddDevice(CfgDataSet ds, ulong address, DEVICES type)
+        {
+            CfgDataSet.devicesRow dr = ds.devices.NewdevicesRow();
+            dr.address = address;
+            dr.type = ZBUSBase.GetTypeStringByCodeP(type);
+            dr.level_id = "";
+            dr.NumPR = 0;
+            dr.adapter_address = 0;
+            dr.Description = "";
+            ds.devices.AdddevicesRow(dr);
+        }
+
         /// <summary>
-        /// Окно с конфигурацией (панель 5 с АМ 0x0503), как после открытия файла; порт - 127.0.0.1 замены приборов
+        /// Окно с конфигурацией (панель 5 с АМ 0x0503 типа amType), как после открытия файла (toolStripButtonFileLoad_Click);
+        /// порт - 127.0.0.1 замены приборов
         /// </summary>
-        void OpenAndConnect(DEVICES panelType)
+        void OpenAndConnect(DEVICES amType = DEVICES.PH_INPUT_CD)
         {
             form = new ReadWriteForm(0);
+            form.Show();
             CfgDataSet ds = (CfgDataSet)Field("srvdataW");
-            CfgDataSet.devicesRow panel = ds.devices.NewdevicesRow();
-            panel.address = 5;
-            panel.type = ZBUSBase.GetTypeStringByCodeP(panelType);
-            ds.devices.AdddevicesRow(panel);
-            CfgDataSet.devicesRow am = ds.devices.NewdevicesRow();
-            am.address = 0x0503;
-            am.type = ZBUSBase.GetTypeStringByCodeP(DEVICES.PH_INPUT_CD);
-            ds.devices.AdddevicesRow(am);
+            AddDevice(ds, 5, DEVICES.PHE_C_PANEL);
+            CfgDataSet.ph_panelRow pr = ds.ph_panel.Newph_panelRow();
+            pr.address = 5;
+            pr.modification = ZBUSBase.GetPHCBStringByTypeCode(PH_CB_TYPE.PHE0_C);
+            pr.portNum1 = 0xFF; pr.modbusAdres1 = 1; pr.parity1 = 1; pr.rateFlag1 = 2; pr.stopBit1 = 0;
+            pr.id1 = 0; pr.flagAnswer1 = 0; pr.offsetDataMaster1 = 10; pr.offsetDataSlave1 = 0;
+            ds.ph_panel.Addph_panelRow(pr);
+            // АМ - строки, которые создает окно модуля (AMInputForm.UpdateData, AMInputCDForm.UpdateData)
+            AddDevice(ds, 0x0503, amType);
+            CfgDataSet.ph_aminRow ar = ds.ph_amin.Newph_aminRow();
+            ar.address = 0x0503; ar.flagControl = 1; ar.numberZone = 0; ar.numberZoneHIght = 0; ar.textZone = "";
+            ds.ph_amin.Addph_aminRow(ar);
+            CfgDataSet.ph_aminCD_paramRow cd = ds.ph_aminCD_param.Newph_aminCD_paramRow();
+            cd.address = 0x0503; cd.typ_controlData = 1; cd.notice = 38; cd.minute = 59; cd.hour = 23;
+            ds.ph_aminCD_param.Addph_aminCD_paramRow(cd);
             ds.AcceptChanges();
-            // то же, что toolStripButtonFileLoad_Click после ReadXml
             form.isMainInFile = true;
             TreeNode home = form.FormSelectTreeFromFile();
             Field("homeNodeSelectTree", home);
             Field("homeNodeTree", home);
+            Field("TypeDev", ((BaseDevice)home.Tag).DevType);
             form.Fulladress = ((BaseDevice)home.Tag).FullAdress;
-            form.SetTypeDev(((BaseDevice)home.Tag).DevType);
 
             form.osn_pl.UiContext = SynchronizationContext.Current;
             form.osn_pl.DeviceLinkToCom = (BaseDevice)home.Tag;
@@ -77,14 +98,18 @@ namespace PelreVik.Tests
             Field("portNumber", 1);
             form.DoConnect();
             Wait(() => form.Flag_do_adres, 10);
+            // задача подключения кончается чуть позже флага (CurrentCommand = NOT_SELECTED)
+            DateTime settle = DateTime.Now.AddMilliseconds(500);
+            Wait(() => DateTime.Now > settle, 2);
         }
 
         /// <summary>
-        /// Задача из списка задач, как кнопка "выполнить"; ждет ее конца
+        /// Задача, выбранная в списке задач, и кнопка "выполнить"; ждет ее конца
         /// </summary>
         void Run(SELECTED_ACTION task, int seconds = 60)
         {
-            Field("currentCommand", task);
+            RibbonComboBox tasks = (RibbonComboBox)Field("cmbTasks");
+            tasks.SelectedItem = tasks.DropDownItems.First(i => (SELECTED_ACTION)i.Tag == task);
             typeof(ReadWriteForm).GetMethod("DoSelectedCommand", Any).Invoke(form, null);
             Wait(() => !form.Flag_do_command, seconds);
         }
@@ -115,7 +140,7 @@ namespace PelreVik.Tests
         [Fact]
         public void WrittenConfigurationReadsBackEqual()
         {
-            OpenAndConnect(DEVICES.PHE_C_PANEL);
+            OpenAndConnect();
             Run(SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI);
             BaseDevice panel = Device(5, DEVICES.PHE_C_PANEL);
             Assert.Equal(StateProg.WRITED_VERIFI_YES, panel.StatProg);
@@ -128,7 +153,7 @@ namespace PelreVik.Tests
         [Fact]
         public void FireJournalHoldsTheRowsOfThePanel()
         {
-            OpenAndConnect(DEVICES.PHE_C_PANEL);
+            OpenAndConnect();
             Run(SELECTED_ACTION.READ_JURNAL_FIRE);
             Assert.Equal(standIn.Devices[5].Journals[5].Count, Device(5, DEVICES.PHE_C_PANEL).GetKolReadRowJur(Type_Active_Jurnal.Fire));
         }
@@ -136,7 +161,7 @@ namespace PelreVik.Tests
         [Fact]
         public void MaskedDeviceShowsInTheMaskJournal()
         {
-            OpenAndConnect(DEVICES.PHE_C_PANEL);
+            OpenAndConnect();
             ((TreeView)Field("SelectNodeTree")).SelectedNode = form.FindNodeDeviceInTree(0x0503, DEVICES.PH_INPUT_CD);
             Run(SELECTED_ACTION.MASKED);
             Assert.True(standIn.Devices[0x0503].Masked);
@@ -149,21 +174,22 @@ namespace PelreVik.Tests
         [Fact]
         public void TypeOtherThanInTheFileFailsTheRead()
         {
-            OpenAndConnect(DEVICES.PHE_E_PANEL);
+            // в файле АМ 0x0503 - модуль входов, замена отвечает типом PH_INPUT_CD
+            OpenAndConnect(DEVICES.PH_INPUT);
             Run(SELECTED_ACTION.READ_CONFIG_ALL);
-            Assert.Equal(StateProg.Type_Error, Device(5, DEVICES.PHE_E_PANEL).StatProg);
+            Assert.Equal(StateProg.Type_Error, Device(0x0503, DEVICES.PH_INPUT).StatProg);
         }
 
         [Fact]
         public void SilentDeviceFailsAfterTimeoutAndOneResend()
         {
-            OpenAndConnect(DEVICES.PHE_C_PANEL);
+            OpenAndConnect();
             standIn.Devices.Remove(5);
             DateTime start = DateTime.Now;
-            // 0x0A ждет 0xBB 30 с, повтор еще 30 с
-            Run(SELECTED_ACTION.READ_CONFIG_ALL, 120);
-            Assert.True(DateTime.Now - start >= TimeSpan.FromSeconds(55));
-            Assert.NotEqual(StateProg.READED_OK, Device(5, DEVICES.PHE_C_PANEL).StatProg);
+            // запрос версии 0x0D ждет 0xBC 5 с, повтор еще 5 с
+            Run(SELECTED_ACTION.READ_VERSION, 30);
+            Assert.True(DateTime.Now - start >= TimeSpan.FromSeconds(9), (DateTime.Now - start).ToString());
+            Assert.Null(Device(5, DEVICES.PHE_C_PANEL).ver);
         }
 
         [Fact]

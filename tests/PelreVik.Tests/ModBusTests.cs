@@ -52,9 +52,18 @@ namespace PelreVik.Tests
             return ds;
         }
 
+        static ModBusAdapterForm OpenAdapter()
+        {
+            ModBusAdapterForm f = new ModBusAdapterForm(Adapter, DEVICES.MODBUS_ADAPTER_RW, false);
+            f.DeviceData.Merge(PanelData());
+            Call(f, "ModBusAdapterForm_Load");
+            return f;
+        }
+
         static ModBusDeviceSForm OpenDevice()
         {
-            CfgDataSet ds = PanelData();
+            // строку адаптера (и пустое устройство 0 для привязок) создаёт загрузка окна адаптера
+            CfgDataSet ds = OpenAdapter().DeviceData;
             CfgDataSet.modbus_devicesRow m = ds.modbus_devices.Newmodbus_devicesRow();
             m.address = 5;
             m.adapter_address = Adapter;
@@ -86,9 +95,7 @@ namespace PelreVik.Tests
         [Fact]
         public void AdapterPortSettingsLandInModbusAdapterRow()
         {
-            ModBusAdapterForm f = new ModBusAdapterForm(Adapter, DEVICES.MODBUS_ADAPTER_RW, false);
-            f.DeviceData.Merge(PanelData());
-            Call(f, "ModBusAdapterForm_Load");
+            ModBusAdapterForm f = OpenAdapter();
             Field<ComboBox>(f, "Port2RateComboBox").SelectedItem = "9600";
             Field<ComboBox>(f, "Port3ParityComboBox").SelectedItem = "Нечет";
 
@@ -128,37 +135,41 @@ namespace PelreVik.Tests
             Assert.Equal(before, row.address);
         }
 
+        // Диалог выбора файла (под Mono - форма CommonDialog.DialogForm): имя файла в поле с фокусом, кнопка Сохранить/Открыть
+        static Timer AnswerFileDialog(string file)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "DialogForm");
+                if (dlg == null) return;
+                t.Stop();
+                dlg.ActiveControl.Text = file;
+                ((Button)dlg.AcceptButton).PerformClick();
+            };
+            t.Start();
+            return t;
+        }
+
         [Fact]
         public void SelectionSavedAndLoadedThroughOpisDataSetGivesSameItems()
         {
-            OpisDevice dev = new OpisDevice(0x0203, 7, 1, 2, "Устройство 7", "ПТ-Е 1: 7", true, DEVICES.MODBUS_ADAPTER_RW);
-            OpisDataSet opisds = new OpisDataSet();
-            OpisDataSet.DeviceLstRow newrow = opisds.DeviceLst.NewDeviceLstRow();
-            newrow.isadapter = dev.Isadapter;
-            newrow.A0 = dev.AdrA0;
-            newrow.A1 = dev.AdrA1;
-            newrow.dev_address = dev.Devadr;
-            newrow.fulladress = dev.Fulladr;
-            newrow.name = dev.Name;
-            newrow.text = dev.Text;
-            newrow.devtypes = (byte)dev.TypDevice;
-            opisds.DeviceLst.AddDeviceLstRow(newrow);
-            OpisDataSet.EventCodeRow ev = opisds.EventCode.NewEventCodeRow();
-            ev.code = (int)NOTICES.FIRE_2;
-            opisds.EventCode.AddEventCodeRow(ev);
-            opisds.AcceptChanges();
+            string board = ZBUSBase.GetTypeStringByCodeP(DEVICES.PHE_C_PANEL);
+            AddAllSelectRecordForm saver = new AddAllSelectRecordForm(5, Adapter, "Порт2", board, Adapter, null);
+            saver.deviceLst.Add(new OpisDevice(0x0203, 7, 1, 2, "Устройство 7", "ПТ-Е 1: 7", true, DEVICES.MODBUS_ADAPTER_RW));
+            saver.eventLst.Add((int)NOTICES.FIRE_2);
             string file = Path.Combine(Path.GetTempPath(), "opis_" + Guid.NewGuid().ToString("N") + ".xml");
-            opisds.WriteXml(file);
+            using (AnswerFileDialog(file)) Call(saver, "SaveDeviceList_Click");
 
-            OpisDataSet loaded = new OpisDataSet();
-            loaded.ReadXml(file);
+            AddAllSelectRecordForm loader = new AddAllSelectRecordForm(5, Adapter, "Порт2", board, Adapter, null);
+            using (AnswerFileDialog(file)) Call(loader, "LoadDeviceList_Click");
             File.Delete(file);
-            OpisDataSet.DeviceLstRow r = (OpisDataSet.DeviceLstRow)loaded.DeviceLst.Select()[0];
-            OpisDevice back = new OpisDevice(r.fulladress, r.dev_address, r.A1, r.A0, r.name, r.text, r.isadapter, (DEVICES)r.devtypes);
 
+            OpisDevice dev = saver.deviceLst[0];
+            OpisDevice back = Assert.Single(loader.deviceLst);
             Assert.Equal(new object[] { dev.Fulladr, dev.Devadr, dev.AdrA1, dev.AdrA0, dev.Name, dev.Text, dev.Isadapter, dev.TypDevice },
                 new object[] { back.Fulladr, back.Devadr, back.AdrA1, back.AdrA0, back.Name, back.Text, back.Isadapter, back.TypDevice });
-            Assert.Equal((int)NOTICES.FIRE_2, ((OpisDataSet.EventCodeRow)loaded.EventCode.Select()[0]).code);
+            Assert.Equal(saver.eventLst, loader.eventLst);
         }
     }
 }

@@ -25,8 +25,8 @@ namespace PelreVik.Tests
             bool oldDoLog = s.DoLog;
             string dir = Path.Combine(Path.GetTempPath(), "settings" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            // журнал пишет в каталог настройки с добавленным "\"
-            string prefix = dir + @"\" + "settingstest_";
+            // журнал пишет в каталог настройки с добавленным "\" (под Mono MONO_IOMAP=all делает его "/")
+            string prefix = Path.Combine(dir, "settingstest_");
             try
             {
                 using (SettingsForm f = new SettingsForm())
@@ -67,6 +67,9 @@ namespace PelreVik.Tests
                 s.DoLog = oldDoLog;
                 s.Save();
                 Log.SetWorkDir(Path.GetTempPath());
+                Log.SetPathNameFile("log");
+                Log.SetMAX_LOG_SIZE(1024000);
+                Log.SetmaxFile(10);
             }
         }
     }

@@ -1359,6 +1359,7 @@ namespace PelreVik
             {
                 bunsrow = bunsdata.ph_buns.Newph_bunsRow();
                 bunsrow.address = fulladr;
+                bunsrow.zone = 0;
                 bunsrow.delay_after_valve = 20;
                 bunsrow.drive_start_interval = 4;
                 bunsrow.ekmdelay = 1;

@@ -8562,6 +8562,13 @@ namespace PelreVik {
                 this.columnaddress.AllowDBNull = false;
                 this.columnadapter_address.AllowDBNull = false;
                 this.columnport.AllowDBNull = false;
+                this.columnstate_numreg_table.DefaultValue = ((int)(0));
+                this.columnzone_address_table.DefaultValue = ((ushort)(0));
+                this.columnstate_address_table.DefaultValue = ((int)(0));
+                this.columnIsOnRepeat.DefaultValue = ((bool)(false));
+                this.columnimpact_address_table.DefaultValue = ((int)(0));
+                this.columnimpact_numreg_table.DefaultValue = ((int)(0));
+                this.columnzone_numreg_table.DefaultValue = ((int)(0));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -15594,16 +15601,22 @@ namespace PelreVik {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public string Description {
                 get {
-                    try {
-                        return ((string)(this[this.tabledevices.DescriptionColumn]));
+                    if (this.IsDescriptionNull()) {
+                        return null;
                     }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("The value for column \'Description\' in table \'devices\' is DBNull.", e);
+                    else {
+                        return ((string)(this[this.tabledevices.DescriptionColumn]));
                     }
                 }
                 set {
                     this[this.tabledevices.DescriptionColumn] = value;
                 }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public bool IsDescriptionNull() {
+                return this.IsNull(this.tabledevices.DescriptionColumn);
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -16564,11 +16577,11 @@ namespace PelreVik {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public string text {
                 get {
-                    try {
-                        return ((string)(this[this.tablezones_f.textColumn]));
+                    if (this.IstextNull()) {
+                        return null;
                     }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("The value for column \'text\' in table \'zones_f\' is DBNull.", e);
+                    else {
+                        return ((string)(this[this.tablezones_f.textColumn]));
                     }
                 }
                 set {
@@ -16590,6 +16603,12 @@ namespace PelreVik {
                 set {
                     this[this.tablezones_f.ph_panel_addressColumn] = value;
                 }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public bool IstextNull() {
+                return this.IsNull(this.tablezones_f.textColumn);
             }
         }
         
@@ -17325,23 +17344,23 @@ namespace PelreVik {
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
-            public buns_inputsRow[] Getbuns_inputsRows() {
-                if ((this.Table.ChildRelations["buns_inputs"] == null)) {
-                    return new buns_inputsRow[0];
-                }
-                else {
-                    return ((buns_inputsRow[])(base.GetChildRows(this.Table.ChildRelations["buns_inputs"])));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public devicesRow devicesRow {
                 get {
                     return ((devicesRow)(this.GetParentRow(this.Table.ParentRelations["devices_ph_buns"])));
                 }
                 set {
                     this.SetParentRow(value, this.Table.ParentRelations["devices_ph_buns"]);
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public buns_inputsRow[] Getbuns_inputsRows() {
+                if ((this.Table.ChildRelations["buns_inputs"] == null)) {
+                    return new buns_inputsRow[0];
+                }
+                else {
+                    return ((buns_inputsRow[])(base.GetChildRows(this.Table.ChildRelations["buns_inputs"])));
                 }
             }
             
@@ -17875,11 +17894,11 @@ namespace PelreVik {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public string deactivation {
                 get {
-                    try {
-                        return ((string)(this[this.tableph_amout_io.deactivationColumn]));
+                    if (this.IsdeactivationNull()) {
+                        return null;
                     }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("The value for column \'deactivation\' in table \'ph_amout_io\' is DBNull.", e);
+                    else {
+                        return ((string)(this[this.tableph_amout_io.deactivationColumn]));
                     }
                 }
                 set {
@@ -17891,11 +17910,11 @@ namespace PelreVik {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public string activationMessage {
                 get {
-                    try {
-                        return ((string)(this[this.tableph_amout_io.activationMessageColumn]));
+                    if (this.IsactivationMessageNull()) {
+                        return null;
                     }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("The value for column \'activationMessage\' in table \'ph_amout_io\' is DBNull.", e);
+                    else {
+                        return ((string)(this[this.tableph_amout_io.activationMessageColumn]));
                     }
                 }
                 set {
@@ -17907,11 +17926,11 @@ namespace PelreVik {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public string deactivationMessage {
                 get {
-                    try {
-                        return ((string)(this[this.tableph_amout_io.deactivationMessageColumn]));
+                    if (this.IsdeactivationMessageNull()) {
+                        return null;
                     }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("The value for column \'deactivationMessage\' in table \'ph_amout_io\' is DBNull.", e);
+                    else {
+                        return ((string)(this[this.tableph_amout_io.deactivationMessageColumn]));
                     }
                 }
                 set {
@@ -17939,11 +17958,11 @@ namespace PelreVik {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public string activation {
                 get {
-                    try {
-                        return ((string)(this[this.tableph_amout_io.activationColumn]));
+                    if (this.IsactivationNull()) {
+                        return null;
                     }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("The value for column \'activation\' in table \'ph_amout_io\' is DBNull.", e);
+                    else {
+                        return ((string)(this[this.tableph_amout_io.activationColumn]));
                     }
                 }
                 set {
@@ -18092,23 +18111,47 @@ namespace PelreVik {
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
-            public modules_zonesRow[] Getmodules_zonesRows() {
-                if ((this.Table.ChildRelations["ph_amout_io_zones"] == null)) {
-                    return new modules_zonesRow[0];
-                }
-                else {
-                    return ((modules_zonesRow[])(base.GetChildRows(this.Table.ChildRelations["ph_amout_io_zones"])));
-                }
-            }
-            
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public ph_amoutRow ph_amoutRow {
                 get {
                     return ((ph_amoutRow)(this.GetParentRow(this.Table.ParentRelations["ph_amout_io"])));
                 }
                 set {
                     this.SetParentRow(value, this.Table.ParentRelations["ph_amout_io"]);
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public bool IsdeactivationNull() {
+                return this.IsNull(this.tableph_amout_io.deactivationColumn);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public bool IsactivationMessageNull() {
+                return this.IsNull(this.tableph_amout_io.activationMessageColumn);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public bool IsdeactivationMessageNull() {
+                return this.IsNull(this.tableph_amout_io.deactivationMessageColumn);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public bool IsactivationNull() {
+                return this.IsNull(this.tableph_amout_io.activationColumn);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public modules_zonesRow[] Getmodules_zonesRows() {
+                if ((this.Table.ChildRelations["ph_amout_io_zones"] == null)) {
+                    return new modules_zonesRow[0];
+                }
+                else {
+                    return ((modules_zonesRow[])(base.GetChildRows(this.Table.ChildRelations["ph_amout_io_zones"])));
                 }
             }
         }
@@ -18706,11 +18749,11 @@ namespace PelreVik {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public string port2_mode {
                 get {
-                    try {
-                        return ((string)(this[this.tablemodbus_adapter.port2_modeColumn]));
+                    if (this.Isport2_modeNull()) {
+                        return null;
                     }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("The value for column \'port2_mode\' in table \'modbus_adapter\' is DBNull.", e);
+                    else {
+                        return ((string)(this[this.tablemodbus_adapter.port2_modeColumn]));
                     }
                 }
                 set {
@@ -18722,11 +18765,11 @@ namespace PelreVik {
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public string port3_mode {
                 get {
-                    try {
-                        return ((string)(this[this.tablemodbus_adapter.port3_modeColumn]));
+                    if (this.Isport3_modeNull()) {
+                        return null;
                     }
-                    catch (global::System.InvalidCastException e) {
-                        throw new global::System.Data.StrongTypingException("The value for column \'port3_mode\' in table \'modbus_adapter\' is DBNull.", e);
+                    else {
+                        return ((string)(this[this.tablemodbus_adapter.port3_modeColumn]));
                     }
                 }
                 set {
@@ -18967,6 +19010,18 @@ namespace PelreVik {
                 set {
                     this[this.tablemodbus_adapter.DescriptionColumn] = value;
                 }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public bool Isport2_modeNull() {
+                return this.IsNull(this.tablemodbus_adapter.port2_modeColumn);
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public bool Isport3_modeNull() {
+                return this.IsNull(this.tablemodbus_adapter.port3_modeColumn);
             }
         }
         

@@ -154,8 +154,9 @@ namespace PelreVik
         AllSizeJurReseived = 5,
         FirstSAizeJurReseived = 6,
         AllSizeJurErrorReseived = 7,
-        FLAG_READ_OK = 8,
-        FLAG_READ_ERROR = 9,
+        // отметка о завершении задачи чтения журнала (DeviceWorker) - журнал считан (isJurReseived)
+        FLAG_READ_OK = AllSizeJurReseived,
+        FLAG_READ_ERROR = AllSizeJurErrorReseived,
         ERROR_PREPARE = 10,
         ERROR_READ = 11,
     }
@@ -301,9 +302,10 @@ namespace PelreVik
         JURNAL_FAULT = READ_JURNAL_FAULT,
         JURNAL_A = READ_JURNAL_A,
         JURNAL_A_ALL = READ_JURNAL_A_ALL,
-        CURRENT_ADRESS = 0x28,
+        // ключ 1 (задача 1 - чтение конфигурации) - отчет "Устройства" по дереву текущего адреса; ключ 7 (задача 7) - общий журнал платы
+        CURRENT_ADRESS = READ_TrereDevice,
         ADAPTER_ADR_READ = 0x29,
-        PLATES_CUR = 0x2A,
+        PLATES_CUR = READ_JURNAL,
         ALARM = 0x2B,
     }
 

@@ -133,7 +133,7 @@ namespace PelreVik
                     devpb.Name = i.ToString();
                     devpb.ContextMenuStrip = DevicesContextMenuStrip;
                     devpb.MouseClick += new System.Windows.Forms.MouseEventHandler(this.devpb_MouseClick);
-                    Controls.Add(devpb);
+                    Controls.Add(devpb, c, r);
                 }
             }
         }

@@ -589,7 +589,7 @@ namespace PelreVik {
 			this.ShowInTaskbar = false;
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
 			this.Text = "Контроллер шлейфа HOCHIKI-E: *";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.HOCHIKILCForm_FormClosing);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.HOCHIKILCForm_FormClosing);
 			this.Shown += new System.EventHandler(this.HOCHIKILCForm_Shown);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.HOCHIKILCForm_KeyDown);
 			this.FieldDevicesToolStrip.ResumeLayout(false);

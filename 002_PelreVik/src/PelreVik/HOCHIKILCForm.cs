@@ -834,7 +834,7 @@ namespace PelreVik
         /// The form releases its controls and disposes itself while it is closing, so callers must
         /// read DeviceData before closing it.
         /// </summary>
-        private void HOCHIKILCForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void HOCHIKILCForm_FormClosing(object sender, FormClosedEventArgs e)
         {
             PelreVikMain.AddUserLogEntry("HOCHIKILCForm: HOCHIKILCForm_FormClosing");
             ClearForFormClosing(DEVICES.HOCHIKI_LC);

@@ -27,6 +27,8 @@ namespace PelreVik
             // The designer layout is created first; everything below adjusts it for the device
             // type.
             InitializeComponent();
+            // свой контекст привязки: списки заполняются сразу, до помещения вкладки на форму (Mono)
+            BindingContext = new BindingContext();
 
             type = _type;
 
@@ -152,6 +154,7 @@ namespace PelreVik
         public InputPage(int input, UNITESTDEVICES _type)
         {
             InitializeComponent();
+            BindingContext = new BindingContext();
 
             // The layout for devices with two thresholds: the threshold 1 row sits above, and the
             // rows below are shifted down to make room.

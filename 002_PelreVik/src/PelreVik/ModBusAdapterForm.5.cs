@@ -786,6 +786,7 @@ namespace PelreVik
                     if (kol_max_item1 == 32)
                         rej_port2 = 2;
                     string new_10_selindex = Rejim2.SelectedItem.ToString();
+                    if (new_10_selindex.CompareTo(old_10_selindex) == 0) return; // тот же режим (в том числе при загрузке формы)
 
                     // если выбрана схема ретранслятора, а порт 3 включен, и кол-во для порта 3 активен то
                     // выбор этого режима не возможен

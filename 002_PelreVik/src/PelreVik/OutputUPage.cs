@@ -326,6 +326,8 @@ namespace PelreVik
         public OutputUPage(Int32 output, UNITESTDEVICES typeU)
         {
             InitializeComponent();
+            // свой контекст привязки: списки заполняются сразу, до помещения вкладки на форму (Mono)
+            BindingContext = new BindingContext();
             Text = "Выход " + output.ToString();
 
             // These device types get on/off wording in place of the activation/deactivation

@@ -131,6 +131,7 @@ namespace PelreVik {
 			this.UseAriadnaCheckBox = new System.Windows.Forms.CheckBox();
 			this.PostLabel = new System.Windows.Forms.Label();
 			this.PostNumericUpDown = new System.Windows.Forms.NumericUpDown();
+			this.AriadnaPanel = new System.Windows.Forms.Panel();
 			this.AlarmZonesComboBox = new System.Windows.Forms.ComboBox();
 			this.AriadnaListView = new System.Windows.Forms.ListView();
 			this.FireZonesColumn = new System.Windows.Forms.ColumnHeader();
@@ -184,6 +185,7 @@ namespace PelreVik {
 			this.FreeZonesGroupBox.SuspendLayout();
 			this.FreeZonesContextMenuStrip.SuspendLayout();
 			this.AriadnaTabPage.SuspendLayout();
+			this.AriadnaPanel.SuspendLayout();
 			this.InterfaceTabPage.SuspendLayout();
 			this.groupBox1.SuspendLayout();
 			this.groupBox2.SuspendLayout();
@@ -802,11 +804,10 @@ namespace PelreVik {
 			// 
 			// AriadnaTabPage
 			// 
-			this.AriadnaTabPage.Controls.Add(this.AlarmZonesComboBox);
 			this.AriadnaTabPage.Controls.Add(this.UseAriadnaCheckBox);
 			this.AriadnaTabPage.Controls.Add(this.PostLabel);
 			this.AriadnaTabPage.Controls.Add(this.PostNumericUpDown);
-			this.AriadnaTabPage.Controls.Add(this.AriadnaListView);
+			this.AriadnaTabPage.Controls.Add(this.AriadnaPanel);
 			this.AriadnaTabPage.Location = new System.Drawing.Point(4, 22);
 			this.AriadnaTabPage.Name = "AriadnaTabPage";
 			this.AriadnaTabPage.Padding = new System.Windows.Forms.Padding(3);
@@ -858,6 +859,15 @@ namespace PelreVik {
 			0});
 			this.PostNumericUpDown.ValueChanged += new System.EventHandler(this.PostNumericUpDown_ValueChanged);
 			// 
+			// AriadnaPanel
+			// 
+			this.AriadnaPanel.Controls.Add(this.AlarmZonesComboBox);
+			this.AriadnaPanel.Controls.Add(this.AriadnaListView);
+			this.AriadnaPanel.Location = new System.Drawing.Point(6, 32);
+			this.AriadnaPanel.Name = "AriadnaPanel";
+			this.AriadnaPanel.Size = new System.Drawing.Size(600, 500);
+			this.AriadnaPanel.TabIndex = 2;
+			// 
 			// AlarmZonesComboBox
 			// 
 			this.AlarmZonesComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -880,7 +890,7 @@ namespace PelreVik {
 			this.AriadnaListView.FullRowSelect = true;
 			this.AriadnaListView.GridLines = true;
 			this.AriadnaListView.HideSelection = false;
-			this.AriadnaListView.Location = new System.Drawing.Point(6, 32);
+			this.AriadnaListView.Location = new System.Drawing.Point(0, 0);
 			this.AriadnaListView.MultiSelect = false;
 			this.AriadnaListView.Name = "AriadnaListView";
 			this.AriadnaListView.Size = new System.Drawing.Size(600, 500);
@@ -1367,6 +1377,7 @@ namespace PelreVik {
 			this.FreeZonesContextMenuStrip.ResumeLayout(false);
 			this.AriadnaTabPage.ResumeLayout(false);
 			this.AriadnaTabPage.PerformLayout();
+			this.AriadnaPanel.ResumeLayout(false);
 			this.InterfaceTabPage.ResumeLayout(false);
 			this.InterfaceTabPage.PerformLayout();
 			this.groupBox1.ResumeLayout(false);
@@ -1463,6 +1474,7 @@ namespace PelreVik {
 		private System.Windows.Forms.NumericUpDown PostNumericUpDown;
 		private System.Windows.Forms.ComboBox AlarmZonesComboBox;
 		private System.Windows.Forms.ListView AriadnaListView;
+		private System.Windows.Forms.Panel AriadnaPanel;
 		private System.Windows.Forms.ColumnHeader FireZonesColumn;
 		private System.Windows.Forms.ColumnHeader FireDescriptionColumn;
 		private System.Windows.Forms.ColumnHeader NotificationZonesColumn;

@@ -19,7 +19,6 @@ namespace PelreVik.Common_forms
             ipOsn.IPSetString(127, 0, 0, 1);
             ipRez.IPSetString(127, 0, 0, 1);
             XMLFiles.ReadSettingsFile(this);
-            if (txtFile.Text.Length > 0) rbFile.Checked = true;
             UpdateEnabled();
         }
 
@@ -133,14 +132,21 @@ namespace PelreVik.Common_forms
             chkHistory.Checked = check;
         }
 
+        /// <summary>
+        /// Файл конфигурации, если он выбран (пустое имя - при следующем открытии выбран не файл)
+        /// </summary>
         public string GetFileName()
         {
-            return txtFile.Text;
+            return rbFile.Checked ? txtFile.Text : "";
         }
 
+        /// <summary>
+        /// Имя файла конфигурации; непустое имя - выбран файл
+        /// </summary>
         public void SetFileName(string name)
         {
             txtFile.Text = name;
+            if (name.Length > 0) rbFile.Checked = true;
         }
 
         public string GetHistoryFileName()

@@ -512,6 +512,7 @@ namespace PelreVik.PRM24
 				{
 					row = maptdata.ph_mapt.Newph_maptRow();
 					row.address = fulladr;
+					row.zone = 0x00;
 
 					row.equipment_duration = DEFAULT_EQUIPMENT_DURATION;
 					row.fire_decision = DEFAULT_FIRE_DECISION;
@@ -2682,7 +2683,7 @@ namespace PelreVik.PRM24
 		/// <summary>
 		/// Disposes explicitly when closing, so a modeless form releases its resources right away.
 		/// </summary>
-		private void FEMForm_FormClosing(object sender, FormClosingEventArgs e)
+		private void FEMForm_FormClosing(object sender, FormClosedEventArgs e)
 		{
 			PelreVikMain.AddUserLogEntry("FEMForm: Закрытие формы");
 			Dispose(true);
@@ -4281,7 +4282,7 @@ namespace PelreVik.PRM24
 			ShowInTaskbar = false;
 			SizeGripStyle = SizeGripStyle.Hide;
 			Text = "Посейдон-Н-СП(Б)-П: *";
-			FormClosing += new FormClosingEventHandler(FEMForm_FormClosing);
+			FormClosed += new FormClosedEventHandler(FEMForm_FormClosing);
 			Shown += new System.EventHandler(FEMForm_Shown);
 			StartLoopsGroupBox.ResumeLayout(false);
 			StartLoopsGroupBox.PerformLayout();
