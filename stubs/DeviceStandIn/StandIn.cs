@@ -138,7 +138,8 @@ namespace DeviceStandIn
             switch (cmd)
             {
                 case CFG_GET_TYPE: say(STATE_TYPE, new[] { dev.Type }); break;
-                case CFG_GET_SN: say(STATE_SN, new[] { dev.Prefix, dev.Version }); break;
+                // версии нет в файле (0) - на запрос версии прибор молчит
+                case CFG_GET_SN: if (dev.Version != 0) say(STATE_SN, new[] { dev.Prefix, dev.Version }); break;
                 case STATE_READ: say(STATE, dev.State); break;
                 case CFG_MASK: dev.ConfigMode = true; say(EVT_CONFIG_MODE, new byte[0]); break;
                 case RST_RESET: dev.ConfigMode = false; say(EVT_RESET, new byte[0]); break;

@@ -48,7 +48,7 @@ namespace PelreVik.Tests
             return port;
         }
 
-        static void AddDevice(CfgDataSet ds, ulong address, DEVICES type)
+        static CfgDataSet.devicesRow AddDevice(CfgDataSet ds, ulong address, DEVICES type)
         {
             CfgDataSet.devicesRow dr = ds.devices.NewdevicesRow();
             dr.address = address;
@@ -58,6 +58,7 @@ namespace PelreVik.Tests
             dr.adapter_address = 0;
             dr.Description = "";
             ds.devices.AdddevicesRow(dr);
+            return dr;
         }
 
         /// <summary>
@@ -77,7 +78,7 @@ namespace PelreVik.Tests
             pr.id1 = 0; pr.flagAnswer1 = 0; pr.offsetDataMaster1 = 10; pr.offsetDataSlave1 = 0;
             ds.ph_panel.Addph_panelRow(pr);
             // АМ - строки, которые создает окно модуля (AMInputForm.UpdateData, AMInputCDForm.UpdateData)
-            AddDevice(ds, 0x0503, amType);
+            AddDevice(ds, 0x0503, amType).level_id = BaseDevice.PH_MASTER_ID_STRING;
             CfgDataSet.ph_aminRow ar = ds.ph_amin.Newph_aminRow();
             ar.address = 0x0503; ar.flagControl = 1; ar.numberZone = 0; ar.numberZoneHIght = 0; ar.textZone = "";
             ds.ph_amin.Addph_aminRow(ar);
@@ -112,6 +113,18 @@ namespace PelreVik.Tests
             tasks.SelectedItem = tasks.DropDownItems.First(i => (SELECTED_ACTION)i.Tag == task);
             typeof(ReadWriteForm).GetMethod("DoSelectedCommand", Any).Invoke(form, null);
             Wait(() => !form.Flag_do_command, seconds);
+        }
+
+        /// <summary>
+        /// Выбор устройства в дереве выбора (щелчок по узлу)
+        /// </summary>
+        void Select(ulong adr, DEVICES type)
+        {
+            TreeView tree = (TreeView)Field("SelectNodeTree");
+            TreeNode node = form.FindNodeDeviceInTree(adr, type);
+            Assert.NotNull(node);
+            tree.SelectedNode = node;
+            Assert.Same(node, tree.SelectedNode);
         }
 
         BaseDevice Device(ulong adr, DEVICES type)
@@ -162,11 +175,11 @@ namespace PelreVik.Tests
         public void MaskedDeviceShowsInTheMaskJournal()
         {
             OpenAndConnect();
-            ((TreeView)Field("SelectNodeTree")).SelectedNode = form.FindNodeDeviceInTree(0x0503, DEVICES.PH_INPUT_CD);
+            Select(0x0503, DEVICES.PH_INPUT_CD);
             Run(SELECTED_ACTION.MASKED);
             Assert.True(standIn.Devices[0x0503].Masked);
 
-            ((TreeView)Field("SelectNodeTree")).SelectedNode = form.FindNodeDeviceInTree(5, DEVICES.PHE_C_PANEL);
+            Select(5, DEVICES.PHE_C_PANEL);
             Run(SELECTED_ACTION.READ_JURNAL_MASK);
             Assert.True(Device(5, DEVICES.PHE_C_PANEL).isMaskState(0, 3, 0, 0));
         }
@@ -184,12 +197,12 @@ namespace PelreVik.Tests
         public void SilentDeviceFailsAfterTimeoutAndOneResend()
         {
             OpenAndConnect();
-            standIn.Devices.Remove(5);
+            standIn.Devices[5].Version = 0;
             DateTime start = DateTime.Now;
-            // запрос версии 0x0D ждет 0xBC 5 с, повтор еще 5 с
-            Run(SELECTED_ACTION.READ_VERSION, 30);
+            // тип прочитан, запрос версии 0x0D ждет 0xBC 5 с, повтор еще 5 с
+            Run(SELECTED_ACTION.READ_CONFIG_ALL, 40);
             Assert.True(DateTime.Now - start >= TimeSpan.FromSeconds(9), (DateTime.Now - start).ToString());
-            Assert.Null(Device(5, DEVICES.PHE_C_PANEL).ver);
+            Assert.NotEqual(StateProg.READED_OK, Device(5, DEVICES.PHE_C_PANEL).StatProg);
         }
 
         [Fact]

@@ -8562,13 +8562,6 @@ namespace PelreVik {
                 this.columnaddress.AllowDBNull = false;
                 this.columnadapter_address.AllowDBNull = false;
                 this.columnport.AllowDBNull = false;
-                this.columnstate_numreg_table.DefaultValue = ((int)(0));
-                this.columnzone_address_table.DefaultValue = ((ushort)(0));
-                this.columnstate_address_table.DefaultValue = ((int)(0));
-                this.columnIsOnRepeat.DefaultValue = ((bool)(false));
-                this.columnimpact_address_table.DefaultValue = ((int)(0));
-                this.columnimpact_numreg_table.DefaultValue = ((int)(0));
-                this.columnzone_numreg_table.DefaultValue = ((int)(0));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -10385,6 +10378,12 @@ namespace PelreVik {
         [global::System.Serializable()]
         public partial class informVerDataTable : global::System.Data.TypedTableBase<informVerRow> {
             
+            private global::System.Data.DataColumn columnaddress;
+            
+            private global::System.Data.DataColumn columntype;
+            
+            private global::System.Data.DataColumn columnversion;
+            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             public informVerDataTable() {
@@ -10416,6 +10415,30 @@ namespace PelreVik {
             protected informVerDataTable(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : 
                     base(info, context) {
                 this.InitVars();
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public global::System.Data.DataColumn addressColumn {
+                get {
+                    return this.columnaddress;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public global::System.Data.DataColumn typeColumn {
+                get {
+                    return this.columntype;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public global::System.Data.DataColumn versionColumn {
+                get {
+                    return this.columnversion;
+                }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -10470,11 +10493,24 @@ namespace PelreVik {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             internal void InitVars() {
+                this.columnaddress = base.Columns["address"];
+                this.columntype = base.Columns["type"];
+                this.columnversion = base.Columns["version"];
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
             private void InitClass() {
+                this.columnaddress = new global::System.Data.DataColumn("address", typeof(ulong), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnaddress);
+                this.columntype = new global::System.Data.DataColumn("type", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columntype);
+                this.columnversion = new global::System.Data.DataColumn("version", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnversion);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnaddress}, true));
+                this.columnaddress.AllowDBNull = false;
+                this.columnaddress.Unique = true;
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -19666,6 +19702,49 @@ namespace PelreVik {
             internal informVerRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
                 this.tableinformVer = ((informVerDataTable)(this.Table));
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public ulong address {
+                get {
+                    return ((ulong)(this[this.tableinformVer.addressColumn]));
+                }
+                set {
+                    this[this.tableinformVer.addressColumn] = value;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public string type {
+                get {
+                    try {
+                        return ((string)(this[this.tableinformVer.typeColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'type\' in table \'informVer\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableinformVer.typeColumn] = value;
+                }
+            }
+            
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
+            public string version {
+                get {
+                    try {
+                        return ((string)(this[this.tableinformVer.versionColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'version\' in table \'informVer\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableinformVer.versionColumn] = value;
+                }
             }
         }
         

@@ -652,14 +652,6 @@ namespace PelreVik
         public static void AddVersionString(CfgDataSet target, CfgDataSet source)
         {
             DataTable t = target.informVer;
-            // в схеме CfgDataSet у таблицы informVer нет описанных столбцов
-            if (!t.Columns.Contains("address"))
-            {
-                t.Columns.Add("address", typeof(ulong));
-                t.Columns.Add("type", typeof(string));
-                t.Columns.Add("version", typeof(string));
-                t.PrimaryKey = new DataColumn[] { t.Columns["address"] };
-            }
             foreach (CfgDataSet.devicesRow dr in source.devices.Select())
             {
                 DataRow vr = t.Rows.Find(dr.address);

@@ -321,6 +321,9 @@ namespace PelreVik
         public OutputUPage(Int32 output) : this(output, UNITESTDEVICES.UNKNOWN)
         {
             ActivationILabel.Visible = ActivationIComboBox.Visible = DeactivationILabel.Visible = DeactivationIComboBox.Visible = false;
+            // строки извещений скрыты: нижние строки поднимаются на их место, чтобы задержка и время были видны
+            foreach (Control c in Controls)
+                if (c != ZonesButton && c.Top >= 90) c.Top -= c.Top >= 150 ? 60 : 30;
         }
 
         public OutputUPage(Int32 output, UNITESTDEVICES typeU)

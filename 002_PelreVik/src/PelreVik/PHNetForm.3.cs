@@ -124,6 +124,7 @@ namespace PelreVik
                     r = phdata.ariadna_bind.Newariadna_bindRow();
                     r.address = concadr;
                     r.fire_zone = fz;
+                    r.alarm_zone = (byte)AlarmZonesComboBox.SelectedItem;
                     phdata.ariadna_bind.Addariadna_bindRow(r);
                 }
                 r.alarm_zone = (byte)AlarmZonesComboBox.SelectedItem;

@@ -30,8 +30,6 @@ namespace PelreVik
             fulladr = fadr;
             AddressNumericUpDown.Value = (decimal)(fadr & 0xff);
             filename = "";
-            foreach (REMOTE_TABLE_MODES m in Enum.GetValues(typeof(REMOTE_TABLE_MODES)))
-                PairTypeColumn.Items.Add(ZBUSBase.GetRTModeStringByCode(m));
             if (independent)
             {
                 OKBtn.Visible = false;
@@ -134,6 +132,10 @@ namespace PelreVik
                 row.Tag = p;
                 int t = p.pair_number / PAIRS_PER_TABLE;
                 row.Cells[PairNumberColumn.Index].Value = (t == 0 ? "ВТ" : "ВТР" + t.ToString()) + ": " + (p.pair_number % PAIRS_PER_TABLE + 1).ToString();
+                // Список режимов задается каждой ячейке, как в окнах модулей
+                DataGridViewComboBoxCell cb = (DataGridViewComboBoxCell)row.Cells[PairTypeColumn.Index];
+                foreach (REMOTE_TABLE_MODES m in Enum.GetValues(typeof(REMOTE_TABLE_MODES)))
+                    cb.Items.Add(ZBUSBase.GetRTModeStringByCode(m));
                 row.Cells[PairTypeColumn.Index].Value = ZBUSBase.GetRTModeStringByCode(ZBUSBase.GetRTModeCodeByString(p.IsNull("pair_type") ? "" : p.pair_type));
                 row.Cells[PairBaseColumn.Index].Value = p.IsNull("pair_base") ? "0" : p.pair_base.ToString();
             }
