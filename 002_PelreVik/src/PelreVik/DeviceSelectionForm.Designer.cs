@@ -44,6 +44,7 @@ namespace PelreVik
 			System.Windows.Forms.ListViewItem listViewItem11 = new System.Windows.Forms.ListViewItem("Концентратор \"Посейдон-Н-К-E\"", 10);
 			System.Windows.Forms.ListViewItem listViewItem12 = new System.Windows.Forms.ListViewItem("КЛО \"Зевс-КЛО\"", 11);
 			System.Windows.Forms.ListViewItem listViewItem13 = new System.Windows.Forms.ListViewItem("ВТ \"Зевс-Т\"", 4);
+			System.Windows.Forms.ListViewItem listViewItem14 = new System.Windows.Forms.ListViewItem("ППКУП(БУП) \"Посейдон-Н-СБ-ЭП\"", 8);
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DeviceSelectionForm));
 			this.DeviceSelectionLabel = new System.Windows.Forms.Label();
 			this.CancelBtn = new System.Windows.Forms.Button();
@@ -133,6 +134,8 @@ namespace PelreVik
 			listViewItem12.ToolTipText = "КЛО \"Зевс-КЛО\"";
 			listViewItem13.StateImageIndex = 0;
 			listViewItem13.ToolTipText = "ВТ \"Зевс-Т\"";
+			listViewItem14.StateImageIndex = 0;
+			listViewItem14.ToolTipText = "ППКУП(БУП) \"Посейдон-Н-СБ-ЭП\"";
 			this.DeviceSelectionListView.Items.AddRange(new System.Windows.Forms.ListViewItem[] {
             listViewItem1,
             listViewItem2,
@@ -142,6 +145,7 @@ namespace PelreVik
             listViewItem6,
             listViewItem7,
             listViewItem8,
+            listViewItem14,
             listViewItem9,
             listViewItem10,
             listViewItem11,

@@ -72,9 +72,8 @@ namespace PelreVik
                 {
                     // The case values are list item positions, not image indexes, so reordering or
                     // inserting designer items changes which device each item creates. Position 12
-                    // is not listed and maps to UNKNOWN, while position 13 is past the last item
-                    // (12). For example, selecting the eleventh item (position 10) yields
-                    // PH_ROUTER.
+                    // is not listed and maps to UNKNOWN. For example, selecting the eleventh item
+                    // (position 10) yields PH_ROUTER.
                     switch (lv.SelectedIndices[i])
                     {
                         case 0:
