@@ -43,6 +43,8 @@ namespace DeviceStandIn
         /// <summary>размер страницы, которая не записывалась: тип -> (A1*256+A0 -> размер)</summary>
         readonly Dictionary<byte, Dictionary<ushort, byte>> pageSizes = new Dictionary<byte, Dictionary<ushort, byte>>();
         readonly List<UdpClient> sockets = new List<UdpClient>();
+        /// <summary>принятая команда: адрес, код команды</summary>
+        public event Action<ulong, byte> Received;
 
         /// <summary>
         /// Читает файл описания приборов (см. devices.xml)
@@ -104,6 +106,7 @@ namespace DeviceStandIn
                     // кадр драйвера: [0]=1 команда, [1] режим, [2..9] адрес, [10] код, [11] длина, [12..] данные
                     if (f.Length < 12 || f[0] != 1) continue;
                     byte[] data = f.Skip(12).Take(f[11]).ToArray();
+                    Received?.Invoke(BitConverter.ToUInt64(f, 2), f[10]);
                     List<Tuple<ulong, byte, byte[]>> answers;
                     lock (Devices) answers = Answer(BitConverter.ToUInt64(f, 2), f[10], data);
                     foreach (var a in answers)
@@ -144,10 +147,11 @@ namespace DeviceStandIn
                 case CFG_MASK: dev.ConfigMode = true; say(EVT_CONFIG_MODE, new byte[0]); break;
                 case RST_RESET: dev.ConfigMode = false; say(EVT_RESET, new byte[0]); break;
                 case CFG_PAGE_RD:
+                    // записанная страница (и идентификации тоже), иначе - из файла описания
                     byte[] page;
-                    if (a1 == 1 && a0 >= 1 && a0 <= 3) page = dev.Ident[a0 - 1];
-                    else if (!dev.Pages.TryGetValue(key, out page))
-                        page = Enumerable.Repeat((byte)0xFF, PageSize(dev.Type, key)).ToArray();
+                    if (dev.Pages.TryGetValue(key, out page)) { }
+                    else if (a1 == 1 && a0 >= 1 && a0 <= 3) page = dev.Ident[a0 - 1];
+                    else page = Enumerable.Repeat((byte)0xFF, PageSize(dev.Type, key)).ToArray();
                     say(STATE_CFG_PAGE, page);
                     break;
                 case CFG_PAGE_WR:

@@ -107,12 +107,12 @@ namespace PelreVik.Tests
         /// <summary>
         /// Задача, выбранная в списке задач, и кнопка "выполнить"; ждет ее конца
         /// </summary>
-        void Run(SELECTED_ACTION task, int seconds = 60)
+        void Run(SELECTED_ACTION task, Action whileWaiting = null)
         {
             RibbonComboBox tasks = (RibbonComboBox)Field("cmbTasks");
             tasks.SelectedItem = tasks.DropDownItems.First(i => (SELECTED_ACTION)i.Tag == task);
             typeof(ReadWriteForm).GetMethod("DoSelectedCommand", Any).Invoke(form, null);
-            Wait(() => !form.Flag_do_command, seconds);
+            Wait(() => { whileWaiting?.Invoke(); return !form.Flag_do_command; }, 20);
         }
 
         /// <summary>
@@ -139,6 +139,25 @@ namespace PelreVik.Tests
             return f.GetValue(form);
         }
 
+        /// <summary>
+        /// Ответ на MessageBox, который задача показывает в конце (под Mono - форма MessageBoxForm): кнопка answer;
+        /// текст окна - в boxText
+        /// </summary>
+        string boxText;
+        System.Windows.Forms.Timer AnswerMessageBox(DialogResult answer)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                boxText = (string)box.GetType().GetField("msgbox_text", Any)?.GetValue(box) ?? box.Text;
+                box.BeginInvoke((Action)(() => box.DialogResult = answer));
+            };
+            t.Start();
+            return t;
+        }
+
         static void Wait(Func<bool> done, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
@@ -154,7 +173,9 @@ namespace PelreVik.Tests
         public void WrittenConfigurationReadsBackEqual()
         {
             OpenAndConnect();
-            Run(SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI);
+            // в конце записи - "Сформировать отчет?"
+            using (AnswerMessageBox(DialogResult.Cancel))
+                Run(SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI);
             BaseDevice panel = Device(5, DEVICES.PHE_C_PANEL);
             Assert.Equal(StateProg.WRITED_VERIFI_YES, panel.StatProg);
             Assert.NotEmpty(standIn.Devices[5].Pages);
@@ -197,11 +218,19 @@ namespace PelreVik.Tests
         public void SilentDeviceFailsAfterTimeoutAndOneResend()
         {
             OpenAndConnect();
-            standIn.Devices[5].Version = 0;
-            DateTime start = DateTime.Now;
-            // тип прочитан, запрос версии 0x0D ждет 0xBC 5 с, повтор еще 5 с
-            Run(SELECTED_ACTION.READ_CONFIG_ALL, 40);
-            Assert.True(DateTime.Now - start >= TimeSpan.FromSeconds(9), (DateTime.Now - start).ToString());
+            // прибор 5 выключен: на запрос типа 0x0A ответа нет (ждет 0xBB 30 с, повтор, еще 30 с);
+            // ожидание ответа - таймером задачи, укороченным до 0,5 с
+            lock (standIn.Devices) standIn.Devices.Remove(5);
+            int sent0A = 0;
+            standIn.Received += (adr, cmd) => { if (cmd == 0x0A && adr >> 16 == 5) sent0A++; };
+            FieldInfo current = typeof(DeviceWorker).GetField("currentTask", Any);
+            Run(SELECTED_ACTION.READ_CONFIG_ALL, () =>
+            {
+                BaseAction task = (BaseAction)current.GetValue(form.osn_pl);
+                if (task != null && task.WaitReceivCommandTimer.Enabled && task.WaitReceivCommandTimer.Interval > 500)
+                    task.WaitReceivCommandTimer.Interval = 500;
+            });
+            Assert.Equal(2, sent0A);
             Assert.NotEqual(StateProg.READED_OK, Device(5, DEVICES.PHE_C_PANEL).StatProg);
         }
 

@@ -8562,6 +8562,13 @@ namespace PelreVik {
                 this.columnaddress.AllowDBNull = false;
                 this.columnadapter_address.AllowDBNull = false;
                 this.columnport.AllowDBNull = false;
+                this.columnstate_numreg_table.DefaultValue = ((int)(0));
+                this.columnzone_address_table.DefaultValue = ((ushort)(0));
+                this.columnstate_address_table.DefaultValue = ((int)(0));
+                this.columnIsOnRepeat.DefaultValue = ((bool)(false));
+                this.columnimpact_address_table.DefaultValue = ((int)(0));
+                this.columnimpact_numreg_table.DefaultValue = ((int)(0));
+                this.columnzone_numreg_table.DefaultValue = ((int)(0));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
