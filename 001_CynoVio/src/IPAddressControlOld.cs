@@ -240,8 +240,10 @@ namespace CynoVio
             TextBox[] fields = { numericUpDown1, numericUpDown2, numericUpDown3, numericUpDown4 };
             if ((field >= 0) && (field < 4))
             {
-                fields[field].Focus();
-                fields[field].SelectAll();
+                // Вызов приходит из Enter, когда щелчок мышью еще ставит фокус в выбранное поле (Mono):
+                // курсор переносится после его обработки
+                MethodInvoker setFocus = delegate { fields[field].Focus(); fields[field].SelectAll(); };
+                if (IsHandleCreated) BeginInvoke(setFocus); else setFocus();
             }
         }
 
