@@ -177,7 +177,7 @@ namespace PelreVik.Tests
             using (AnswerMessageBox(DialogResult.Cancel))
                 Run(SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI);
             BaseDevice panel = Device(5, DEVICES.PHE_C_PANEL);
-            Assert.Equal(StateProg.WRITED_VERIFI_YES, panel.StatProg);
+            Assert.Equal(StateProg.WRITED_VERIFI_YES, panel.StatWriteProg);
             Assert.NotEmpty(standIn.Devices[5].Pages);
 
             Run(SELECTED_ACTION.READ_CONFIG_ALL);

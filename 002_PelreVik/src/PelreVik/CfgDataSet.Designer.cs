@@ -3678,6 +3678,8 @@ namespace PelreVik {
                                 this.columnaddress}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnaddress.Unique = true;
+                this.columnlogic_of_operation_PT2.DefaultValue = ((bool)(false));
+                this.columnDO_Managemrnt_TO.DefaultValue = ((bool)(false));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
