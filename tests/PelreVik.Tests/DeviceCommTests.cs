@@ -110,7 +110,9 @@ namespace PelreVik.Tests
         void Run(SELECTED_ACTION task, Action whileWaiting = null)
         {
             RibbonComboBox tasks = (RibbonComboBox)Field("cmbTasks");
-            tasks.SelectedItem = tasks.DropDownItems.First(i => (SELECTED_ACTION)i.Tag == task);
+            RibbonItem item = tasks.DropDownItems.First(i => (SELECTED_ACTION)i.Tag == task);
+            tasks.SelectedItem = item;
+            typeof(ReadWriteForm).GetMethod("cmbTasks_DropDownItemClicked", Any).Invoke(form, new object[] { tasks, new RibbonItemEventArgs(item) });
             typeof(ReadWriteForm).GetMethod("DoSelectedCommand", Any).Invoke(form, null);
             Wait(() => { whileWaiting?.Invoke(); return !form.Flag_do_command; }, 20);
         }
@@ -173,15 +175,14 @@ namespace PelreVik.Tests
         public void WrittenConfigurationReadsBackEqual()
         {
             OpenAndConnect();
+            // запись с верификацией: после записи каждая страница читается обратно и сравнивается с записанной;
             // в конце записи - "Сформировать отчет?"
             using (AnswerMessageBox(DialogResult.Cancel))
                 Run(SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI);
-            BaseDevice panel = Device(5, DEVICES.PHE_C_PANEL);
-            Assert.Equal(StateProg.WRITED_VERIFI_YES, panel.StatWriteProg);
+            Assert.Contains("успешно", boxText);
+            Assert.Equal(StateProg.WRITED_VERIFI_YES, Device(5, DEVICES.PHE_C_PANEL).StatWriteProg);
+            Assert.Equal(StateProg.WRITED_VERIFI_YES, Device(0x0503, DEVICES.PH_INPUT_CD).StatWriteProg);
             Assert.NotEmpty(standIn.Devices[5].Pages);
-
-            Run(SELECTED_ACTION.READ_CONFIG_ALL);
-            Assert.Equal(StateProg.READED_OK, Device(5, DEVICES.PHE_C_PANEL).StatProg);
         }
 
         [Fact]
@@ -210,7 +211,8 @@ namespace PelreVik.Tests
         {
             // в файле АМ 0x0503 - модуль входов, замена отвечает типом PH_INPUT_CD
             OpenAndConnect(DEVICES.PH_INPUT);
-            Run(SELECTED_ACTION.READ_CONFIG_ALL);
+            Select(0x0503, DEVICES.PH_INPUT);
+            Run(SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT);
             Assert.Equal(StateProg.Type_Error, Device(0x0503, DEVICES.PH_INPUT).StatProg);
         }
 

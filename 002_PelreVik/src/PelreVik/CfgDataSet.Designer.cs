@@ -9831,6 +9831,7 @@ namespace PelreVik {
                 this.columnadapter_address.AllowDBNull = false;
                 this.columnport.AllowDBNull = false;
                 this.columnInOut.AllowDBNull = false;
+                this.columnDescription.DefaultValue = ((string)(""));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -1655,6 +1655,7 @@ namespace PelreVik
                 case ZBUS.DEVICES.PHE_C_PANEL:
                 case ZBUS.DEVICES.PHE_E_PANEL:
                     int col = e.ColumnIndex;
+                    CfgDataSet.modbus_zone_f_eventRow srow = bd_data.modbus_zone_f_event.FindByaddressmodbus_device_addressadapter_addressportInOut((ulong)(e.RowIndex + 1), (byte)DeviceAddress, fulladr, Port, "State");
                     switch (col)
                     {
                         case 2:
@@ -1663,9 +1664,14 @@ namespace PelreVik
                             StateEventsDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = StateEventsDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].GetEditedFormattedValue(e.RowIndex, DataGridViewDataErrorContexts.Parsing).ToString();
                             PelreVikMain.AddUserLogEntry("ModBusDeviceMForm(State): Изменен тип события с номером " + " потеря фокуса " + " для  таблицы состояния устройства ModBus - адрес "+DeviceAddress.ToString()+ ", адаптер "+
                                          AdapterAddress.ToString()+", "+Port);
+                            if (srow != null) srow.event_type = StateEventsDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                            break;
+                        case 4:
+                            // "Зона <n> <text>": номер зоны - второе слово
+                            if (srow != null && StateEventsDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().Length > 0)
+                                srow.zone_number = ushort.Parse(StateEventsDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().Split(" ".ToCharArray())[1]);
                             break;
                         case 3:
-                        case 4:
                         default: break;
                     }
                     break;
