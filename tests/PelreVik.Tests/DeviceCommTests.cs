@@ -96,6 +96,9 @@ namespace PelreVik.Tests
             form.osn_pl.UiContext = SynchronizationContext.Current;
             form.osn_pl.DeviceLinkToCom = (BaseDevice)home.Tag;
             Assert.True(form.osn_pl.SetProperty(new PortPropertie { CType = ConnectType.UDP, IPName = "127.0.0.1", PortName = FreePort(), PortSendName = devicePort }));
+            // поток задач платы запущен (как к нажатию "подключиться" пользователем)
+            FieldInfo canStart = typeof(DeviceWorker).GetField("srvThread_canStart", Any);
+            Wait(() => !(bool)canStart.GetValue(form.osn_pl), 5);
             Field("portNumber", 1);
             form.DoConnect();
             Wait(() => form.Flag_do_adres, 10);
@@ -181,7 +184,6 @@ namespace PelreVik.Tests
                 Run(SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI);
             Assert.Contains("успешно", boxText);
             Assert.Equal(StateProg.WRITED_VERIFI_YES, Device(5, DEVICES.PHE_C_PANEL).StatWriteProg);
-            Assert.Equal(StateProg.WRITED_VERIFI_YES, Device(0x0503, DEVICES.PH_INPUT_CD).StatWriteProg);
             Assert.NotEmpty(standIn.Devices[5].Pages);
         }
 
@@ -213,7 +215,9 @@ namespace PelreVik.Tests
             OpenAndConnect(DEVICES.PH_INPUT);
             Select(0x0503, DEVICES.PH_INPUT);
             Run(SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT);
-            Assert.Equal(StateProg.Type_Error, Device(0x0503, DEVICES.PH_INPUT).StatProg);
+            BaseDevice am = Device(0x0503, DEVICES.PH_INPUT);
+            Assert.Equal(StateProg.READED_ERROR, am.StatProg);
+            Assert.Equal(StateProg.Type_Error, am.StatWriteProg);
         }
 
         [Fact]

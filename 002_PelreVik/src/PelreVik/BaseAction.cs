@@ -2904,7 +2904,7 @@ namespace PelreVik
                     {
                         for (int i = 0; i < AllOldChildre.Count; i++)
                         {
-                            existchildrIn = Parent.FindTagInTree(AllOldChildre[i], false, DEVICES.UNKNOWN, true);
+                            existchildrIn = Parent.FindTagInTree(AllOldChildre[i], false, DEVICES.P_UNDEFINED, true);
                             if (existchildrIn != null)
                             {
                                 lock (existchildrIn)

@@ -286,6 +286,7 @@ namespace PelreVik
             this.dataGridView1.Size = new System.Drawing.Size(513, 220);
             this.dataGridView1.TabIndex = 0;
             this.dataGridView1.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellContentClick);
+            this.dataGridView1.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridView1_DataError);
             // 
             // ZoneNumberColumn
             // 
@@ -770,6 +771,17 @@ namespace PelreVik
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
 
+        }
+
+        // Mono разбирает выбранный в списке текст как число, а не по ValueMember: код берётся из списка
+        private void dataGridView1_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            ComboBox cb = dataGridView1.EditingControl as ComboBox;
+            if (cb != null && cb.SelectedValue != null)
+            {
+                dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = cb.SelectedValue;
+                e.Cancel = false;
+            }
         }
         #endregion
 

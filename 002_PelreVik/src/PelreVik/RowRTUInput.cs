@@ -130,9 +130,9 @@ namespace PelreVik
                     {
                         // New rows are added without AcceptChanges and stay in the Added state.
                         row = parent.DeviceData.modbus_rtu_zonesA.Newmodbus_rtu_zonesARow();
-                        // Address, adapter and condition are truncated to a byte and the zone
+                        // Address and condition are truncated to a byte and the zone
                         // number to a ushort; values above those ranges wrap silently.
-                        row.adapter_adress = (byte)parent.fulladr;
+                        row.adapter_adress = parent.fulladr;
                         row.address = (byte)parent.DeviceAddress;
                         row.zone_number = (ushort)ZoneNumber;
                         row.condition = (byte)Activated;
@@ -161,7 +161,7 @@ namespace PelreVik
                 if (Blocked != 0)
                 {
                     CfgDataSet.modbus_rtu_zonesBRow row1 = parent.DeviceData.modbus_rtu_zonesB.Newmodbus_rtu_zonesBRow();
-                    row1.adapter_adress = (byte)parent.fulladr;
+                    row1.adapter_adress = parent.fulladr;
                     row1.address = (byte)parent.DeviceAddress;
                     row1.zone_number = (ushort)ZoneNumber;
                     row1.condition = (byte)Blocked;
