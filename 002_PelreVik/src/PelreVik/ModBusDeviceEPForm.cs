@@ -312,15 +312,27 @@ namespace PelreVik
                 modbusdev.state_numreg_table = (ushort)ValveDelayNumericUpDown.Value;
                 modbusdev.state_address_table = (ushort)(WaitConfirmTimeNumericUpDown.Value);
                 modbusdev.name = DescriptionBox.Text;
-                // The selected item is unboxed as ushort, and the fallback of 0 applies only when
-                // nothing is selected.
-                modbusdev.zone_address_table = (ushort)(ControlZoneComboBox.SelectedItem != null ? ControlZoneComboBox.SelectedItem : 0);
+                // The selected item is unboxed as ushort; the zero-zone item (index 0) and no
+                // selection give zone 0.
+                modbusdev.zone_address_table = (ushort)(ControlZoneComboBox.SelectedIndex > 0 ? ControlZoneComboBox.SelectedItem : (ushort)0);
 
                 for (var i = 0; i < Inputs.Count; i++)
                 {
                     Inputs[i].SaveRow();
                 }
                 DeviceData.modbus_filter_zone.AcceptChanges();
+            }
+        }
+
+        // Mono разбирает выбранный в списке текст как число, а не по ValueMember: код берётся из списка
+        private void dataGridView1_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            ComboBox cb = dataGridView1.EditingControl as ComboBox;
+            if (cb != null && cb.SelectedValue != null)
+            {
+                dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = cb.SelectedValue;
+                dataGridView1.CancelEdit(); // иначе ячейка остаётся в правке и не отпускает курсор
+                e.Cancel = false;
             }
         }
 

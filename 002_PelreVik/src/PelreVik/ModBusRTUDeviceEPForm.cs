@@ -780,6 +780,7 @@ namespace PelreVik
             if (cb != null && cb.SelectedValue != null)
             {
                 dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = cb.SelectedValue;
+                dataGridView1.CancelEdit(); // иначе ячейка остаётся в правке и не отпускает курсор
                 e.Cancel = false;
             }
         }

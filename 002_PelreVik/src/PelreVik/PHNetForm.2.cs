@@ -400,7 +400,9 @@ namespace PelreVik {
 
         private void ZonesListView_DragOver(object sender, DragEventArgs e) {
             Point cpos = ZonesListView.PointToClient(new Point(e.X, e.Y));
-            ListViewItem item = ZonesListView.FindNearestItem(SearchDirectionHint.Up, cpos);
+            // Сначала элемент под курсором: FindNearestItem(Up) в Mono ищет только элементы,
+            // лежащие выше курсора на целую высоту элемента, и сам целевой элемент не находит.
+            ListViewItem item = ZonesListView.GetItemAt(cpos.X, cpos.Y) ?? ZonesListView.FindNearestItem(SearchDirectionHint.Up, cpos);
 
             if(item == null)
                 e.Effect = DragDropEffects.None;
