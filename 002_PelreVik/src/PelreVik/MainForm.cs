@@ -92,7 +92,8 @@ namespace PelreVik
                     root = dr;
                     break;
                 }
-                if (root == null) root = dr;
+                // строка с адресом 0 - заглушка, которую добавляет окно адаптера ModBus, а не устройство
+                if (root == null && dr.address != 0) root = dr;
             }
             if (root == null)
             {

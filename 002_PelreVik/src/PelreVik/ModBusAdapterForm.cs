@@ -629,8 +629,6 @@ namespace PelreVik
 					}
 					else
 					{
-						// новая строка таблицы состояния до выбора устройства имеет event_device_address 0 (нет в devices)
-						data.EnforceConstraints = false;
 						ModBusDeviceSForm f = new ModBusDeviceSForm(type);
 						f.BoardAddress = BoardAddress;
 						f.AdapterAddress = AdapterAddress;
