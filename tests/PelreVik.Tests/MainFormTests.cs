@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZBUS;
@@ -89,6 +90,37 @@ namespace PelreVik.Tests
             {
                 MainForm.PHWindow = null;
                 Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void NewDeviceSavedByMainWindowReopensInItsWindow()
+        {
+            // "Новое устройство": этажный прибор без окна проекта, версия ПО в строке devices не записана
+            string file = Path.Combine(Path.GetTempPath(), "story" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                using (MainForm main = new MainForm(null))
+                {
+                    FEMStoryForm f = (FEMStoryForm)ZBUSDevice.CreateDevice(true, DEVICES.FEM_STORY, main, 1, MainForm.GetFirstNumPr(true, DEVICES.FEM_STORY));
+                    f.GetType().GetMethod("FEMStoryForm_Shown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, EventArgs.Empty });
+                    ((TextBox)f.GetType().GetField("TextTextBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = "Этаж 3";
+                    Assert.True(main.SaveConfigFile(f, file));
+                    f.Dispose();
+                    // тип в файле читается обратно (иначе открытие остановится на сообщении "не поддерживается")
+                    CfgDataSet saved = new CfgDataSet();
+                    saved.ReadXml(file);
+                    Assert.Equal(DEVICES.FEM_STORY, ZBUSBase.GetCodeByTypeStringP(saved.devices.FindByaddress(1).type));
+
+                    Form again = main.OpenConfigFile(file);
+                    Assert.IsType<FEMStoryForm>(again);
+                    Assert.Equal("Этаж 3", ((FEMStoryForm)again).DeviceData.ph_mapt.FindByaddress(1).text);
+                    Assert.NotNull(((FEMStoryForm)again).DeviceData.ph_mapt.FindByaddress(2));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 

@@ -2594,6 +2594,7 @@ namespace PelreVik {
                                 this.columnaddress}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnaddress.Unique = true;
+                this.columnNumPR.DefaultValue = ((uint)(0));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -102,8 +102,11 @@ namespace PelreVik
             }
 
             DEVICES roottype = ZBUSBase.GetCodeByTypeStringP(root.type);
+            // NumPR 0 (или нет в файле) - версия не выбрана: первая известная версия типа, как в окне проекта
+            uint numpr = root.IsNull("NumPR") ? 0 : root.NumPR;
+            if (numpr == 0) numpr = GetFirstNumPr(true, roottype);
             CfgDataSet formdata;
-            Form frm = ZBUSDevice.CreateDevice(true, roottype, this, root.address, root.NumPR, out formdata);
+            Form frm = ZBUSDevice.CreateDevice(true, roottype, this, root.address, numpr, out formdata);
             if (frm == null) return null;
             formdata = GetDeviceData(frm);
             formdata.Merge(filedata);

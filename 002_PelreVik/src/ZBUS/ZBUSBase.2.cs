@@ -420,9 +420,7 @@ namespace ZBUS
 
         #region Строки типа устройств
         /// <summary>
-        /// Short labels with the SADEVSTR_ prefix. FEM_STORY has an entry here, but
-        /// GetTypeStringByCodeP has none, so the long name of FEM_STORY is "Неизвестное устройство"
-        /// and it cannot be parsed back to a code. Codes without an entry, including PHE panels not
+        /// Short labels with the SADEVSTR_ prefix. Codes without an entry, including PHE panels not
         /// listed, return "-" instead of the unknown-device text used by the other methods.
         /// </summary>
         public static string GetTypeAStringByCodeP(DEVICES devtype)
@@ -472,6 +470,7 @@ namespace ZBUS
                 case DEVICES.FEM_FOAM: return DEVSTR_FEM_FOAM;
                 case DEVICES.FEM_GAS: return DEVSTR_FEM_GAS;
                 case DEVICES.FEM_WATER: return DEVSTR_FEM_WATER;
+                case DEVICES.FEM_STORY: return SDEVSTR_FEM_STORY;
                 case DEVICES.HOCHIKI_LC: return DEVSTR_HOCHIKI_LC;
                 case DEVICES.UNITEST_LC: return DEVSTR_UNITEST_LC;
                 case DEVICES.PDP8_PANEL: return DEVSTR_PH_PDP8_PANEL;
@@ -543,6 +542,8 @@ namespace ZBUS
                 case "БУНС-Н3": return DEVICES.PUMP_STATION_3;
                 case DEVSTR_PUMP_STATION_6:
                 case "БУНС-Н6": return DEVICES.PUMP_STATION_6;
+                // FEM_STORY has no long name of its own; GetTypeStringByCodeP gives its short label.
+                case SDEVSTR_FEM_STORY: return DEVICES.FEM_STORY;
                 case DEVSTR_REMOTE_TABLE:
                 case DEVSTR_REMOTE_TABLE_OLD: return DEVICES.REMOTE_TABLE;
                 case DEVSTR_MODBUS_ADAPTER_RTU: return DEVICES.MODBUS_ADAPTER_RTU;
