@@ -155,15 +155,15 @@ namespace PelreVik
         inputs.Add(inp);
         DataGridViewRow row = InputsDataGridView.Rows[InputsDataGridView.Rows.Add()];
         row.Cells[AvIdColumn.Index].Value = inp.Id.ToString();
-        SetCombo(row.Cells[AvTypeColumn.Index], AmInput.GetTypes().Select(p => p.Value), AmInput.GetTypes().First(p => p.Key == inp.Type).Value);
-        SetCombo(row.Cells[AvSchemaColumn.Index], AmInput.GetSchemes().Select(p => p.Value), AmInput.GetSchemes().First(p => p.Key == inp.Scheme).Value);
+        SetCombo(row.Cells[AvTypeColumn.Index], AmInput.GetTypes(), inp.Type);
+        SetCombo(row.Cells[AvSchemaColumn.Index], AmInput.GetSchemes(), inp.Scheme);
         row.Cells[AvZoneColumn.Index].Value = inp.Zone.ToString();
         FillNotices(row, inp);
         row.Cells[AvTextColumn.Index].Value = inp.Text;
         row.Cells[AvRecalcColumn.Index].Value = inp.Recalc;
         row.Cells[AvOffPowerLenghtColumn.Index].Value = inp.OffPowerLenght.ToString();
         row.Cells[AvIgnoreTimeColumn.Index].Value = inp.IgnoreTime.ToString();
-        SetCombo(row.Cells[AvFireResetFlagColumn.Index], AmInput.GetFireResetFlag().Select(p => p.Value), AmInput.GetFireResetFlag().First(p => p.Key == inp.FireResetFlag).Value);
+        SetCombo(row.Cells[AvFireResetFlagColumn.Index], AmInput.GetFireResetFlag(), inp.FireResetFlag);
         if (inp.HaveLoadErrors) SetChanges();
       }
       loading = false;
@@ -174,17 +174,17 @@ namespace PelreVik
     /// </summary>
     private void FillNotices(DataGridViewRow row, AmInput inp)
     {
-      SetCombo(row.Cells[AvThreshold1Column.Index], inp.GetTresholdes().Select(p => p.Value), inp.GetTresholdes().First(p => p.Key == inp.Threshold1).Value);
-      SetCombo(row.Cells[AvThreshold2Column.Index], inp.GetTresholdes1().Select(p => p.Value), inp.GetTresholdes1().First(p => p.Key == inp.Threshold2).Value);
-      SetCombo(row.Cells[AvNormColumn.Index], inp.GetNorm().Select(p => p.Value), inp.GetNorm().First(p => p.Key == inp.Norm).Value);
+      SetCombo(row.Cells[AvThreshold1Column.Index], inp.GetTresholdes(), inp.Threshold1);
+      SetCombo(row.Cells[AvThreshold2Column.Index], inp.GetTresholdes1(), inp.Threshold2);
+      SetCombo(row.Cells[AvNormColumn.Index], inp.GetNorm(), inp.Norm);
     }
 
-    private static void SetCombo(DataGridViewCell cell, IEnumerable<string> items, string value)
+    private static void SetCombo<T>(DataGridViewCell cell, List<KeyValuePair<T, string>> items, T key)
     {
       DataGridViewComboBoxCell cb = (DataGridViewComboBoxCell)cell;
       cb.Items.Clear();
-      foreach (string s in items) cb.Items.Add(s);
-      cb.Value = value;
+      foreach (KeyValuePair<T, string> p in items) cb.Items.Add(p.Value);
+      cb.Value = items.First(p => EqualityComparer<T>.Default.Equals(p.Key, key)).Value;
     }
 
     private static T KeyOf<T>(List<KeyValuePair<T, string>> list, object value)

@@ -23,7 +23,6 @@ namespace PelreVik
         private CfgDataSet cdata = new CfgDataSet();
         private ulong address;
         private byte commutator_address;
-        private string filename = "";
         private CfgDataSet.ph_CommutatorRow crow;
         private List<OneIDSNMP> idList = new List<OneIDSNMP>();
         private int curID = -1;
@@ -45,7 +44,6 @@ namespace PelreVik
         {
             set
             {
-                filename = value;
                 Text = "Коммутатор: " + value;
             }
         }

@@ -13,7 +13,6 @@ namespace PelreVik
     /// </summary>
     public partial class FEMStoryForm : FemForm
     {
-        private const string DEFAULT_FIRE_DECISION = "по двум датчикам в любых шлейфах";
 
         private string filename;
         private CfgDataSet maptdata;
@@ -62,10 +61,7 @@ namespace PelreVik
                 LoopsGroupBox.Controls.Add(LoopReaskCheckBoxes[j]);
                 LoopsGroupBox.Controls.Add(LoopTextBoxes[j]);
             }
-            List<KeyValuePair<int, string>> crelay = new List<KeyValuePair<int, string>>();
-            foreach (FIRE_EVENTABLE_NOTICES_OUT n in Enum.GetValues(typeof(FIRE_EVENTABLE_NOTICES_OUT)))
-                crelay.Add(new KeyValuePair<int, string>((int)n, ZBUSBase.GetNoticeStringByCode((NOTICES)n)));
-            CRelayComboBox.DataSource = crelay;
+            CRelayComboBox.DataSource = Ver2_0.AmOutput.GetEnemList(Enum.GetValues(typeof(FIRE_EVENTABLE_NOTICES_OUT)));
             CRelayComboBox.DisplayMember = "Value";
             CRelayComboBox.ValueMember = "Key";
             ControlZoneComboBox.MouseWheel += MainForm.DisableAddresMouseWheel;
@@ -167,7 +163,7 @@ namespace PelreVik
             CfgDataSet.ph_maptRow row = maptdata.ph_mapt.Newph_maptRow();
             row.address = adr;
             row.modification = ZBUSBase.GetTypeStringByCodeP(DEVICES.FEM_STORY);
-            row.fire_decision = DEFAULT_FIRE_DECISION;
+            row.fire_decision = ZBUSBase.FEMSTR_FIREDECISION_2INANY;
             row.zone = 0;
             row.wait_start_confirm = true;
             row.wait_start_confirm_time = 180;
@@ -217,9 +213,9 @@ namespace PelreVik
                 ControlZoneComboBox.SelectedIndex = 0;
             else
                 ControlZoneComboBox.SelectedItem = (ushort)row.zone;
-            FD2in1RadioButton.Checked = row.fire_decision == "по двум датчикам в одном шлейфе";
-            FD2in3RadioButton.Checked = row.fire_decision == "по двум датчикам в разных шлейфах";
-            FD2inAnyRadioButton.Checked = row.fire_decision == DEFAULT_FIRE_DECISION;
+            FD2in1RadioButton.Checked = row.fire_decision == ZBUSBase.FEMSTR_FIREDECISION_2IN1;
+            FD2in3RadioButton.Checked = row.fire_decision == ZBUSBase.FEMSTR_FIREDECISION_2IN3;
+            FD2inAnyRadioButton.Checked = row.fire_decision == ZBUSBase.FEMSTR_FIREDECISION_2INANY;
             StartConfirmCheckBox.Checked = row.wait_start_confirm;
             StartConfirmTimeNumericUpDown.Value = row.wait_start_confirm_time;
             EqDurationNumericUpDown.Value = row.equipment_duration;
@@ -251,9 +247,9 @@ namespace PelreVik
             CfgDataSet.ph_maptRow row = maptdata.ph_mapt.FindByaddress(adr);
             row.text = TextTextBox.Text;
             row.zone = (ControlZoneComboBox.SelectedIndex <= 0) ? (ushort)0 : (ushort)ControlZoneComboBox.SelectedItem;
-            if (FD2in1RadioButton.Checked) row.fire_decision = "по двум датчикам в одном шлейфе";
-            else if (FD2in3RadioButton.Checked) row.fire_decision = "по двум датчикам в разных шлейфах";
-            else row.fire_decision = DEFAULT_FIRE_DECISION;
+            if (FD2in1RadioButton.Checked) row.fire_decision = ZBUSBase.FEMSTR_FIREDECISION_2IN1;
+            else if (FD2in3RadioButton.Checked) row.fire_decision = ZBUSBase.FEMSTR_FIREDECISION_2IN3;
+            else row.fire_decision = ZBUSBase.FEMSTR_FIREDECISION_2INANY;
             row.wait_start_confirm = StartConfirmCheckBox.Checked;
             row.wait_start_confirm_time = (byte)StartConfirmTimeNumericUpDown.Value;
             row.equipment_duration = (byte)EqDurationNumericUpDown.Value;

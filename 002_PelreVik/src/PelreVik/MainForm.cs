@@ -108,7 +108,6 @@ namespace PelreVik
             CfgDataSet formdata;
             Form frm = ZBUSDevice.CreateDevice(true, roottype, this, root.address, numpr, out formdata);
             if (frm == null) return null;
-            formdata = GetDeviceData(frm);
             formdata.Merge(filedata);
             formdata.AcceptChanges();
             frm.Text = frm.Text.TrimEnd("*".ToCharArray()) + " - " + Path.GetFileName(filename);
@@ -257,7 +256,6 @@ namespace PelreVik
             if (frm is HOCHIKILCForm) return ((HOCHIKILCForm)frm).DeviceData;
             if (frm is AMOutputForm) return ((AMOutputForm)frm).DeviceData;
             if (frm is AMInputForm) return ((AMInputForm)frm).DeviceData;
-            if (frm is AMInputCDForm) return ((AMInputCDForm)frm).DeviceData;
             if (frm is RemoteTableFormN) return ((RemoteTableFormN)frm).DeviceData;
             if (frm is FEMForm) return ((FEMForm)frm).DeviceData;
             if (frm is FEMStoryForm) return ((FEMStoryForm)frm).DeviceData;
@@ -381,11 +379,7 @@ namespace PelreVik
             {
                 if (dr.RowState == DataRowState.Deleted || dr.RowState == DataRowState.Detached || dr.address == addr) continue;
                 CfgDataSet.tcp_ipRow tr = data.tcp_ip.FindByaddress(dr.address);
-                if (tr == null) continue;
-                uint ip = GetUintIP(ColStr(tr, "IPAdres"));
-                if (ip == 0) continue;
-                uint b = CalcBroarCast(ip, GetUintIP(ColStr(tr, "Maska")));
-                if (!list.Contains(b)) list.Add(b);
+                if (tr != null) AddBroadcast(list, tr, "IPAdres", "Maska");
             }
         }
 
@@ -397,13 +391,19 @@ namespace PelreVik
             list.Clear();
             foreach (CfgDataSet.tcp_ipRow tr in data.tcp_ip.Select())
             {
-                uint ip = GetUintIP(ColStr(tr, "IPAdres"));
-                uint b = CalcBroarCast(ip, GetUintIP(ColStr(tr, "Maska")));
-                if (ip != 0 && !list.Contains(b)) list.Add(b);
-                ip = GetUintIP(ColStr(tr, "IpAdresDown"));
-                b = CalcBroarCast(ip, GetUintIP(ColStr(tr, "MaskaDown")));
-                if (ip != 0 && !list.Contains(b)) list.Add(b);
+                AddBroadcast(list, tr, "IPAdres", "Maska");
+                AddBroadcast(list, tr, "IpAdresDown", "MaskaDown");
             }
+        }
+
+        /// <summary>
+        /// Добавляет в список широковещательный адрес подсети интерфейса строки tr (если IP задан)
+        /// </summary>
+        private static void AddBroadcast(List<uint> list, DataRow tr, string ipCol, string maskCol)
+        {
+            uint ip = GetUintIP(ColStr(tr, ipCol));
+            uint b = CalcBroarCast(ip, GetUintIP(ColStr(tr, maskCol)));
+            if (ip != 0 && !list.Contains(b)) list.Add(b);
         }
 
         /// <summary>
@@ -438,38 +438,6 @@ namespace PelreVik
         }
 
         /// <summary>
-        /// Есть ли у устройства строка собственных настроек
-        /// </summary>
-        private static bool IsDeviceSet(CfgDataSet data, DEVICES t, ulong address)
-        {
-            switch (t)
-            {
-                case DEVICES.FEM_GAS:
-                case DEVICES.FEM_WATER:
-                case DEVICES.FEM_FOAM:
-                case DEVICES.FEM_STORY:
-                    return data.ph_mapt.FindByaddress(address) != null;
-                case DEVICES.HOCHIKI_LC:
-                    return data.ph_lc.FindByaddress(address) != null;
-                case DEVICES.PH_INPUT:
-                case DEVICES.PH_INPUT_CD:
-                    return data.ph_amin.FindByaddress(address) != null;
-                case DEVICES.PH_OUTPUT_VOLTAGE:
-                case DEVICES.PH_OUTPUT_RELAY:
-                    return data.ph_amout.FindByaddress(address) != null;
-                case DEVICES.PH_ROUTER:
-                case DEVICES.PH_E_ROUTER:
-                    return data.ph_concentrator.FindByaddress(address) != null;
-                case DEVICES.PUMP_STATION_6:
-                case DEVICES.PUMP_STATION_3:
-                    return data.ph_buns.FindByaddress(address) != null;
-                case DEVICES.REMOTE_TABLE:
-                    return data.vt_pair.FindByaddresspair_number(address, 1) != null;
-            }
-            return true;
-        }
-
-        /// <summary>
         /// Проверка конфигурации перед сохранением.
         /// PHNetForm: 1 - есть устройства с ненастроенными параметрами, 2 - ошибки интерфейсных (IP) параметров.
         /// BUNSForm: 1 - не задана зона контроля БУНС, 3 - зона контроля БУНС используется как зона контроля
@@ -482,7 +450,7 @@ namespace PelreVik
             if (formType == typeof(PHNetForm))
             {
                 foreach (CfgDataSet.devicesRow dr in data.devices.Select())
-                    if (!IsDeviceSet(data, ZBUSBase.GetCodeByTypeStringP(dr.type), dr.address))
+                    if (!PHNetForm.IsData(data, ZBUSBase.GetCodeByTypeStringP(dr.type), dr.address, true))
                         res = 1;
                 List<uint> doubleIP = CountIPEqualOneAdr(data);
                 List<uint> bcast = new List<uint>();
@@ -640,8 +608,7 @@ namespace PelreVik
                 if (!ZBUSBase.IsPEPanel(pt)) continue;
                 bool isE = ZBUSBase.IsEPanel(pt);
                 panel.type = ZBUSBase.GetTypeStringByCodeP(isE ? DEVICES.PHE_E_PANEL : DEVICES.PHE_C_PANEL);
-                string sql = "(address > " + (pr.address << 8).ToString() + ") AND (address < " + ((pr.address + 1) << 8).ToString() + ")";
-                foreach (CfgDataSet.devicesRow dr in data.devices.Select(sql))
+                foreach (CfgDataSet.devicesRow dr in data.devices.Select(GetString.GetStringByQueryDataSetString(QueryDataSetString.AdressOneTYpeChildrn, pr.address)))
                 {
                     DEVICES t = ZBUSBase.GetCodeByTypeStringP(dr.type);
                     if (t == DEVICES.PH_ROUTER || t == DEVICES.PH_E_ROUTER)

@@ -361,7 +361,6 @@ namespace PelreVik
 			this.fulladr = fadr;
 			this.AdapterAddress = fadr & 0xFF;
 			this.MBdevtype = devtype;
-			this.AdapterTyp = devtype;
 			this.isindependent = isRoot;
 			this.filename = "";
 			// у вложенного адаптера нет вкладки линии
@@ -524,6 +523,14 @@ namespace PelreVik
 		/// </summary>
 		void Port3DevicePanel_ContextMenuOpening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			SetViewDeleteMenu(sender, adr => bd_data.modbus_devices.FindByaddressadapter_addressport(adr, fulladr, "Порт3") != null);
+		}
+
+		/// <summary>
+		/// Меню ячейки панели: у занятой (occupied) - просмотр и удаление, у пустой - ничего
+		/// </summary>
+		protected void SetViewDeleteMenu(object sender, System.Func<byte, bool> occupied)
+		{
 			try
 			{
 				ContextMenuStrip senderT = sender as ContextMenuStrip;
@@ -531,8 +538,7 @@ namespace PelreVik
 				DevicePanel Parent = item.Parent as DevicePanel;
 				for (int i = 0; i < senderT.Items.Count; i++)
 					senderT.Items[i].Enabled = false;
-				CfgDataSet.modbus_devicesRow row = bd_data.modbus_devices.FindByaddressadapter_addressport(item.Address, fulladr, "Порт3");
-				if (row != null)
+				if (occupied(item.Address))
 				{
 					Parent.EnabledActions = DevicePanel.DeviceActions.VIEW | DevicePanel.DeviceActions.DELETE;
 				}

@@ -122,24 +122,7 @@ namespace PelreVik
         /// </summary>
         void Port2RTUDevicePanel_ContextMenuOpening(object sender, CancelEventArgs e)
         {
-            try
-            {
-                ContextMenuStrip senderT = sender as ContextMenuStrip;
-                DevicePictureBox item = senderT.SourceControl as DevicePictureBox;
-                DevicePanel Parent = item.Parent as DevicePanel;
-                for (int i = 0; i < senderT.Items.Count; i++)
-                    senderT.Items[i].Enabled = false;
-                if (DeviceData.modbus_rtu_devices.FindByaddressadapter_address(item.Address, fulladr) != null)
-                    Parent.EnabledActions = DevicePanel.DeviceActions.VIEW | DevicePanel.DeviceActions.DELETE;
-                else
-                    Parent.EnabledActions = DevicePanel.DeviceActions.NONE;
-                if (Parent.SelectionMode)
-                    Parent.EnabledActions |= DevicePanel.DeviceActions.RESET_SELECTION;
-            }
-            catch (Exception ex)
-            {
-                PelreVikMain.AddException(ex);
-            }
+            SetViewDeleteMenu(sender, adr => DeviceData.modbus_rtu_devices.FindByaddressadapter_address(adr, fulladr) != null);
         }
     }
 }

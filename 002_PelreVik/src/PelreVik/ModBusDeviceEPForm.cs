@@ -327,11 +327,16 @@ namespace PelreVik
         // Mono разбирает выбранный в списке текст как число, а не по ValueMember: код берётся из списка
         private void dataGridView1_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
-            ComboBox cb = dataGridView1.EditingControl as ComboBox;
+            TakeComboValueOnDataError(dataGridView1, e);
+        }
+
+        internal static void TakeComboValueOnDataError(DataGridView grid, DataGridViewDataErrorEventArgs e)
+        {
+            ComboBox cb = grid.EditingControl as ComboBox;
             if (cb != null && cb.SelectedValue != null)
             {
-                dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = cb.SelectedValue;
-                dataGridView1.CancelEdit(); // иначе ячейка остаётся в правке и не отпускает курсор
+                grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = cb.SelectedValue;
+                grid.CancelEdit(); // иначе ячейка остаётся в правке и не отпускает курсор
                 e.Cancel = false;
             }
         }

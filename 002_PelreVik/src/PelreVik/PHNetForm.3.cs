@@ -338,7 +338,7 @@ namespace PelreVik
                     SlaveDevicePanel.SetDevice(i, curr, arrIP);
                     // Red marks devices that already have their own configuration row. The table
                     // depends on the device type (see IsData).
-                    if (IsData(curr, inadr)) SlaveDevicePanel.SetFontColor(i, Color.Red); else SlaveDevicePanel.SetFontColor(i, Color.Black);
+                    if (IsData(phdata, curr, inadr)) SlaveDevicePanel.SetFontColor(i, Color.Red); else SlaveDevicePanel.SetFontColor(i, Color.Black);
                 }
                 else
                 {
@@ -656,9 +656,9 @@ namespace PelreVik
 
         /// <summary>
         /// Returns true when a device of this type has a row in the table that holds its settings.
-        /// Types not listed always return false.
+        /// Types not listed return otherTypes.
         /// </summary>
-        private bool IsData(DEVICES devtype, ulong address)
+        internal static bool IsData(CfgDataSet phdata, DEVICES devtype, ulong address, bool otherTypes = false)
         {
             switch (devtype)
             {
@@ -685,7 +685,7 @@ namespace PelreVik
                     // Remote tables are checked through pair number 1 only.
                     if (phdata.vt_pair.FindByaddresspair_number(address, 1) != null) return true; else return false;
             }
-            return false;
+            return otherTypes;
         }
 
         /// <summary>

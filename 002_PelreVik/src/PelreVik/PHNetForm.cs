@@ -244,19 +244,16 @@ namespace PelreVik
     {
       if (!doWorkLeaveField)
         return;
-      if (b_tcp_row != null)
-      {
-        Work_Leave(rezPlatExist, flag, ipAddressControl1, ipMaskrdControl2, ipMaskrdControl3, numericUpDown1, numericUpDown2,
-            ipAddressControl4, ipAddressControl2, phdata, sender, e);
-      }
-      else
+      bool isNew = b_tcp_row == null;
+      if (isNew)
       {
         b_tcp_row = phdata.tcp_ip.Newtcp_ipRow();
         b_tcp_row.address = fulladr;
-        Work_Leave(rezPlatExist, flag, ipAddressControl1, ipMaskrdControl2, ipMaskrdControl3, numericUpDown1, numericUpDown2,
-            ipAddressControl4, ipAddressControl2, phdata, sender, e);
-        phdata.tcp_ip.Addtcp_ipRow(b_tcp_row);
       }
+      Work_Leave(rezPlatExist, flag, ipAddressControl1, ipMaskrdControl2, ipMaskrdControl3, numericUpDown1, numericUpDown2,
+          ipAddressControl4, ipAddressControl2, phdata, sender, e);
+      if (isNew)
+        phdata.tcp_ip.Addtcp_ipRow(b_tcp_row);
       phdata.tcp_ip.AcceptChanges();
       SetChanges();
     }

@@ -6,9 +6,7 @@ namespace PelreVik
     /// </summary>
     class RowInput
     {
-        CfgDataSet data;
         CfgDataSet.modbus_filter_zoneRow _row;
-        int id = 0;
 
         public int ZoneNumber { get; set; }
         public string Name { get; set; }
@@ -17,9 +15,7 @@ namespace PelreVik
 
         public RowInput(CfgDataSet indata, CfgDataSet.modbus_filter_zoneRow row, int i)
         {
-            data = indata;
             _row = row;
-            id = i;
             ZoneNumber = _row.number;
             Name = _row.name;
             Activated = _row.InModCod;
