@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Linq;
+using ZBUSServer;
 
 namespace DeviceStandIn
 {
@@ -19,7 +20,7 @@ namespace DeviceStandIn
         public byte Type, Prefix, Version;
         public byte[][] Ident = new byte[3][];
         public byte[] State = new byte[0];
-        public bool ConfigMode, Masked, Active;
+        public bool Masked;
         public Dictionary<ushort, byte[]> Pages = new Dictionary<ushort, byte[]>();
         /// <summary>журналы (тип 1, 2, 5, 6, 7, 8) - записи по 18 байт, номер записи ставится при чтении</summary>
         public Dictionary<byte, List<byte[]>> Journals = new Dictionary<byte, List<byte[]>>();
@@ -103,15 +104,16 @@ namespace DeviceStandIn
                 {
                     IPEndPoint from = null;
                     byte[] f = udp.Receive(ref from);
-                    // кадр драйвера: [0]=1 команда, [1] режим, [2..9] адрес, [10] код, [11] длина, [12..] данные
-                    if (f.Length < 12 || f[0] != 1) continue;
-                    byte[] data = f.Skip(12).Take(f[11]).ToArray();
-                    Received?.Invoke(BitConverter.ToUInt64(f, 2), f[10]);
+                    ulong adr;
+                    byte cmd;
+                    byte[] data;
+                    if (!Frame.TryDecode(f, Frame.Command, out adr, out cmd, out data)) continue;
+                    Received?.Invoke(adr, cmd);
                     List<Tuple<ulong, byte, byte[]>> answers;
-                    lock (Devices) answers = Answer(BitConverter.ToUInt64(f, 2), f[10], data);
+                    lock (Devices) answers = Answer(adr, cmd, data);
                     foreach (var a in answers)
                     {
-                        byte[] r = new byte[] { 2, 0 }.Concat(BitConverter.GetBytes(a.Item1)).Concat(new[] { a.Item2, (byte)a.Item3.Length }).Concat(a.Item3).ToArray();
+                        byte[] r = Frame.Encode(Frame.Notice, 0, a.Item1, a.Item2, a.Item3);
                         udp.Send(r, r.Length, from);
                     }
                 }
@@ -144,8 +146,8 @@ namespace DeviceStandIn
                 // версии нет в файле (0) - на запрос версии прибор молчит
                 case CFG_GET_SN: if (dev.Version != 0) say(STATE_SN, new[] { dev.Prefix, dev.Version }); break;
                 case STATE_READ: say(STATE, dev.State); break;
-                case CFG_MASK: dev.ConfigMode = true; say(EVT_CONFIG_MODE, new byte[0]); break;
-                case RST_RESET: dev.ConfigMode = false; say(EVT_RESET, new byte[0]); break;
+                case CFG_MASK: say(EVT_CONFIG_MODE, new byte[0]); break;
+                case RST_RESET: say(EVT_RESET, new byte[0]); break;
                 case CFG_PAGE_RD:
                     // записанная страница (и идентификации тоже), иначе - из файла описания
                     byte[] page;
@@ -161,15 +163,12 @@ namespace DeviceStandIn
                     break;
                 case MASK:
                 case UNMASK:
-                    dev.Masked = cmd == MASK;
-                    JournalEvent(dev, cmd == MASK ? EVT_DEVICE_MASKED : EVT_DEVICE_UNMASKED);
-                    say(cmd == MASK ? EVT_DEVICE_MASKED : EVT_DEVICE_UNMASKED, new byte[0]);
-                    break;
                 case ACTIVATE:
                 case DEACTIVATE:
-                    dev.Active = cmd == ACTIVATE;
-                    JournalEvent(dev, cmd == ACTIVATE ? EVT_OUTPUT_ACTIVE : EVT_OUTPUT_NOT_ACTIVE);
-                    say(cmd == ACTIVATE ? EVT_OUTPUT_ACTIVE : EVT_OUTPUT_NOT_ACTIVE, new byte[0]);
+                    if (cmd == MASK || cmd == UNMASK) dev.Masked = cmd == MASK;
+                    byte evt = cmd == MASK ? EVT_DEVICE_MASKED : cmd == UNMASK ? EVT_DEVICE_UNMASKED : cmd == ACTIVATE ? EVT_OUTPUT_ACTIVE : EVT_OUTPUT_NOT_ACTIVE;
+                    JournalEvent(dev, evt);
+                    say(evt, new byte[0]);
                     break;
                 case J_PAGE_NUM:
                 case J_PAGE_RD:
@@ -205,7 +204,7 @@ namespace DeviceStandIn
             byte[] row = { 0, 0, code, dev.Type, 0, 0, 0, a2, 0, 0, cu, 0, (byte)t.Hour, (byte)t.Minute, (byte)t.Second, (byte)t.Day, (byte)t.Month, (byte)(t.Year % 100) };
             if (code == EVT_DEVICE_UNMASKED) panel.Journals[JUR_MASK].RemoveAll(r => r[7] == a2 && r[10] == cu);
             else if (code == EVT_DEVICE_MASKED) panel.Journals[JUR_MASK].Add(row);
-            if (code != EVT_DEVICE_MASKED && code != EVT_DEVICE_UNMASKED) panel.Journals[JUR_COMMON].Add(row);
+            else panel.Journals[JUR_COMMON].Add(row);
         }
 
         private int PageSize(byte type, ushort key)

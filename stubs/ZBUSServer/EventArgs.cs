@@ -27,12 +27,6 @@ namespace ZBUSServer
     {
         public byte OwnAdr { get; private set; }
         public byte TypeDev { get; private set; }
-
-        public NewAddressEventArgs(byte ownAdr, byte typeDev)
-        {
-            OwnAdr = ownAdr;
-            TypeDev = typeDev;
-        }
     }
 
     /// <summary>
@@ -41,11 +35,6 @@ namespace ZBUSServer
     public class OwnDeviceEventArgs : EventArgs
     {
         public byte OwnAdr { get; private set; }
-
-        public OwnDeviceEventArgs(byte ownAdr)
-        {
-            OwnAdr = ownAdr;
-        }
     }
 
     /// <summary>

@@ -11,13 +11,10 @@ using System.Threading;
 namespace ZBUSServer
 {
     /// <summary>
-    /// Сервер одного порта. Каждая команда Send уходит одним кадром, каждый пришедший кадр - событие NewMessage.
-    /// Кадр: [0] вид (1 - команда, 2 - извещение), [1] режим, [2..9] адрес UInt64 LE, [10] код, [11] длина n, [12..] данные.
+    /// Сервер одного порта. Каждая команда Send уходит одним кадром (Frame), каждый пришедший кадр - событие NewMessage.
     /// </summary>
     public class SrvObjClass
     {
-        const byte KIND_COMMAND = 1;
-        const byte KIND_NOTICE = 2;
         static readonly object lockLog = new object();
 
         private string logPath;
@@ -41,9 +38,6 @@ namespace ZBUSServer
         {
             this.logPath = string.IsNullOrEmpty(logPath) ? Environment.CurrentDirectory : logPath;
             prop = p;
-            LogMaxCount = 10;
-            LogMaxSize = 1024 * 1024;
-            LogNameTemplate = "ZBUS";
         }
 
         public string LogPath { get { return logPath; } }
@@ -135,13 +129,7 @@ namespace ZBUSServer
         public void Send(byte mode, ulong dstAddr, byte cmd, byte[] prm)
         {
             if (prm == null) prm = new byte[0];
-            byte[] frame = new byte[12 + prm.Length];
-            frame[0] = KIND_COMMAND;
-            frame[1] = mode;
-            BitConverter.GetBytes(dstAddr).CopyTo(frame, 2);
-            frame[10] = cmd;
-            frame[11] = (byte)prm.Length;
-            prm.CopyTo(frame, 12);
+            byte[] frame = Frame.Encode(Frame.Command, mode, dstAddr, cmd, prm);
             WriteLog(string.Format("> {0:X8} {1:X2} {2}", dstAddr, cmd, BitConverter.ToString(prm)));
             if (udp != null) udp.Send(frame, frame.Length, remote);
             else if (serial != null) serial.Write(frame, 0, frame.Length);
@@ -166,13 +154,13 @@ namespace ZBUSServer
                         head.CopyTo(frame, 0);
                         ReadSerial(head[11]).CopyTo(frame, 12);
                     }
-                    if (frame.Length < 12 || frame[0] != KIND_NOTICE) continue;
-                    ulong adr = BitConverter.ToUInt64(frame, 2);
-                    byte[] data = new byte[Math.Min(frame[11], frame.Length - 12)];
-                    Array.Copy(frame, 12, data, 0, data.Length);
-                    WriteLog(string.Format("< {0:X8} {1:X2} {2}", adr, frame[10], BitConverter.ToString(data)));
+                    ulong adr;
+                    byte code;
+                    byte[] data;
+                    if (!Frame.TryDecode(frame, Frame.Notice, out adr, out code, out data)) continue;
+                    WriteLog(string.Format("< {0:X8} {1:X2} {2}", adr, code, BitConverter.ToString(data)));
                     EventHandler<NewMessageEventArgs> h = NewMessage;
-                    if (h != null) h(this, new NewMessageEventArgs(frame[10], adr, data));
+                    if (h != null) h(this, new NewMessageEventArgs(code, adr, data));
                 }
             }
             catch (Exception e)
