@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Xunit;
 using ZBUS;
 using ZBUSServer;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
@@ -20,7 +21,7 @@ namespace PelreVik.Tests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         readonly DeviceStandIn.StandIn standIn;
-        readonly int devicePort = FreePort();
+        readonly int devicePort = FreeUdpPort();
         ReadWriteForm form;
 
         public DeviceCommTests()
@@ -39,28 +40,6 @@ namespace PelreVik.Tests
             standIn.Stop();
         }
 
-        static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        static CfgDataSet.devicesRow AddDevice(CfgDataSet ds, ulong address, DEVICES type)
-        {
-            CfgDataSet.devicesRow dr = ds.devices.NewdevicesRow();
-            dr.address = address;
-            dr.type = ZBUSBase.GetTypeStringByCodeP(type);
-            dr.level_id = "";
-            dr.NumPR = 0;
-            dr.adapter_address = 0;
-            dr.Description = "";
-            ds.devices.AdddevicesRow(dr);
-            return dr;
-        }
-
         /// <summary>
         /// Окно с конфигурацией (панель 5 с АМ 0x0503 типа amType), как после открытия файла (toolStripButtonFileLoad_Click);
         /// порт - 127.0.0.1 замены приборов
@@ -70,13 +49,7 @@ namespace PelreVik.Tests
             form = new ReadWriteForm(0);
             form.Show();
             CfgDataSet ds = (CfgDataSet)Field("srvdataW");
-            AddDevice(ds, 5, DEVICES.PHE_C_PANEL);
-            CfgDataSet.ph_panelRow pr = ds.ph_panel.Newph_panelRow();
-            pr.address = 5;
-            pr.modification = ZBUSBase.GetPHCBStringByTypeCode(PH_CB_TYPE.PHE0_C);
-            pr.portNum1 = 0xFF; pr.modbusAdres1 = 1; pr.parity1 = 1; pr.rateFlag1 = 2; pr.stopBit1 = 0;
-            pr.id1 = 0; pr.flagAnswer1 = 0; pr.offsetDataMaster1 = 10; pr.offsetDataSlave1 = 0;
-            ds.ph_panel.Addph_panelRow(pr);
+            AddPanelC(ds, 5);
             // АМ - строки, которые создает окно модуля (AMInputForm.UpdateData, AMInputCDForm.UpdateData)
             AddDevice(ds, 0x0503, amType).level_id = BaseDevice.PH_MASTER_ID_STRING;
             CfgDataSet.ph_aminRow ar = ds.ph_amin.Newph_aminRow();
@@ -95,7 +68,7 @@ namespace PelreVik.Tests
 
             form.osn_pl.UiContext = SynchronizationContext.Current;
             form.osn_pl.DeviceLinkToCom = (BaseDevice)home.Tag;
-            Assert.True(form.osn_pl.SetProperty(new PortPropertie { CType = ConnectType.UDP, IPName = "127.0.0.1", PortName = FreePort(), PortSendName = devicePort }));
+            Assert.True(form.osn_pl.SetProperty(new PortPropertie { CType = ConnectType.UDP, IPName = "127.0.0.1", PortName = FreeUdpPort(), PortSendName = devicePort }));
             // поток задач платы запущен (как к нажатию "подключиться" пользователем)
             FieldInfo canStart = typeof(DeviceWorker).GetField("srvThread_canStart", Any);
             Wait(() => !(bool)canStart.GetValue(form.osn_pl), 5);
@@ -151,16 +124,11 @@ namespace PelreVik.Tests
         string boxText;
         System.Windows.Forms.Timer AnswerMessageBox(DialogResult answer)
         {
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
-            t.Tick += (s, e) =>
+            return WhenFormOpens(x => x.GetType().Name == "MessageBoxForm", box =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
-                if (box == null) return;
                 boxText = (string)box.GetType().GetField("msgbox_text", Any)?.GetValue(box) ?? box.Text;
                 box.BeginInvoke((Action)(() => box.DialogResult = answer));
-            };
-            t.Start();
-            return t;
+            }, false);
         }
 
         static void Wait(Func<bool> done, int seconds)
@@ -243,7 +211,7 @@ namespace PelreVik.Tests
         [Fact]
         public void PortInUseIsReportedAndLeavesThePortClosed()
         {
-            int local = FreePort();
+            int local = FreeUdpPort();
             using (UdpClient busy = new UdpClient(AddressFamily.InterNetwork) { ExclusiveAddressUse = true })
             {
                 busy.Client.Bind(new IPEndPoint(IPAddress.Any, local));
@@ -254,14 +222,6 @@ namespace PelreVik.Tests
                 Assert.Equal((uint)CodeErrorForSendReseiv.CodeErrorPortInUse, form.osn_pl.ErrorCodeDop);
                 Assert.NotEqual(ZBUS_NOTICES_PROG.OK, form.osn_pl.StateDriveProg);
             }
-        }
-
-        [Fact]
-        public void TimeStampIsTheLocalTimeWithoutKernel32()
-        {
-            DateTime now = DateTime.Now;
-            byte[] t = DBSystemTime.GetTime();
-            Assert.Equal(new byte[] { (byte)now.Day, (byte)now.Month, (byte)(now.Year % 100), (byte)now.Hour }, new[] { t[0], t[1], t[2], t[3] });
         }
     }
 }

@@ -1,8 +1,8 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZBUS;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
@@ -14,16 +14,6 @@ namespace PelreVik.Tests
     public class DeviceWindowsTests
     {
         const ulong Lc = 0x0105;
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        static void Call(object o, string method)
-        {
-            o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
-        }
 
         // КШ HOCHIKI с одним устройством по адресу 5 и его входом/выходом 1
         static CfgDataSet HochikiData(HOCHIKIDEVICES type, bool isinput, double treshold)

@@ -2,29 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZBUS;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
-    [Collection("Log")]
     public class MainFormTests
     {
-        private static CfgDataSet.devicesRow AddDevice(CfgDataSet data, ulong address, DEVICES type)
-        {
-            CfgDataSet.devicesRow dr = data.devices.NewdevicesRow();
-            dr.address = address;
-            dr.type = ZBUSBase.GetTypeStringByCodeP(type);
-            dr.level_id = "";
-            dr.NumPR = 0;
-            dr.adapter_address = 0;
-            dr.Description = "";
-            data.devices.AdddevicesRow(dr);
-            return dr;
-        }
-
         private static void AddIP(CfgDataSet data, ulong address, string ip, string mask, string gw)
         {
             CfgDataSet.tcp_ipRow tr = data.tcp_ip.Newtcp_ipRow();
@@ -47,13 +33,7 @@ namespace PelreVik.Tests
             {
                 // проект: панель C по адресу 1, КШ HOCHIKI на ее линии, одна зона
                 CfgDataSet model = new CfgDataSet();
-                AddDevice(model, 1, DEVICES.PHE_C_PANEL);
-                CfgDataSet.ph_panelRow pr = model.ph_panel.Newph_panelRow();
-                pr.address = 1;
-                pr.modification = ZBUSBase.GetPHCBStringByTypeCode(PH_CB_TYPE.PHE0_C);
-                pr.portNum1 = 0xFF; pr.modbusAdres1 = 1; pr.parity1 = 1; pr.rateFlag1 = 2; pr.stopBit1 = 0;
-                pr.id1 = 0; pr.flagAnswer1 = 0; pr.offsetDataMaster1 = 10; pr.offsetDataSlave1 = 0;
-                model.ph_panel.Addph_panelRow(pr);
+                AddPanelC(model, 1);
                 AddDevice(model, (1 << 8) + 3, DEVICES.HOCHIKI_LC).Description = "КШ 3";
                 CfgDataSet.ph_lcRow lc = model.ph_lc.Newph_lcRow();
                 lc.address = (1 << 8) + 3;
@@ -103,8 +83,8 @@ namespace PelreVik.Tests
                 using (MainForm main = new MainForm(null))
                 {
                     FEMStoryForm f = (FEMStoryForm)ZBUSDevice.CreateDevice(true, DEVICES.FEM_STORY, main, 1, MainForm.GetFirstNumPr(true, DEVICES.FEM_STORY));
-                    f.GetType().GetMethod("FEMStoryForm_Shown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, EventArgs.Empty });
-                    ((TextBox)f.GetType().GetField("TextTextBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = "Этаж 3";
+                    Call(f, "FEMStoryForm_Shown");
+                    Field<TextBox>(f, "TextTextBox").Text = "Этаж 3";
                     Assert.True(main.SaveConfigFile(f, file));
                     f.Dispose();
                     // тип в файле читается обратно (иначе открытие остановится на сообщении "не поддерживается")
@@ -169,22 +149,6 @@ namespace PelreVik.Tests
             Assert.Equal(2, list.Count);
             Assert.Contains(MainForm.GetUintIP("192.168.1.255"), list);
             Assert.Contains(MainForm.GetUintIP("10.255.255.255"), list);
-        }
-
-        [Fact]
-        public void DuplicateIPsAreCounted()
-        {
-            CfgDataSet data = new CfgDataSet();
-            AddDevice(data, 257, DEVICES.PH_E_ROUTER);
-            AddDevice(data, 258, DEVICES.PH_E_ROUTER);
-            AddDevice(data, 259, DEVICES.PH_E_ROUTER);
-            AddIP(data, 257, "192.168.1.10", "255.255.255.0", "192.168.1.1");
-            AddIP(data, 258, "192.168.1.10", "255.255.255.0", "192.168.1.1");
-            AddIP(data, 259, "192.168.1.12", "255.255.255.0", "192.168.1.1");
-            SortedList<uint, AdrDouble> eq = MainForm.CountIPEqual(data);
-            Assert.Equal(new ulong[] { 257, 258 }, eq[MainForm.GetUintIP("192.168.1.10")].AdrF.ToArray());
-            Assert.Single(eq[MainForm.GetUintIP("192.168.1.12")].AdrF);
-            Assert.Equal(new List<uint> { MainForm.GetUintIP("192.168.1.10") }, MainForm.CountIPEqualOneAdr(data));
         }
 
         [Fact]

@@ -1,11 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PelreVik.Common_forms;
 using Xunit;
 using ZBUS;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
@@ -18,21 +18,6 @@ namespace PelreVik.Tests
         const ulong Panel = 1;
         const ulong Adapter = 2;
 
-        static T Field<T>(object o, string name)
-        {
-            Type t = o.GetType();
-            FieldInfo fi = null;
-            while (fi == null && t != null) { fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public); t = t.BaseType; }
-            return (T)fi.GetValue(o);
-        }
-
-        static void Call(object o, string method)
-        {
-            Type t = o.GetType();
-            MethodInfo mi = null;
-            while (mi == null && t != null) { mi = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly); t = t.BaseType; }
-            mi.Invoke(o, new object[] { o, EventArgs.Empty });
-        }
 
         // Панель ПТ-Е с одной зоной и адаптером ModBus (адрес 2) с устройством 5 на порту 2
         static CfgDataSet PanelData()
@@ -138,17 +123,11 @@ namespace PelreVik.Tests
         // Диалог выбора файла (под Mono - форма CommonDialog.DialogForm): имя файла в поле с фокусом, кнопка Сохранить/Открыть
         static Timer AnswerFileDialog(string file)
         {
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
+            return WhenFormOpens(x => x.GetType().Name == "DialogForm", dlg =>
             {
-                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "DialogForm");
-                if (dlg == null) return;
-                t.Stop();
                 dlg.ActiveControl.Text = file;
                 ((Button)dlg.AcceptButton).PerformClick();
-            };
-            t.Start();
-            return t;
+            });
         }
 
         [Fact]

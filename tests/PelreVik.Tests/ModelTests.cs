@@ -1,23 +1,14 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using ZBUS;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
     public class ModelTests
     {
-        static CfgDataSet.devicesRow AddDevice(CfgDataSet ds, ulong adr, DEVICES type)
-        {
-            CfgDataSet.devicesRow d = ds.devices.NewdevicesRow();
-            d.address = adr;
-            d.type = ZBUSBase.GetTypeStringByCodeP(type);
-            d.level_id = "";
-            d.NumPR = 0;
-            ds.devices.AdddevicesRow(d);
-            return d;
-        }
-
         // Том сетевых настроек (file[6]) из tcp_ip: открытка 0 - IP, маска, шлюз нижнего уровня
         // и порты младшим байтом вперед; далее по два элемента по 15 байт (младший байт адреса,
         // IP, маска, шлюз), незанятый элемент заполнен 0xff до байта 30.
@@ -51,6 +42,14 @@ namespace PelreVik.Tests
             Assert.Equal(new byte[] { 3, 10, 0, 0, 3, 255, 0, 0, 0, 10, 0, 0, 1 }, file[6][1].Take(13).ToArray());
             for (int i = 15; i < 30; i++) Assert.Equal(0xff, file[6][1][i]);
             Assert.Null(file[6][2]);
+        }
+
+        [Fact]
+        public void TimeStampIsTheLocalTimeWithoutKernel32()
+        {
+            DateTime now = DateTime.Now;
+            byte[] t = DBSystemTime.GetTime();
+            Assert.Equal(new byte[] { (byte)now.Day, (byte)now.Month, (byte)(now.Year % 100), (byte)now.Hour }, new[] { t[0], t[1], t[2], t[3] });
         }
     }
 }

@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PelreVik.Ver2_0;
 using Xunit;
 using ZBUS;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
@@ -20,14 +20,6 @@ namespace PelreVik.Tests
         static T Ctl<T>(Form f, string name) where T : Control
         {
             return (T)f.Controls.Find(name, true)[0];
-        }
-
-        static void Call(object o, string method, params object[] args)
-        {
-            // Обработчик может быть объявлен в базовом окне (AMInputCDForm : AMInputForm)
-            Type t = o.GetType();
-            while (t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) t = t.BaseType;
-            t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Invoke(o, args.Length == 0 ? new object[] { o, EventArgs.Empty } : args);
         }
 
         static CfgDataSet WithZone(ushort number)

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZBUS;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
@@ -14,17 +15,6 @@ namespace PelreVik.Tests
     /// </summary>
     public class PHNetFormTests
     {
-        static object Field(object o, string name)
-        {
-            return typeof(PHNetForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
-        static void Invoke(object o, string method, params object[] args)
-        {
-            typeof(PHNetForm).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
-                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
         static PHNetForm OpenProject(DEVICES panel, CfgDataSet file)
         {
             CfgDataSet data;
@@ -34,36 +24,19 @@ namespace PelreVik.Tests
                 data.Merge(file);
                 data.AcceptChanges();
             }
-            Invoke(frm, "PHNetForm_Shown", frm, EventArgs.Empty);
+            Call(frm, "PHNetForm_Shown");
             return frm;
-        }
-
-        static void AddDevice(CfgDataSet ds, ulong address, DEVICES type)
-        {
-            CfgDataSet.devicesRow d = ds.devices.NewdevicesRow();
-            d.address = address;
-            d.type = ZBUSBase.GetTypeStringByCodeP(type);
-            d.level_id = BaseDevice.PH_MASTER_ID_STRING;
-            d.NumPR = 0;
-            ds.devices.AdddevicesRow(d);
         }
 
         // Создание зоны через EditZoneForm, который закрывается кнопкой OK с заданным текстом
         static int CreateZone(PHNetForm frm, string text)
         {
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
+            using (WhenFormOpens(f => f is EditZoneForm, f =>
             {
-                EditZoneForm dlg = Application.OpenForms.OfType<EditZoneForm>().FirstOrDefault();
-                if (dlg == null) return;
-                t.Stop();
-                dlg.ZoneText = text;
-                dlg.DialogResult = DialogResult.OK;
-            };
-            t.Start();
-            int zone = frm.CreateNewZone();
-            t.Dispose();
-            return zone;
+                ((EditZoneForm)f).ZoneText = text;
+                f.DialogResult = DialogResult.OK;
+            }))
+                return frm.CreateNewZone();
         }
 
         [Fact]
@@ -78,9 +51,9 @@ namespace PelreVik.Tests
             Assert.Equal("Насосная", data.zones_f.FindBynumber(2).text);
 
             // Прибор СБ-Г-Е ставится на подчиненную панель кнопкой панели инструментов и щелчком по ячейке 5
-            ToolStrip strip = (ToolStrip)Field(frm, "DeviceToolStrip");
+            ToolStrip strip = Field<ToolStrip>(frm, "DeviceToolStrip");
             ((ToolStripButton)strip.Items["HermesHSBIToolStripButton"]).PerformClick();
-            DevicePanel slave = (DevicePanel)Field(frm, "SlaveDevicePanel");
+            DevicePanel slave = Field<DevicePanel>(frm, "SlaveDevicePanel");
             slave.devpb_MouseClick(slave.Controls["5"], new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             CfgDataSet.devicesRow fem = data.devices.FindByaddress(0x105);
             Assert.Equal(DEVICES.FEM_GAS, ZBUSBase.GetCodeByTypeStringP(fem.type));
@@ -101,14 +74,14 @@ namespace PelreVik.Tests
             data.AcceptChanges();
 
             // Вид "зоны срабатывания"; устройство перетаскивается с Ctrl (копирование) в зону 2
-            ContextMenuStrip menu = (ContextMenuStrip)Field(frm, "ZonesContextMenuStrip");
+            ContextMenuStrip menu = Field<ContextMenuStrip>(frm, "ZonesContextMenuStrip");
             ToolStripMenuItem mode = (ToolStripMenuItem)menu.Items["ViewModeZonesToolStripMenuItem"];
             ((ToolStripMenuItem)mode.DropDownItems["ActivationsZonesToolStripMenuItem"]).PerformClick();
-            ListView zones = (ListView)Field(frm, "ZonesListView");
+            ListView zones = Field<ListView>(frm, "ZonesListView");
             ListViewItem dragged = zones.Items.Cast<ListViewItem>().Single(i => i.Group.Name == "1");
             ListViewItem target = new ListViewItem { Group = zones.Groups["2"] };
             typeof(PHNetForm).GetField("dropZoneItem", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(frm, target);
-            Invoke(frm, "ZonesListView_DragDrop", zones,
+            Call(frm, "ZonesListView_DragDrop", zones,
                 new DragEventArgs(new DataObject(dragged), 8, 0, 0, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.Copy));
 
             Assert.NotNull(data.mapt_zones.FindBymapt_addresszone_number(0x105, 2));
@@ -122,14 +95,13 @@ namespace PelreVik.Tests
         {
             CfgDataSet file = new CfgDataSet();
             AddDevice(file, 1, DEVICES.PHE_E_PANEL);
-            file.devices.FindByaddress(1).level_id = "";
             CfgDataSet.ph_panelRow p = file.ph_panel.Newph_panelRow();
             p.address = 1;
             p.modification = ZBUSBase.GetPHCBStringByTypeCode(PH_CB_TYPE.PHE0_E);
             file.ph_panel.Addph_panelRow(p);
             foreach (ulong a in new ulong[] { 0x105, 0x106 })
             {
-                AddDevice(file, a, DEVICES.PH_E_ROUTER);
+                AddDevice(file, a, DEVICES.PH_E_ROUTER).level_id = BaseDevice.PH_MASTER_ID_STRING;
                 CfgDataSet.tcp_ipRow t = file.tcp_ip.Newtcp_ipRow();
                 t.address = a;
                 t.IPAdres = "192.168.1.10";
@@ -145,7 +117,7 @@ namespace PelreVik.Tests
             PHNetForm frm = OpenProject(DEVICES.PHE_E_PANEL, file);
 
             Assert.Equal(DEVICES.PHE_E_PANEL, frm.DeviceType);
-            DevicePanel slave = (DevicePanel)Field(frm, "SlaveDevicePanel");
+            DevicePanel slave = Field<DevicePanel>(frm, "SlaveDevicePanel");
             Assert.Equal(Color.Cyan, slave.BackColor);
             frm.Dispose();
         }

@@ -1,15 +1,13 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using PelreVik.Common_forms;
 using Xunit;
 using ZBUS;
 using ZBUSServer;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
@@ -42,31 +40,13 @@ namespace PelreVik.Tests
             else if (File.Exists(Settings)) File.Delete(Settings);
         }
 
-        static void AddDevice(CfgDataSet data, ulong address, DEVICES type)
-        {
-            CfgDataSet.devicesRow dr = data.devices.NewdevicesRow();
-            dr.address = address;
-            dr.type = ZBUSBase.GetTypeStringByCodeP(type);
-            dr.level_id = "";
-            dr.NumPR = 0;
-            dr.adapter_address = 0;
-            dr.Description = "";
-            data.devices.AdddevicesRow(dr);
-        }
-
         /// <summary>
         /// Конфигурация проекта: панель C по адресу 1 и КШ HOCHIKI 0x0103 на ее линии, сохраненная как в программе (DiffGram)
         /// </summary>
         CfgDataSet SaveModel(string file)
         {
             CfgDataSet model = new CfgDataSet();
-            AddDevice(model, 1, DEVICES.PHE_C_PANEL);
-            CfgDataSet.ph_panelRow pr = model.ph_panel.Newph_panelRow();
-            pr.address = 1;
-            pr.modification = ZBUSBase.GetPHCBStringByTypeCode(PH_CB_TYPE.PHE0_C);
-            pr.portNum1 = 0xFF; pr.modbusAdres1 = 1; pr.parity1 = 1; pr.rateFlag1 = 2; pr.stopBit1 = 0;
-            pr.id1 = 0; pr.flagAnswer1 = 0; pr.offsetDataMaster1 = 10; pr.offsetDataSlave1 = 0;
-            model.ph_panel.Addph_panelRow(pr);
+            AddPanelC(model, 1);
             AddDevice(model, 0x0103, DEVICES.HOCHIKI_LC);
             CfgDataSet.ph_lcRow lc = model.ph_lc.Newph_lcRow();
             lc.address = 0x0103;
@@ -74,12 +54,6 @@ namespace PelreVik.Tests
             model.AcceptChanges();
             model.WriteXml(file, XmlWriteMode.DiffGram);
             return model;
-        }
-
-        static int FreeUdpPort()
-        {
-            using (UdpClient u = new UdpClient(0))
-                return ((IPEndPoint)u.Client.LocalEndPoint).Port;
         }
 
         /// <summary>
@@ -99,20 +73,15 @@ namespace PelreVik.Tests
             }
             form = new ReadWriteForm(0);
             bool shown = false;
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
+            using (WhenFormOpens(f => f is SelectComAndAdressForm, f =>
             {
-                SelectComAndAdressForm dlg = Application.OpenForms.OfType<SelectComAndAdressForm>().FirstOrDefault();
-                if (dlg == null) return;
-                t.Stop();
+                SelectComAndAdressForm dlg = (SelectComAndAdressForm)f;
                 // выбор прошлого раза снова в диалоге
                 shown = dlg.isSelectFile && dlg.filename == file && dlg.SetProperty(true).CType == ConnectType.UDP
                     && dlg.SetProperty(true).IPName == "127.0.0.1";
                 dlg.AcceptButton.PerformClick();
-            };
-            t.Start();
-            form.DoConnectPort();
-            t.Dispose();
+            }))
+                form.DoConnectPort();
             Assert.True(shown);
         }
 

@@ -1,21 +1,15 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Fenralin.Logging;
 using PelreVik.Properties;
 using Xunit;
+using static PelreVik.Tests.TestHelpers;
 
 namespace PelreVik.Tests
 {
-    [Collection("Log")]
     public class SettingsTests
     {
-        private static T Field<T>(Form f, string name)
-        {
-            return (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-        }
-
         [Fact]
         public void ValuesOkedInSettingsDialogAreInSettingsAndInLog()
         {
