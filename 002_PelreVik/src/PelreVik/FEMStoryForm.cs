@@ -127,8 +127,10 @@ namespace PelreVik
                 }
                 else
                 {
+                    // зоны контроля БУНС не предлагаются, как в FEMForm
                     foreach (CfgDataSet.zones_fRow zone in maptdata.zones_f.Select("", "number ASC"))
-                        ControlZoneComboBox.Items.Add(zone.number);
+                        if (maptdata.ph_buns.Select("(zone = " + zone.number + ")").Length == 0)
+                            ControlZoneComboBox.Items.Add(zone.number);
                 }
                 CreateHalf(0);
                 CreateHalf(1);
