@@ -37,25 +37,23 @@ namespace PelreVik.Tests
             return ds;
         }
 
-        static ModBusAdapterForm OpenAdapter()
+        static ModBusAdapterForm OpenAdapter(ulong address = Adapter)
         {
-            ModBusAdapterForm f = new ModBusAdapterForm(Adapter, DEVICES.MODBUS_ADAPTER_RW, false);
+            ModBusAdapterForm f = new ModBusAdapterForm(address, DEVICES.MODBUS_ADAPTER_RW, false);
             f.DeviceData.Merge(PanelData());
             Call(f, "ModBusAdapterForm_Load");
             return f;
         }
 
-        static ModBusDeviceSForm OpenDevice()
+        static void AddModBusDevice(CfgDataSet ds, byte address, ulong adapter, string port, string mode)
         {
-            // строку адаптера (и пустое устройство 0 для привязок) создаёт загрузка окна адаптера
-            CfgDataSet ds = OpenAdapter().DeviceData;
             CfgDataSet.modbus_devicesRow m = ds.modbus_devices.Newmodbus_devicesRow();
-            m.address = 5;
-            m.adapter_address = Adapter;
-            m.port = "Порт2";
+            m.address = address;
+            m.adapter_address = adapter;
+            m.port = port;
             m.type = MODBUS.MODBUSBase.GetTypeStringByCode(MODBUS.MODBUSDEVICES.ADAPTER);
-            m.mode = "Slave";
-            m.name = "Устройство 5";
+            m.mode = mode;
+            m.name = "Устройство " + address;
             m.state_numreg_table = 0;
             m.state_address_table = 0;
             m.zone_address_table = 0;
@@ -65,6 +63,13 @@ namespace PelreVik.Tests
             m.IsOnRepeat = false;
             ds.modbus_devices.Addmodbus_devicesRow(m);
             ds.AcceptChanges();
+        }
+
+        static ModBusDeviceSForm OpenDevice()
+        {
+            // строку адаптера (и пустое устройство 0 для привязок) создаёт загрузка окна адаптера
+            CfgDataSet ds = OpenAdapter().DeviceData;
+            AddModBusDevice(ds, 5, Adapter, "Порт2", "Slave");
             ModBusDeviceSForm f = new ModBusDeviceSForm(MODBUS.MODBUSDEVICES.ADAPTER);
             f.BoardAddress = Panel;
             f.AdapterAddress = Adapter;
@@ -113,11 +118,31 @@ namespace PelreVik.Tests
             ModBusDeviceSForm f = OpenDevice();
             DataGridView grid = Field<DataGridView>(f, "StateEventsDataGridView");
             CfgDataSet.modbus_state_eventRow row = ((CfgDataSet.modbus_state_eventRow[])f.DeviceData.modbus_state_event.Select("modbus_device_address = 5"))[0];
-            ulong before = row.address;
+            grid.Rows[0].Cells[2].Value = "2";
+            ulong inRange = row.address;
+            Assert.Equal(2u, inRange / 16);
 
             grid.Rows[0].Cells[2].Value = "63";
 
-            Assert.Equal(before, row.address);
+            Assert.Equal(inRange, row.address);
+        }
+
+        [Fact]
+        public void MasterDeviceTableAddressLandsInItsRowUnderAdapterInPanel()
+        {
+            // адаптер в ячейке 2 панели 1: полный адрес 0x0102, устройство Master 3 на порту 3
+            const ulong full = 0x0102;
+            ModBusAdapterForm adapter = OpenAdapter(full);
+            AddModBusDevice(adapter.DeviceData, 3, full, "Порт3", "Master");
+
+            using (WhenFormOpens(x => x is ModBusDeviceMForm, dlg =>
+            {
+                Field<TextBox>(dlg, "StateAddressTextBox").Text = "100";
+                Field<Button>(dlg, "OkButton").PerformClick();
+            }))
+                Call(adapter, "UpdateDeviceData", MODBUS.MODBUSDEVICES.ADAPTER, 3ul, "Порт3");
+
+            Assert.Equal(100, adapter.DeviceData.modbus_devices.FindByaddressadapter_addressport(3, full, "Порт3").state_address_table);
         }
 
         // Диалог выбора файла (под Mono - форма CommonDialog.DialogForm): имя файла в поле с фокусом, кнопка Сохранить/Открыть

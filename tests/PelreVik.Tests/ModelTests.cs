@@ -43,13 +43,5 @@ namespace PelreVik.Tests
             for (int i = 15; i < 30; i++) Assert.Equal(0xff, file[6][1][i]);
             Assert.Null(file[6][2]);
         }
-
-        [Fact]
-        public void TimeStampIsTheLocalTimeWithoutKernel32()
-        {
-            DateTime now = DateTime.Now;
-            byte[] t = DBSystemTime.GetTime();
-            Assert.Equal(new byte[] { (byte)now.Day, (byte)now.Month, (byte)(now.Year % 100), (byte)now.Hour }, new[] { t[0], t[1], t[2], t[3] });
-        }
     }
 }

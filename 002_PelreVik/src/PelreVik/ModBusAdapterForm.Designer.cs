@@ -653,6 +653,7 @@ namespace PelreVik {
 			this.DescriptionTextBox.Location = new System.Drawing.Point(10, 70);
 			this.DescriptionTextBox.MaxLength = 20;
 			this.DescriptionTextBox.Name = "DescriptionTextBox";
+			this.DescriptionTextBox.ReadOnly = true;
 			this.DescriptionTextBox.Size = new System.Drawing.Size(270, 20);
 			this.DescriptionTextBox.TabIndex = 3;
 			// 

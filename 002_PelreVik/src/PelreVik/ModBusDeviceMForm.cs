@@ -1032,7 +1032,7 @@ namespace PelreVik
                                          AdapterAddress.ToString() + ", " + Port); 
                 return;
             }
-            CfgDataSet.modbus_devicesRow row = DeviceData.modbus_devices.FindByaddressadapter_addressport((byte)DeviceAddress, AdapterAddress,Port);
+            CfgDataSet.modbus_devicesRow row = DeviceData.modbus_devices.FindByaddressadapter_addressport((byte)DeviceAddress, fulladr, Port);
             if (row != null)
             {
                 // The cast is exact because the value was checked to be in 1..65535.
@@ -1076,7 +1076,7 @@ namespace PelreVik
                                          AdapterAddress.ToString() + ", " + Port);
                 return;
             }
-            CfgDataSet.modbus_devicesRow row = DeviceData.modbus_devices.FindByaddressadapter_addressport((byte)DeviceAddress, AdapterAddress,Port);
+            CfgDataSet.modbus_devicesRow row = DeviceData.modbus_devices.FindByaddressadapter_addressport((byte)DeviceAddress, fulladr, Port);
             if (row != null)
             {
                 row.state_numreg_table = (ushort)val;
@@ -1118,7 +1118,7 @@ namespace PelreVik
                                          AdapterAddress.ToString() + ", " + Port);
                 return;
             }
-            CfgDataSet.modbus_devicesRow row = DeviceData.modbus_devices.FindByaddressadapter_addressport((byte)DeviceAddress, AdapterAddress, Port);
+            CfgDataSet.modbus_devicesRow row = DeviceData.modbus_devices.FindByaddressadapter_addressport((byte)DeviceAddress, fulladr, Port);
             if (row != null)
             {
                 row.impact_address_table = (ushort)val;
@@ -1162,7 +1162,7 @@ namespace PelreVik
                                          AdapterAddress.ToString() + ", " + Port);
                 return;
             }
-            CfgDataSet.modbus_devicesRow row = DeviceData.modbus_devices.FindByaddressadapter_addressport((byte)DeviceAddress, AdapterAddress, Port);
+            CfgDataSet.modbus_devicesRow row = DeviceData.modbus_devices.FindByaddressadapter_addressport((byte)DeviceAddress, fulladr, Port);
             if (row != null)
             {
                 row.impact_numreg_table = (ushort)val;
@@ -1660,7 +1660,7 @@ namespace PelreVik
                     {
                         case 2:
                             // Writes the combo box's edited text back as a plain string value.
-                            // Columns 3 and 4 are ignored here.
+                            // Column 4 stores the zone number; column 3 is ignored here.
                             StateEventsDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = StateEventsDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].GetEditedFormattedValue(e.RowIndex, DataGridViewDataErrorContexts.Parsing).ToString();
                             PelreVikMain.AddUserLogEntry("ModBusDeviceMForm(State): Изменен тип события с номером " + " потеря фокуса " + " для  таблицы состояния устройства ModBus - адрес "+DeviceAddress.ToString()+ ", адаптер "+
                                          AdapterAddress.ToString()+", "+Port);

@@ -259,12 +259,6 @@ namespace PelreVik.Common_forms
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // основная и резервная платы работают через разные порты
-            if (IsSelectComRez() && port == portRes)
-            {
-                MessageBox.Show(this, "Для основной и резервной платы следует выбрать разные порты", "Предупреждение", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
             XMLFiles.UpdateSettingsFile(this);
             DialogResult = DialogResult.OK;
         }
