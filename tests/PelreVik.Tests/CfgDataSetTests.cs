@@ -18,6 +18,26 @@ namespace PelreVik.Tests
             Assert.Throws<ConstraintException>(() => AddDevice(ds, 0x10005, DEVICES.FEM_GAS));
         }
 
+        // окно коммутатора создает 3 x 5 строк событий; слияния его данных (как по OK окон устройств) их не умножают
+        [Fact]
+        public void CommutatorEventRowsStayOnceAfterTwoMerges()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            AddPanelC(ds, 1);
+            CfgDataSet.ph_CommutatorRow c = ds.ph_Commutator.Newph_CommutatorRow();
+            c.address = 1;
+            c.commutator_address = 65;
+            ds.ph_Commutator.Addph_CommutatorRow(c);
+            CommutatorForm f = new CommutatorForm(c);
+            f.DeviceData.Merge(ds);
+            Call(f, "CommutatorForm_Shown");
+
+            ds.Merge(f.DeviceData);
+            ds.Merge(f.DeviceData);
+
+            Assert.Equal(15, ds.ph_CommutatorEvent.Count);
+        }
+
         // описание (Description) не задано в сохраненной и снова открытой конфигурации: страница 2 заголовка - имя файла
         [Fact]
         public void PanelWithoutDescriptionWritesFileNameInHeader()

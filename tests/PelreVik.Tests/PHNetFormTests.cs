@@ -91,6 +91,29 @@ namespace PelreVik.Tests
         }
 
         [Fact]
+        public void AMOutputBoundToControlZoneInItsWindowShowsInThatZone()
+        {
+            PHNetForm frm = OpenProject(DEVICES.PHE_C_PANEL, null);
+            CreateZone(frm, "Склад");
+            ((ToolStripButton)Field<ToolStrip>(frm, "DeviceToolStrip").Items["AMOutRelayToolStripButton"]).PerformClick();
+            DevicePanel slave = Field<DevicePanel>(frm, "SlaveDevicePanel");
+            slave.devpb_MouseClick(slave.Controls["5"], new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+
+            // окно модуля: выход 1 получает зону контроля 1, OK
+            using (WhenFormOpens(f => f is Ver2_0.AMOutputForm, f =>
+            {
+                Field<DataGridView>(f, "OutputsDataGridView").Rows[0].Cells["ApZoneKColumn"].Value = "1";
+                Field<Button>(f, "OKBtn").PerformClick();
+            }))
+                Call(frm, "DevicePanel_DeviceAction", slave, 5, DevicePanel.DeviceActions.VIEW);
+
+            Assert.Equal(1, frm.DeviceData.ph_amout_io.FindByaddressio_num(0x105, 1).controlZone);
+            ListView zones = Field<ListView>(frm, "ZonesListView");
+            Assert.Contains(zones.Items.Cast<ListViewItem>(), i => i.Group.Name == "1" && i.SubItems[0].Text.StartsWith("АМ(р)-Е"));
+            frm.Dispose();
+        }
+
+        [Fact]
         public void DuplicateIPOfTwoRoutersMarksTheSlavePanel()
         {
             CfgDataSet file = new CfgDataSet();

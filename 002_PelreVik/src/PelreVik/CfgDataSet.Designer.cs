@@ -11756,6 +11756,15 @@ namespace PelreVik {
                 base.Columns.Add(this.columncommutator_address);
                 this.columnnumberEvent = new global::System.Data.DataColumn("numberEvent", typeof(byte), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnnumberEvent);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnaddress,
+                                this.columncommutator_address,
+                                this.columnnumberID,
+                                this.columnnumberEvent}, true));
+                this.columnaddress.AllowDBNull = false;
+                this.columncommutator_address.AllowDBNull = false;
+                this.columnnumberID.AllowDBNull = false;
+                this.columnnumberEvent.AllowDBNull = false;
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -122,7 +122,7 @@ namespace PelreVik.Ver2_0
                 ar.numberZone = 0;
                 ar.numberZoneHight = 0;
                 ar.textZone = "";
-                ar.modification = modifiVer.ToString();
+                ar.modification = ZBUSBase.GetTypeStringByCodeP(devType);
                 amdata.ph_amout.Addph_amoutRow(ar);
             }
             for (byte i = 1; i <= OUT_COUNT; i++)
