@@ -169,6 +169,9 @@ namespace PelreVik
                 CfgDataSet.devicesRow cr = lcdata.devices.FindByaddress((fulladr << 8) + (ulong)i);
                 SlaveDevicePanel.SetDevice(i, cr == null ? DEVICES.UNKNOWN : ZBUSBase.GetCodeByTypeStringP(cr.type));
             }
+            // ячейки с устройствами отмечаются цветом по данным (как в окне проекта)
+            SlaveDevicePanel.fadr = (fulladr << 8) + 1;
+            SlaveDevicePanel.DrawFonCell(0);
             Invalidate(true);
         }
 

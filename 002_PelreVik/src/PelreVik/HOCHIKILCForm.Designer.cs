@@ -304,7 +304,6 @@ namespace PelreVik {
 			// OKBtn
 			// 
 			this.OKBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.OKBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKBtn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.OKBtn.Location = new System.Drawing.Point(911, 665);
 			this.OKBtn.Name = "OKBtn";

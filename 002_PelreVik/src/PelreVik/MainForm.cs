@@ -110,9 +110,10 @@ namespace PelreVik
             if (frm == null) return null;
             formdata.Merge(filedata);
             formdata.AcceptChanges();
-            frm.Text = frm.Text.TrimEnd("*".ToCharArray()) + " - " + Path.GetFileName(filename);
+            SetFileName(frm, filename);
+            // окно при показе заполняет свои поля из данных и отмечает это как изменение: только что открытое не изменено
+            frm.Shown += delegate { ResetChanges(frm); };
             if (frm is PHNetForm) PHWindow = (PHNetForm)frm;
-            fileNames[frm] = filename;
             PelreVikMain.AddUserLogEntry("MainForm: открыт файл " + filename);
             return frm;
         }
@@ -186,9 +187,22 @@ namespace PelreVik
                 return false;
             }
             ResetChanges(frm);
-            fileNames[frm] = filename;
+            SetFileName(frm, filename);
             PelreVikMain.AddUserLogEntry("MainForm: Файл конфигурации " + filename + " успешно сохранен");
             return true;
+        }
+
+        /// <summary>
+        /// Файл конфигурации окна: его имя в заголовке вместо имени прежнего файла
+        /// </summary>
+        private void SetFileName(Form frm, string filename)
+        {
+            string title = frm.Text.TrimEnd("*".ToCharArray());
+            string old;
+            if (fileNames.TryGetValue(frm, out old) && title.EndsWith(" - " + Path.GetFileName(old)))
+                title = title.Substring(0, title.Length - Path.GetFileName(old).Length - 3);
+            frm.Text = title + " - " + Path.GetFileName(filename);
+            fileNames[frm] = filename;
         }
 
         private void NewDeviceToolStripMenuItem_Click(object sender, EventArgs e)

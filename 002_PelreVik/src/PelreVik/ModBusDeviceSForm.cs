@@ -248,8 +248,8 @@ namespace PelreVik
 
                 MessageBox.Show(sb.ToString(), "Предупреждение",
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                // The button is designed with DialogResult OK. Resetting it to None here is what
-                // keeps the form open after the warning.
+                // The button has no DialogResult of its own (under Mono it would close the form before
+                // this handler runs); the form stays open after the warning.
                 DialogResult = DialogResult.None;
                 return;
             }
@@ -2583,7 +2583,6 @@ namespace PelreVik
             // 
             // OkButton
             // 
-            this.OkButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OkButton.Location = new System.Drawing.Point(19, 4);
             this.OkButton.Name = "OkButton";
             this.OkButton.Size = new System.Drawing.Size(75, 23);

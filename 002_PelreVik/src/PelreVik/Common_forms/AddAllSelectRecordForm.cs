@@ -922,8 +922,8 @@ namespace PelreVik.Common_forms
                 MessageBox.Show(stasb.ToString(), "Предупреждение", MessageBoxButtons.OK,
                               MessageBoxIcon.Warning);
 
-                // OkButton has DialogResult OK set in the designer, so the form would close after
-                // this handler. Resetting it to None keeps the dialog open.
+                // OkButton has no DialogResult of its own (under Mono a button's DialogResult closes
+                // the form before this handler runs), so the form stays open unless OK is set below.
                 DialogResult = System.Windows.Forms.DialogResult.None;
                 return;
             }
@@ -1560,7 +1560,6 @@ namespace PelreVik.Common_forms
             // 
             // OkButton
             // 
-            this.OkButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OkButton.Dock = System.Windows.Forms.DockStyle.Left;
             this.OkButton.Location = new System.Drawing.Point(0, 0);
             this.OkButton.Name = "OkButton";

@@ -4243,7 +4243,6 @@ namespace PelreVik.PRM24
 			// 
 			// OKBtn
 			// 
-			OKBtn.DialogResult = DialogResult.OK;
 			OKBtn.FlatStyle = FlatStyle.Flat;
 			OKBtn.Location = new Point(627, 683);
 			OKBtn.Name = "OKBtn";
