@@ -113,6 +113,33 @@ namespace PelreVik.Tests
         }
 
         [Fact]
+        public void RemoteTableZonesAndModesReachStickerTexts()
+        {
+            RemoteTableFormN f = new RemoteTableFormN(Adr, false);
+            f.DeviceData.Merge(WithZone(3));
+            f.DeviceData.Merge(WithZone(4));
+            f.UpdateData();
+            DataGridView grid = Ctl<DataGridView>(f, "PairsDataGridView");
+            grid.Rows[0].Cells["PairTypeColumn"].Value = ZBUSBase.GetRTModeStringByCode(REMOTE_TABLE_MODES.FIRE_ALARM);
+            grid.Rows[0].Cells["PairBaseColumn"].Value = "3";
+            grid.Rows[1].Cells["PairTypeColumn"].Value = ZBUSBase.GetRTModeStringByCode(REMOTE_TABLE_MODES.FIRE_EXT);
+            grid.Rows[1].Cells["PairBaseColumn"].Value = "4";
+
+            // Мастер наклеек с данными табло, как его открывает кнопка "Печать наклеек..."
+            StickerMasterForm sm = new StickerMasterForm(false);
+            sm.DeviceData.Merge(f.DeviceData);
+            sm.VTAddress = Adr;
+            ListViewItem[] left = Ctl<ListView>(sm, "LeftLineListView").Items.Cast<ListViewItem>().ToArray();
+            // Без принтера мастер сообщает об этом и закрывается; принтер CUPS под Mono - сообщение о формате A4
+            using (WhenFormOpens(x => x.GetType().Name == "MessageBoxForm",
+                box => box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK)), false))
+                Call(sm, "StickerMasterForm_Shown");
+
+            Assert.Equal(new[] { "ПОСЕЙДОН-Н-Т", "Зона 3: Пожар", "Зона 3: Неиспр.", "Зона 4: Тушение", "Зона 4: Авт.откл." },
+                left.Take(5).Select(i => i.Text));
+        }
+
+        [Fact]
         public void RouterChildDeviceLandsInDevicesRows()
         {
             FireRouterForm f = new FireRouterForm(Adr, false);

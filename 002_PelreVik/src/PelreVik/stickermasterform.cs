@@ -102,6 +102,8 @@ namespace PelreVik
 			}
 			else if (ForwardBtn.Text == "Печать")
 			{
+				// Предпросмотр Mono оставляет документу свой контроллер печати: задаем обычный (как по умолчанию в .NET)
+				VTPrintDocument.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
 				VTPrintDocument.Print();
 			}
 		}
@@ -425,8 +427,8 @@ namespace PelreVik
 			ps.Duplex = Duplex.Simplex;
 			ps.FromPage = 0;
 			// MaximumCopies is read from the printer just selected, so the allowed copy count
-			// follows the printer.
-			NumberOfCopiesNumericUpDown.Maximum = ps.MaximumCopies;
+			// follows the printer; Mono reports 0 for CUPS printers, so it is kept at least 1.
+			NumberOfCopiesNumericUpDown.Maximum = Math.Max(ps.MaximumCopies, 1);
 			VTPrintDocument.PrinterSettings = ps;
 			int index = 0;
 			for (index = 0; index < ps.PaperSizes.Count; index++)
