@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using PelreVik.Common_forms;
 using Xunit;
 using ZBUS;
 using ZBUSServer;
@@ -83,14 +84,14 @@ namespace PelreVik.Tests
         /// <summary>
         /// Задача, выбранная в списке задач, и кнопка "выполнить"; ждет ее конца
         /// </summary>
-        void Run(SELECTED_ACTION task, Action whileWaiting = null)
+        void Run(SELECTED_ACTION task, Action whileWaiting = null, int seconds = 20)
         {
             RibbonComboBox tasks = (RibbonComboBox)Field("cmbTasks");
             RibbonItem item = tasks.DropDownItems.First(i => (SELECTED_ACTION)i.Tag == task);
             tasks.SelectedItem = item;
             typeof(ReadWriteForm).GetMethod("cmbTasks_DropDownItemClicked", Any).Invoke(form, new object[] { tasks, new RibbonItemEventArgs(item) });
             typeof(ReadWriteForm).GetMethod("DoSelectedCommand", Any).Invoke(form, null);
-            Wait(() => { whileWaiting?.Invoke(); return !form.Flag_do_command; }, 20);
+            Wait(() => { whileWaiting?.Invoke(); return !form.Flag_do_command; }, seconds);
         }
 
         /// <summary>
@@ -153,6 +154,39 @@ namespace PelreVik.Tests
             Assert.Contains("успешно", boxText);
             Assert.Equal(StateProg.WRITED_VERIFI_YES, Device(5, DEVICES.PHE_C_PANEL).StatWriteProg);
             Assert.NotEmpty(standIn.Devices[5].Pages);
+        }
+
+        [Fact]
+        public void ReadConfigurationFindsPanelTypeAndVersion()
+        {
+            // как пользователь: "Настроить" - адрес 5 без файла (тип неизвестен), UDP к замене; "Подключиться"; "Читать полностью"
+            string kept = File.Exists("connectParam.xml") ? File.ReadAllText("connectParam.xml") : null;
+            form = new ReadWriteForm(0);
+            form.Show();
+            using (WhenFormOpens(f => f is SelectComAndAdressForm, f =>
+            {
+                SelectComAndAdressForm dlg = (SelectComAndAdressForm)f;
+                dlg.SetCType(true, ConnectType.UDP);
+                dlg.SetIPAdr(true, 0x7F000001);
+                dlg.SetNumPOrt(true, 2, (uint)FreeUdpPort());
+                dlg.SetNumPOrt(true, 3, (uint)devicePort);
+                Field<RadioButton>(dlg, "rbAdres").Checked = true;
+                Field<NumericUpDown>(dlg, "nudAdres").Value = 5;
+                dlg.AcceptButton.PerformClick();
+            }))
+                form.DoConnectPort();
+            if (kept != null) File.WriteAllText("connectParam.xml", kept); else File.Delete("connectParam.xml");
+            Assert.NotNull(Device(5, DEVICES.UNKNOWN));
+            Call(form, "btnDeviceConnect_Click");
+            Wait(() => form.Flag_do_adres, 10);
+            // около сотни страниц панели, по странице за проход задачи
+            Run(SELECTED_ACTION.READ_CONFIG_ALL, null, 90);
+
+            // замена: панель 5 типа 8 (PHE_C_PANEL), версия 1.20
+            BaseDevice panel = Device(5, DEVICES.PHE_C_PANEL);
+            Assert.Equal(StateProg.READED_OK, panel.StatProg);
+            Assert.Equal(20, panel.ver.Versija);
+            Assert.Equal(1, panel.ver.VersijaPrefix);
         }
 
         [Fact]

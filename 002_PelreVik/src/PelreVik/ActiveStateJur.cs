@@ -783,6 +783,8 @@ namespace PelreVik
                         else if (prStat == PH_DRV_STATE_CONF_SIZE.S_NOT_)
                         {
                             PelreVikMain.AddUserLogEntry(string.Format("AllSizeJurReseived->temp_state != PH_DRV_STATE_CONF_SIZE.S_SUCCESS"));                            
+                            // пустая запись - конец журнала: ее строка не прочитана
+                            this.RemoveSizeJur();
                             this.SetWaitAnswerPage(lstPage.Count);
                            
                         }

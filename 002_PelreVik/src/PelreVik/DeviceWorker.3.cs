@@ -470,10 +470,8 @@ namespace PelreVik
                                                     {
                                                         str = String.Format("Сервер не смог запуститься на порту {0}. Код ошибки {1:x} dop {2}", (propAll != null) ? propAll.GetOPisConnect() : port.ToString(), ErrorCode, ErrorCodeDop);
                                                     }
-                                                    // MessageBox is shown from this worker thread with
-                                                    // parent as the owner, and it blocks the loop until
-                                                    // the user closes it.
-                                                    MessageBox.Show(this.parent, str, Resources._str_Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                                    // сообщение - в потоке окна: этот поток прерывается отключением от порта
+                                                    uiContext.Post(s => MessageBox.Show(this.parent, str, Resources._str_Message, MessageBoxButtons.OK, MessageBoxIcon.Error), null);
                                                     parent.SafeAddEntry(String.Format("Сервер не смог запуститься на порту {0}", (propAll != null) ? propAll.GetOPisConnect() : port.ToString()), 0);
                                                     // пишем в лог
                                                     PelreVikMain.AddUserLogEntry(String.Format("Сервер не смог запуститься на порту {0} , ErrorCreate {1}, ErrorCode {2}", (propAll != null) ? propAll.GetOPisConnect() : port.ToString(), ErrorCreate, ErrorCode));
