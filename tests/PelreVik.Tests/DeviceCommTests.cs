@@ -51,14 +51,20 @@ namespace PelreVik.Tests
             form.Show();
             CfgDataSet ds = (CfgDataSet)Field("srvdataW");
             AddPanelC(ds, 5);
-            // АМ - строки, которые создает окно модуля (AMInputForm.UpdateData, AMInputCDForm.UpdateData)
-            AddDevice(ds, 0x0503, amType).level_id = BaseDevice.PH_MASTER_ID_STRING;
-            CfgDataSet.ph_aminRow ar = ds.ph_amin.Newph_aminRow();
-            ar.address = 0x0503; ar.flagControl = 1; ar.numberZone = 0; ar.numberZoneHIght = 0; ar.textZone = "";
-            ds.ph_amin.Addph_aminRow(ar);
-            CfgDataSet.ph_aminCD_paramRow cd = ds.ph_aminCD_param.Newph_aminCD_paramRow();
-            cd.address = 0x0503; cd.typ_controlData = 1; cd.notice = 38; cd.minute = 59; cd.hour = 23;
-            ds.ph_aminCD_param.Addph_aminCD_paramRow(cd);
+            CfgDataSet.zones_fRow z = ds.zones_f.Newzones_fRow();
+            z.number = 1; z.text = "Зона 1";
+            ds.zones_f.Addzones_fRow(z);
+            // АМ - строки, которые пишет окно модуля: у входа 1 зона 1 и текст "Вход 1", остальные входы как их оставляет окно
+            using (AMInputForm am = amType == DEVICES.PH_INPUT_CD ? new AMInputCDForm(0x0503, false, false) : new AMInputForm(0x0503, false, false))
+            {
+                am.DeviceData.Merge(ds);
+                am.UpdateData();
+                DataGridViewRow r = Field<DataGridView>(am, "InputsDataGridView").Rows[0];
+                r.Cells["AvSchemaColumn"].Value = "НР";
+                r.Cells["AvZoneColumn"].Value = "1";
+                Call(am, "OKBtn_Click");
+                ds.Merge(am.DeviceData);
+            }
             ds.AcceptChanges();
             form.isMainInFile = true;
             TreeNode home = form.FormSelectTreeFromFile();
@@ -154,6 +160,15 @@ namespace PelreVik.Tests
             Assert.Contains("успешно", boxText);
             Assert.Equal(StateProg.WRITED_VERIFI_YES, Device(5, DEVICES.PHE_C_PANEL).StatWriteProg);
             Assert.NotEmpty(standIn.Devices[5].Pages);
+
+            // АМ читается обратно (чтение выбранного устройства) и сохраняется, как в toolStripButtonFileSave_Click: все 10 входов
+            Select(0x0503, DEVICES.PH_INPUT_CD);
+            Run(SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT);
+            CfgDataSet read = form.MergeWRdata((CfgDataSet)Field("srvdataW"));
+            CfgDataSet.ph_amin_ioRow[] io = (CfgDataSet.ph_amin_ioRow[])read.ph_amin_io.Select("address = 1283", "io_num ASC");
+            Assert.Equal(10, io.Length);
+            Assert.Equal(1, io[0].zone);
+            Assert.Equal("Вход 1", io[0].text.TrimEnd('\0'));
         }
 
         [Fact]

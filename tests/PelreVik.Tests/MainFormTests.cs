@@ -126,6 +126,15 @@ namespace PelreVik.Tests
             List<uint> all = new List<uint> { MainForm.GetUintIP("10.0.255.255") };
             Assert.False(MainForm.isAdrUnicast("10.0.255.255", "255.0.0.0", "10.0.0.1", all, out isBroadcast));
             Assert.True(isBroadcast);
+            // сообщение проверки окна прибора (PHEForm) о широковещательном адресе
+            CfgDataSet data = new CfgDataSet();
+            AddDevice(data, 1, DEVICES.HOCHIKI_LC);
+            AddIP(data, 1, "10.0.0.255", "255.255.255.0", "10.0.0.1");
+            string msg = "";
+            uint error = 0;
+            bool ok;
+            PHEForm.ProverkaIPAdress(data.tcp_ip[0], true, data.tcp_ip[0].IPValue, ref msg, ref error, new SortedList<uint, AdrDouble>(), new List<uint>(), out ok);
+            Assert.Contains("(broadcast)", msg);
         }
 
         [Fact]

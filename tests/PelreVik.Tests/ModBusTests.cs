@@ -37,10 +37,10 @@ namespace PelreVik.Tests
             return ds;
         }
 
-        static ModBusAdapterForm OpenAdapter(ulong address = Adapter)
+        static ModBusAdapterForm OpenAdapter(ulong address = Adapter, DEVICES type = DEVICES.MODBUS_ADAPTER_RW, CfgDataSet data = null)
         {
-            ModBusAdapterForm f = new ModBusAdapterForm(address, DEVICES.MODBUS_ADAPTER_RW, false);
-            f.DeviceData.Merge(PanelData());
+            ModBusAdapterForm f = new ModBusAdapterForm(address, type, false);
+            f.DeviceData.Merge(data ?? PanelData());
             Call(f, "ModBusAdapterForm_Load");
             return f;
         }
@@ -93,6 +93,12 @@ namespace PelreVik.Tests
             Assert.Equal(9600u, row.port2_rate);
             Assert.Equal("Нечет", row.port3_parity);
             Assert.True(row.port2_enable);
+
+            // адаптер RTU: чётность порта 2 хранится текстом и показывается в окне, открытом снова
+            ModBusAdapterForm rtu = OpenAdapter(Adapter, DEVICES.MODBUS_ADAPTER_RTU);
+            Field<ComboBox>(rtu, "Port2ParityComboBox").SelectedItem = "Нечет";
+            Assert.Equal("Нечет", rtu.DeviceData.modbus_adapter.FindByaddress(Adapter).port2_parity);
+            Assert.Equal("Нечет", Field<ComboBox>(OpenAdapter(Adapter, DEVICES.MODBUS_ADAPTER_RTU, rtu.DeviceData), "Port2ParityComboBox").SelectedItem);
         }
 
         [Fact]

@@ -2595,6 +2595,7 @@ namespace PelreVik {
                 this.columnaddress.AllowDBNull = false;
                 this.columnaddress.Unique = true;
                 this.columnNumPR.DefaultValue = ((uint)(0));
+                this.columnadapter_address.DefaultValue = ((ulong)(0));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3679,6 +3680,7 @@ namespace PelreVik {
                                 this.columnaddress}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnaddress.Unique = true;
+                this.columnuser_notice_short_circuit.DefaultValue = ((string)("Извещение не задано"));
                 this.columnlogic_of_operation_PT2.DefaultValue = ((bool)(false));
                 this.columnDO_Managemrnt_TO.DefaultValue = ((bool)(false));
             }
@@ -6508,6 +6510,8 @@ namespace PelreVik {
                                 this.columnio_num}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnio_num.AllowDBNull = false;
+                this.columnzone.DefaultValue = ((ushort)(0));
+                this.columntext.DefaultValue = ((string)(""));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -178,6 +178,8 @@ namespace PelreVik
                     try { port2kStopBit.SelectedIndex = (int)madap.port2_StopBits; }
                     catch (Exception ef) { port2kStopBit.SelectedIndex = 0; PelreVikMain.AddException(ef); }
                 }
+                if (MBdevtype == DEVICES.MODBUS_ADAPTER_RTU)
+                    Port2ParityComboBox.SelectedItem = madap.port2_parity;
                 if (MBdevtype == DEVICES.MODBUS_ADAPTER_RW)
                 {
                     Port2ParityComboBox.SelectedItem = madap.port2_parity;

@@ -415,9 +415,7 @@ namespace PelreVik
             if (!ret)
             {
                 if (flag) errorOneIp = errorOneIp + 4; else errorOneIp = errorOneIp + 32;
-                // When isBroadcast comes back true, the errorIpM text is added; otherwise the
-                // errorIpB text is added.
-                dop_s = dop_s + (isBroadcast ? PHEForm.errorIpM : PHEForm.errorIpB);
+                dop_s = dop_s + (isBroadcast ? PHEForm.errorIpB : PHEForm.errorIpM);
             }
             PelreVikMain.AddUserLogEntry(String.Format("ProverkaIPAdress End errorOneIP {0},  {1}",
                errorOneIp, dop_s));
