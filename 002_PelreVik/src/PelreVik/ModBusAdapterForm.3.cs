@@ -178,11 +178,10 @@ namespace PelreVik
                     try { port2kStopBit.SelectedIndex = (int)madap.port2_StopBits; }
                     catch (Exception ef) { port2kStopBit.SelectedIndex = 0; PelreVikMain.AddException(ef); }
                 }
-                if (MBdevtype == DEVICES.MODBUS_ADAPTER_RTU)
+                if (MBdevtype == DEVICES.MODBUS_ADAPTER_RW || MBdevtype == DEVICES.MODBUS_ADAPTER_RTU)
                     Port2ParityComboBox.SelectedItem = madap.port2_parity;
                 if (MBdevtype == DEVICES.MODBUS_ADAPTER_RW)
                 {
-                    Port2ParityComboBox.SelectedItem = madap.port2_parity;
                     Port3CheckBox.Checked = madap.port3_enable;
                     Port3RateComboBox.SelectedItem = madap.port3_rate.ToString();
                     Port3ParityComboBox.SelectedItem = madap.port3_parity;

@@ -900,8 +900,9 @@ namespace PelreVik
                     if (modbus_adapter != null)
                     {
                         // The way parity is stored depends on the adapter model. MODBUS_ADAPTER_RW
-                        // and MODBUS_ADAPTER_RTU store the item text as shown. MODBUS_ADAPTERMB_RW converts the selected
-                        // index through ParityInd, so the order of the list must match that enum.
+                        // and MODBUS_ADAPTER_RTU store the item text as shown. MODBUS_ADAPTERMB_RW
+                        // converts the selected index through ParityInd, so the order of the list
+                        // must match that enum.
                         if (MBdevtype == ZBUS.DEVICES.MODBUS_ADAPTER_RW || MBdevtype == ZBUS.DEVICES.MODBUS_ADAPTER_RTU)
                             modbus_adapter.port2_parity = Port2ParityComboBox.SelectedItem.ToString();
                         if (MBdevtype == ZBUS.DEVICES.MODBUS_ADAPTERMB_RW)
