@@ -43,9 +43,9 @@ namespace PelreVik.Tests
 
         /// <summary>
         /// Окно с конфигурацией (панель 5 с АМ 0x0503 типа amType), как после открытия файла (toolStripButtonFileLoad_Click);
-        /// порт - 127.0.0.1 замены приборов
+        /// порт - 127.0.0.1 замены приборов; more - другие приборы конфигурации
         /// </summary>
-        void OpenAndConnect(DEVICES amType = DEVICES.PH_INPUT_CD)
+        void OpenAndConnect(DEVICES amType = DEVICES.PH_INPUT_CD, Action<CfgDataSet> more = null)
         {
             form = new ReadWriteForm(0);
             form.Show();
@@ -65,6 +65,7 @@ namespace PelreVik.Tests
                 Call(am, "OKBtn_Click");
                 ds.Merge(am.DeviceData);
             }
+            more?.Invoke(ds);
             ds.AcceptChanges();
             form.isMainInFile = true;
             TreeNode home = form.FormSelectTreeFromFile();
@@ -152,11 +153,30 @@ namespace PelreVik.Tests
         [Fact]
         public void WrittenConfigurationReadsBackEqual()
         {
-            OpenAndConnect();
+            // и БУНС 0x0504 в своей зоне 3 (младший бит зоны - 1), как его пишет окно: резервирование задвижек и "гидропуск"
+            // включены, "пуск по входу 37" - нет
+            standIn.Devices[0x0504] = new DeviceStandIn.Device { Adr = 0x0504, Type = (byte)DEVICES.PUMP_STATION_6, Prefix = 1, Version = 3, State = new byte[3] };
+            OpenAndConnect(DEVICES.PH_INPUT_CD, ds =>
+            {
+                CfgDataSet.zones_fRow z = ds.zones_f.Newzones_fRow();
+                z.number = 3; z.text = "Зона 3";
+                ds.zones_f.Addzones_fRow(z);
+                using (BUNSForm buns = new BUNSForm(0x0504, false, false))
+                {
+                    buns.DeviceData.Merge(ds);
+                    Call(buns, "BUNSForm_Shown");
+                    Field<ComboBox>(buns, "ControlZoneComboBox").SelectedItem = (ushort)3;
+                    Field<ComboBox>(buns, "ModificationComboBox").SelectedValue = PUMP_STATION_MODE.PSMODE_2OPN_RPN_JOCKEY;
+                    Field<CheckBox>(buns, "rezJOCKEYCheckBox").Checked = true;
+                    Field<CheckBox>(buns, "hidroPuskOnlyOPH1").Checked = true;
+                    Call(buns, "OKBtn_Click");
+                    ds.Merge(buns.DeviceData);
+                }
+            });
             // запись с верификацией: после записи каждая страница читается обратно и сравнивается с записанной;
             // в конце записи - "Сформировать отчет?"
             using (AnswerMessageBox(DialogResult.Cancel))
-                Run(SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI);
+                Run(SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI, null, 90);
             Assert.Contains("успешно", boxText);
             Assert.Equal(StateProg.WRITED_VERIFI_YES, Device(5, DEVICES.PHE_C_PANEL).StatWriteProg);
             Assert.NotEmpty(standIn.Devices[5].Pages);
@@ -169,6 +189,25 @@ namespace PelreVik.Tests
             Assert.Equal(10, io.Length);
             Assert.Equal(1, io[0].zone);
             Assert.Equal("Вход 1", io[0].text.TrimEnd('\0'));
+            // окно АМ на прочитанной конфигурации (как его открывает окно проекта): вход 1 включен, "НР", зона 1
+            using (AMInputCDForm am = new AMInputCDForm(0x0503, false, false))
+            {
+                am.DeviceData.Merge(read);
+                am.DeviceData.AcceptChanges();
+                am.UpdateData();
+                DataGridViewRow r = Field<DataGridView>(am, "InputsDataGridView").Rows[0];
+                Assert.Equal("НР", r.Cells["AvSchemaColumn"].Value);
+                Assert.Equal("1", r.Cells["AvZoneColumn"].Value.ToString());
+            }
+
+            // около сотни страниц БУНС
+            Select(0x0504, DEVICES.PUMP_STATION_6);
+            Run(SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT, null, 90);
+            CfgDataSet.ph_bunsRow buns = form.MergeWRdata((CfgDataSet)Field("srvdataW")).ph_buns.FindByaddress(0x0504);
+            Assert.Equal(3, buns.zone);
+            Assert.True(buns.rezJOCKEY);
+            Assert.True(buns.flagHidroPuskOnly);
+            Assert.False(buns.flagPusk37Only);
         }
 
         [Fact]

@@ -749,10 +749,10 @@ namespace PelreVik {
                 if (dat[0] == 0) {          // если вход не прописан 
                     aminioRow.enabled = false;
                 } else {
-                    // The input is enabled only by bit 1 of the first byte; a nonzero byte without
+                    // The input is enabled only by bit 0 of the first byte; a nonzero byte without
                     // that bit still leaves it disabled. The zone is at offset 10 and text at 12.
                     aminioRow.enabled = false;
-                    if (StaticFunction.TESTBIT(dat[0], 1)) aminioRow.enabled = true;
+                    if (StaticFunction.TESTBIT(dat[0], 0)) aminioRow.enabled = true;
                     aminioRow.zone = BitConverter.ToUInt16(dat, 10);
                     byte locOffSet = 12;
                     if (dat.Length > locOffSet) {

@@ -394,15 +394,15 @@ namespace PelreVik
                                                         if (xBunsGeneralAll.Length >= 11)
                                                         {
                                                             //каналы
-                                                            if (ZBUS.StaticFunction.TESTBIT(xBunsGeneralAll[0], 0))
+                                                            if (ZBUS.StaticFunction.TESTBIT(xBunsGeneralAll[10], 0))
                                                                 ph_bunsRow.rezJOCKEY = false;
                                                             else
                                                                 ph_bunsRow.rezJOCKEY = true;
-                                                            if (ZBUS.StaticFunction.TESTBIT(xBunsGeneralAll[0], 0))
+                                                            if (ZBUS.StaticFunction.TESTBIT(xBunsGeneralAll[10], 1))
                                                                 ph_bunsRow.flagHidroPuskOnly = true;
                                                             else
                                                                 ph_bunsRow.flagHidroPuskOnly = false;
-                                                            if (ZBUS.StaticFunction.TESTBIT(xBunsGeneralAll[0], 0))
+                                                            if (ZBUS.StaticFunction.TESTBIT(xBunsGeneralAll[10], 2))
                                                                 ph_bunsRow.flagPusk37Only = true;
                                                             else
                                                                 ph_bunsRow.flagPusk37Only = false;

@@ -2820,6 +2820,7 @@ namespace PelreVik {
                                 this.columnpair_number}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnpair_number.AllowDBNull = false;
+                this.columnpair_type.DefaultValue = ((string)("Режим не задан"));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3680,9 +3681,16 @@ namespace PelreVik {
                                 this.columnaddress}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnaddress.Unique = true;
+                this.columnstart_interval.DefaultValue = ((ushort)(60));
+                this.columnuser_notice_1.DefaultValue = ((string)("Извещение не задано"));
+                this.columnuser_notice_2.DefaultValue = ((string)("Извещение не задано"));
+                this.columnuser_notice_open_circuit.DefaultValue = ((string)("Извещение не задано"));
                 this.columnuser_notice_short_circuit.DefaultValue = ((string)("Извещение не задано"));
+                this.columnwait_equipment_confirm.DefaultValue = ((bool)(false));
+                this.columnactivation_on_reset.DefaultValue = ((bool)(false));
                 this.columnlogic_of_operation_PT2.DefaultValue = ((bool)(false));
                 this.columnDO_Managemrnt_TO.DefaultValue = ((bool)(false));
+                this.columncrelay_condition.DefaultValue = ((string)("Извещение не задано"));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -5725,6 +5733,7 @@ namespace PelreVik {
                                 this.columnaddress}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnaddress.Unique = true;
+                this.columntext.DefaultValue = ((string)("Насосная станция"));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -6512,6 +6521,11 @@ namespace PelreVik {
                 this.columnio_num.AllowDBNull = false;
                 this.columnzone.DefaultValue = ((ushort)(0));
                 this.columntext.DefaultValue = ((string)(""));
+                this.columnthreshold1.DefaultValue = ((string)("Извещение не задано"));
+                this.columnthreshold2.DefaultValue = ((string)("Извещение не задано"));
+                this.columnisnormalclosed.DefaultValue = ((bool)(false));
+                this.columnio_typ.DefaultValue = ((bool)(false));
+                this.columnnorm.DefaultValue = ((string)("Извещение не задано"));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -7127,6 +7141,7 @@ namespace PelreVik {
                                 this.columnio_num}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnio_num.AllowDBNull = false;
+                this.columnrejim_prioritet.DefaultValue = ((bool)(false));
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
