@@ -7141,6 +7141,7 @@ namespace PelreVik {
                                 this.columnio_num}, true));
                 this.columnaddress.AllowDBNull = false;
                 this.columnio_num.AllowDBNull = false;
+                this.columntext.DefaultValue = ((string)(""));
                 this.columnrejim_prioritet.DefaultValue = ((bool)(false));
             }
             
