@@ -51,9 +51,7 @@ namespace PelreVik.Tests
             form.Show();
             CfgDataSet ds = (CfgDataSet)Field("srvdataW");
             AddPanelC(ds, 5);
-            CfgDataSet.zones_fRow z = ds.zones_f.Newzones_fRow();
-            z.number = 1; z.text = "Зона 1";
-            ds.zones_f.Addzones_fRow(z);
+            AddZone(ds, 1);
             // АМ - строки, которые пишет окно модуля: у входа 1 зона 1 и текст "Вход 1", остальные входы как их оставляет окно
             using (AMInputForm am = amType == DEVICES.PH_INPUT_CD ? new AMInputCDForm(0x0503, false, false) : new AMInputForm(0x0503, false, false))
             {
@@ -158,9 +156,7 @@ namespace PelreVik.Tests
             standIn.Devices[0x0504] = new DeviceStandIn.Device { Adr = 0x0504, Type = (byte)DEVICES.PUMP_STATION_6, Prefix = 1, Version = 3, State = new byte[3] };
             OpenAndConnect(DEVICES.PH_INPUT_CD, ds =>
             {
-                CfgDataSet.zones_fRow z = ds.zones_f.Newzones_fRow();
-                z.number = 3; z.text = "Зона 3";
-                ds.zones_f.Addzones_fRow(z);
+                AddZone(ds, 3);
                 using (BUNSForm buns = new BUNSForm(0x0504, false, false))
                 {
                     buns.DeviceData.Merge(ds);

@@ -25,10 +25,7 @@ namespace PelreVik.Tests
         static CfgDataSet WithZone(ushort number)
         {
             CfgDataSet ds = new CfgDataSet();
-            CfgDataSet.zones_fRow z = ds.zones_f.Newzones_fRow();
-            z.number = number;
-            z.text = "Зона " + number;
-            ds.zones_f.Addzones_fRow(z);
+            AddZone(ds, number);
             ds.AcceptChanges();
             return ds;
         }

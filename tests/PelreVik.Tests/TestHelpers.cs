@@ -56,6 +56,17 @@ namespace PelreVik.Tests
         }
 
         /// <summary>
+        /// Зона number с текстом "Зона number"
+        /// </summary>
+        public static void AddZone(CfgDataSet data, ushort number)
+        {
+            CfgDataSet.zones_fRow z = data.zones_f.Newzones_fRow();
+            z.number = number;
+            z.text = "Зона " + number;
+            data.zones_f.Addzones_fRow(z);
+        }
+
+        /// <summary>
         /// Панель C (PHE0_C) по адресу address: строка devices и строка ph_panel с параметрами порта 1
         /// </summary>
         public static void AddPanelC(CfgDataSet data, ulong address)
