@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.IO;
 using System.Reflection;
@@ -36,6 +37,24 @@ namespace PelreVik.Tests
             ds.Merge(f.DeviceData);
 
             Assert.Equal(15, ds.ph_CommutatorEvent.Count);
+        }
+
+        // окно БУНС создает 40 входов (34 и 35 - "НЗ"); слияния его данных их не умножают, и страница схемы входов -
+        // по биту на вход ("НР" - 1)
+        [Fact]
+        public void BunsInputRowsStayOnceAfterTwoMerges()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            BUNSForm f = new BUNSForm(0x0504, false, false);
+            f.DeviceData.Merge(ds);
+            Call(f, "BUNSForm_Shown");
+
+            ds.Merge(f.DeviceData);
+            ds.Merge(f.DeviceData);
+
+            Assert.Equal(40, ds.buns_inputs.Count);
+            byte[][][] config = ZBUSBase.GetConfigBuns(ds, ds.devices.FindByaddress(0x0504), 0);
+            Assert.Equal("FF-FF-FF-FF-F9", BitConverter.ToString(config[1][1]));
         }
 
         // описание (Description) не задано в сохраненной и снова открытой конфигурации: страница 2 заголовка - имя файла

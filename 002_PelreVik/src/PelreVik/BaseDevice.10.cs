@@ -891,7 +891,7 @@ namespace PelreVik
                             {
                                 // A new GroupSendIP row is always added, with no existing-row
                                 // check. A second copy of the same group row without clearing
-                                // first may clash on a key or duplicate it.
+                                // first clashes on the key (address, IPValue).
                                 dTargGrpProws = target.GroupSendIP.NewGroupSendIPRow();
 
                                 dTargGrpProws.address = dSoreIGrpProws[i].address;

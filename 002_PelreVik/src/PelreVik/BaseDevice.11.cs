@@ -170,8 +170,8 @@ namespace PelreVik
                     }
 
                     // Group broadcast entries are appended as new rows. Entries already in target
-                    // for this address are not removed first, so running the copy twice gives each
-                    // entry twice.
+                    // for this address are not removed first, so running the copy twice clashes on
+                    // the key (address, IPValue).
                     if (this.DevType == ZBUS.DEVICES.PH_E_ROUTER)
                     {
                         // The filter compares the address column with the numeric value of

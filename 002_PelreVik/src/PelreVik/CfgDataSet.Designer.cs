@@ -7568,6 +7568,11 @@ namespace PelreVik {
                 base.Columns.Add(this.columnbuns_address);
                 this.columnaddress = new global::System.Data.DataColumn("address", typeof(ulong), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnaddress);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnbuns_address,
+                                this.columninput}, true));
+                this.columnbuns_address.AllowDBNull = false;
+                this.columninput.AllowDBNull = false;
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -10129,6 +10134,17 @@ namespace PelreVik {
                 base.Columns.Add(this.columnport);
                 this.columnzone_number = new global::System.Data.DataColumn("zone_number", typeof(ushort), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnzone_number);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnaddress,
+                                this.columnmodbus_device_address,
+                                this.columnadapter_address,
+                                this.columnport,
+                                this.columnInOut}, true));
+                this.columnaddress.AllowDBNull = false;
+                this.columnmodbus_device_address.AllowDBNull = false;
+                this.columnadapter_address.AllowDBNull = false;
+                this.columnport.AllowDBNull = false;
+                this.columnInOut.AllowDBNull = false;
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -11079,6 +11095,11 @@ namespace PelreVik {
                 base.Columns.Add(this.columnIPMaska);
                 this.columnIPValue = new global::System.Data.DataColumn("IPValue", typeof(uint), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnIPValue);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnaddress,
+                                this.columnIPValue}, true));
+                this.columnaddress.AllowDBNull = false;
+                this.columnIPValue.AllowDBNull = false;
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -14216,6 +14237,13 @@ namespace PelreVik {
                 base.Columns.Add(this.columnaddress);
                 this.columnadapter_address = new global::System.Data.DataColumn("adapter_address", typeof(ulong), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnadapter_address);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnaddress,
+                                this.columnadapter_adress,
+                                this.columnzone_number}, true));
+                this.columnaddress.AllowDBNull = false;
+                this.columnadapter_adress.AllowDBNull = false;
+                this.columnzone_number.AllowDBNull = false;
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -14440,6 +14468,13 @@ namespace PelreVik {
                 base.Columns.Add(this.columnaddress);
                 this.columnadapter_address = new global::System.Data.DataColumn("adapter_address", typeof(ulong), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnadapter_address);
+                this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
+                                this.columnaddress,
+                                this.columnadapter_adress,
+                                this.columnzone_number}, true));
+                this.columnaddress.AllowDBNull = false;
+                this.columnadapter_adress.AllowDBNull = false;
+                this.columnzone_number.AllowDBNull = false;
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -72,8 +72,8 @@ namespace ZBUS
                 // negative, and after the cast to byte the access fails.
                 byte index1 = (byte)((input.input - 1) / 8);
                 byte index2 = (byte)((input.input - 1) % 8);
-                // Only "НР" inputs set a bit. The += acts as an OR only while each input number
-                // occurs once; a duplicate would carry into the next bit.
+                // Only "НР" inputs set a bit. buns_inputs is keyed by buns_address and input, so
+                // each input number occurs once and the += acts as an OR.
                 if (input.scheme == "НР") retVal[1][1][index1] += (byte)(1 << index2);
             }
             zones = rowConfig.Getbuns_zonesRows();
