@@ -49,7 +49,8 @@ namespace PelreVik.Tests
                 Log.SetMAX_LOG_SIZE(200);
                 Log.SetmaxFile(3);
                 int raised = 0;
-                LogDelegate handler = (s, e) => raised++;
+                // в журнал могут писать и потоки, оставшиеся от других тестов: считаются только свои записи
+                LogDelegate handler = (s, e) => { if (e.Message.Contains("запись номер")) raised++; };
                 Log.LogUpdated += handler;
                 for (int i = 0; i < 20; i++)
                     Log.Add("запись номер " + i + " " + new string('x', 40));
