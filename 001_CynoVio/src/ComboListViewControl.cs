@@ -84,7 +84,7 @@ namespace CynoVio
 
         private void ActivationComboBox_Leave(object sender, EventArgs e)
         {
-            MainListView.Items[_index].SubItems[1].Text = ActivationComboBox.Text;
+            if (_index != -1) MainListView.Items[_index].SubItems[1].Text = ActivationComboBox.Text;
             ActivationComboBox.Visible = false;
         }
 
@@ -95,7 +95,7 @@ namespace CynoVio
                 // Escape hides the drop-down and writes nothing here.
                 case (char)Keys.Escape: ActivationComboBox.Visible = false; break;
                 case (char)Keys.Enter:
-                    MainListView.Items[_index].SubItems[1].Text = ActivationComboBox.Text;
+                    if (_index != -1) MainListView.Items[_index].SubItems[1].Text = ActivationComboBox.Text;
                     ActivationComboBox.Visible = false;
                     break;
                 // Other keys are left to the combo box.
@@ -148,6 +148,12 @@ namespace CynoVio
             {
                 if (MainListView.Items[i].Text==title)
                 {
+                    if (i == _index)
+                    {
+                        _index = -1;
+                        ActivationComboBox.Visible = false;
+                    }
+                    else if (i < _index) _index--;
                     MainListView.Items.RemoveAt(i);
                     break;
                 }
