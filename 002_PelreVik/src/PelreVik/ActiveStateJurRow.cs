@@ -217,9 +217,9 @@ namespace PelreVik
             Array.Copy(init_str_byte, poz, dt_byte, 0, 6);
             try
             {
-                // Date bytes run second, minute, hour, day, month, year. The year byte is passed
-                // without the 2000 offset, so 22 gives year 22, not 2022.
-                dt = new DateTime(init_str_byte[poz + 5], init_str_byte[poz + 4], init_str_byte[poz + 3], init_str_byte[poz + 0], init_str_byte[poz + 1], init_str_byte[poz + 2]);
+                // Date bytes run hour, minute, second, day, month, year. The year byte is passed
+                // with the 2000 offset, so 22 gives year 2022.
+                dt = new DateTime(2000 + init_str_byte[poz + 5], init_str_byte[poz + 4], init_str_byte[poz + 3], init_str_byte[poz + 0], init_str_byte[poz + 1], init_str_byte[poz + 2]);
                 res = true;
             }
             catch (Exception e)
@@ -234,11 +234,11 @@ namespace PelreVik
                 // 0.
                 month = (init_str_byte[poz + 4] > 0 && init_str_byte[poz + 4] <= 12) ? init_str_byte[poz + 4] : 1;
                 date = (init_str_byte[poz + 3] > 0 && init_str_byte[poz + 3] <= 31) ? init_str_byte[poz + 3] : 1;
-                // Fallback hour and second are taken from the opposite ends of the date bytes to
-                // the first attempt, so the two can differ.
-                hour = (init_str_byte[poz + 2] <= 23) ? init_str_byte[poz + 2] : 0;
+                // Fallback hour and second are taken from the same date bytes as the first
+                // attempt.
+                hour = (init_str_byte[poz + 0] <= 23) ? init_str_byte[poz + 0] : 0;
                 minute = (init_str_byte[poz + 1] < 60) ? init_str_byte[poz + 1] : 0;
-                sec = (init_str_byte[poz + 0] < 60) ? init_str_byte[poz + 0] : 0;
+                sec = (init_str_byte[poz + 2] < 60) ? init_str_byte[poz + 2] : 0;
 
                 // Day 31 in a 30-day month, or in February, becomes day 1.
                 if (date == 31 && (month == 2 || month == 4 || month == 6 || month == 9 || month ==11))
@@ -254,7 +254,7 @@ namespace PelreVik
                 {
                     try
                     {
-                        dt = new DateTime(init_str_byte[poz + 5], month, date,hour,minute, sec);
+                        dt = new DateTime(2000 + init_str_byte[poz + 5], month, date,hour,minute, sec);
 
                     }
                     catch (Exception e2)
