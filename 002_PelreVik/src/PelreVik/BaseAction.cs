@@ -1462,6 +1462,7 @@ namespace PelreVik
                        && (dev.uartOpis[ii].valueD7_kodModificationConfiguration == 0))
                     {
                         begConf = dev.uartOpis[ii].BegTomKey_Uart;
+                        exCOunt = -1;
                         // A page of the slave's 8-volume range, other than page 1, whose first or
                         // 16th byte is 0 or 255 marks the end of the list. Pages after it are no
                         // longer needed.
@@ -1636,6 +1637,8 @@ namespace PelreVik
                                     {
                                         cfm.State = PH_DRV_STATE_CONF_SIZE.S_UNKNOWN;
                                         cfm.StateOwn = ZBUS_NOTICES_OWN.UNKNOWN;
+                                        cfm.KodSend = 0xff;
+                                        cfm.KodReceive = 0xff;
                                         cfm.KodWait = 0;
                                         break;
                                     }
@@ -1647,9 +1650,9 @@ namespace PelreVik
             }
             if (exCount2 > -1)
             {
-                // Removes keys A1*256+1 .. A1*256+64; queued reads with A1 equal to A1+1 are
+                // Removes keys (A1+1)*256+1 .. (A1+1)*256+64; queued reads with A1 equal to A1+1 are
                 // reset.
-                key_get = (uint)(A1 * 256);
+                key_get = (uint)((A1 + 1) * 256);
                 ii = 64;
                 for (uint j = 1; j <= ii; j++)
                 {
@@ -1670,6 +1673,8 @@ namespace PelreVik
                             {
                                 cfm.State = PH_DRV_STATE_CONF_SIZE.S_UNKNOWN;
                                 cfm.StateOwn = ZBUS_NOTICES_OWN.UNKNOWN;
+                                cfm.KodSend = 0xff;
+                                cfm.KodReceive = 0xff;
                                 cfm.KodWait = 0;
                             }
 
@@ -3036,7 +3041,7 @@ namespace PelreVik
                 {
                     for (int i = 0; i < KolSize; i++)
                     {
-                        uint key_get = (uint)(nTom * 256 + 1);
+                        uint key_get = (uint)(nTom * 256 + 1 + i);
                         uad = DevCurrent.GetOneSizeConf(key_get);
                         if (uad != null)
                         {
