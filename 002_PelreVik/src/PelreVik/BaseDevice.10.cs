@@ -1032,9 +1032,13 @@ namespace PelreVik
                 #region modbus_filter_cod1
 
                 // The modbus_filter_*1 tables are keyed by the device address, not by
-                // adapter_address. They are copied for every device type, and target is not
-                // cleared first, so an existing row with the same key makes the add throw.
+                // adapter_address. They are copied for every device type, and this device's
+                // existing rows in target are removed first.
                 filter = string.Format("address={0}", this.FullAdress);
+
+                foreach (CfgDataSet.modbus_filter_cod1Row r in target.modbus_filter_cod1.Select(filter))
+                    target.modbus_filter_cod1.Removemodbus_filter_cod1Row(r);
+                target.modbus_filter_cod1.AcceptChanges();
 
                 dSoreFilterCodRows = (CfgDataSet.modbus_filter_cod1Row[])source.modbus_filter_cod1.Select(filter);
 
@@ -1066,6 +1070,10 @@ namespace PelreVik
 
                 filter = string.Format("address={0}", this.FullAdress);
 
+                foreach (CfgDataSet.modbus_filter_command1Row r in target.modbus_filter_command1.Select(filter))
+                    target.modbus_filter_command1.Removemodbus_filter_command1Row(r);
+                target.modbus_filter_command1.AcceptChanges();
+
                 dSoreFilterCommandRows = (CfgDataSet.modbus_filter_command1Row[])source.modbus_filter_command1.Select(filter);
 
                 if (dSoreFilterCommandRows != null)
@@ -1090,6 +1098,10 @@ namespace PelreVik
                 #region modbus_filter_zone1
 
                 filter = string.Format("address={0}", this.FullAdress);
+
+                foreach (CfgDataSet.modbus_filter_zone1Row r in target.modbus_filter_zone1.Select(filter))
+                    target.modbus_filter_zone1.Removemodbus_filter_zone1Row(r);
+                target.modbus_filter_zone1.AcceptChanges();
 
                 dSoreFilterZoneRows = (CfgDataSet.modbus_filter_zone1Row[])source.modbus_filter_zone1.Select(filter);
 
