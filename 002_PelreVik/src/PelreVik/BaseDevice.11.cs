@@ -430,6 +430,7 @@ namespace PelreVik
                             sph_maptRow.timeWaitPt2 = 0;
                         }
                         tphmr.io_shl_typ = sph_maptRow.io_shl_typ;
+                        tphmr.timeWaitPt2 = sph_maptRow.timeWaitPt2;
                         target.ph_mapt.Addph_maptRow(tphmr);
                         target.ph_mapt.AcceptChanges();
                     }
