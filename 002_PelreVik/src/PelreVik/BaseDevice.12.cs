@@ -92,12 +92,9 @@ namespace PelreVik
                         wr_to_ph_AMICDprm = target.ph_aminCD_param.Newph_aminCD_paramRow();
 
                         wr_to_ph_AMICDprm.address = rowAMICDprm.address;
-                        // rowAMIprm has not been assigned at this point in the copy path, because
-                        // it was either set to null or pointed at a target row that was already
-                        // removed. A DBNull typ_controlData therefore makes this catch block throw
-                        // in turn, and the outer handler ends the whole copy.
+                        // A DBNull typ_controlData gets the default 1.
                         try { wr_to_ph_AMICDprm.typ_controlData = rowAMICDprm.typ_controlData; }
-                        catch (Exception ex) { wr_to_ph_AMICDprm.typ_controlData = 1;rowAMIprm.flagControl = 1; }
+                        catch (Exception ex) { wr_to_ph_AMICDprm.typ_controlData = 1; }
                         try { wr_to_ph_AMICDprm.notice = rowAMICDprm.notice; }
                         catch (Exception ex) { wr_to_ph_AMICDprm.notice = 38; }
                         try { wr_to_ph_AMICDprm.minute = rowAMICDprm.minute; }
