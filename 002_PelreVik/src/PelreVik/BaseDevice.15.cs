@@ -124,14 +124,12 @@ namespace PelreVik
                                 if (sizePage > 0)
                                 {
                                     // Each entry is a triple of parent address, device type and
-                                    // child address; (sizePage - 1) / 3 + 1 rounds up, so a 7-byte
-                                    // page gives 3 triples.
-                                    for (int i = 0; i < ((sizePage-1) / 3)+1; i++)
+                                    // child address; sizePage / 3 counts only whole triples, so a
+                                    // 7-byte page gives 2 triples.
+                                    for (int i = 0; i < sizePage / 3; i++)
                                     {
-                                        // With a page length that is not a multiple of three, the
-                                        // last triple reads past the data; an
-                                        // IndexOutOfRangeException there leaves the method through
-                                        // the outer catch, which keeps the devices found so far.
+                                        // Trailing bytes that do not form a whole triple are not
+                                        // read.
                                         adrP =  fromSizeConf? baseConf.GetDataByte(3 * i) : baseConfR[3 * i];
                                         vnd = fromSizeConf ? baseConf.GetDataByte(3 * i + 1) : baseConfR[3 * i + 1];
                                         adrCH = fromSizeConf ? baseConf.GetDataByte(3 * i + 2) : baseConfR[3 * i + 2];
@@ -243,7 +241,7 @@ namespace PelreVik
                             case ZBUS.DEVICES.PHE_E_PANEL:
                                 if (sizePage > 0)
                                 {
-                                    for (int i = 0; i < ((sizePage - 1) / 3) + 1; i++)
+                                    for (int i = 0; i < sizePage / 3; i++)
                                     {
                                         adrP = fromSizeConf ? baseConf.GetDataByte(3 * i) : baseConfR[3 * i];
                                         vnd = fromSizeConf ? baseConf.GetDataByte(3 * i + 1) : baseConfR[3 * i + 1];
@@ -717,7 +715,7 @@ namespace PelreVik
                         PelreVikMain.AddMessage(String.Format(" Устройство не того типа {0} {1}", typDev, data[0]));
                     }
                     else
-                        SBWWriteErr.AppendFormat(" Устройство не того типа, который прописан в родительском устройстве  }");
+                        SBWWriteErr.Append(" Устройство не того типа, который прописан в родительском устройстве  }");
                 }
 
                 if (StatWriteProg == StateProg.WRITED_VERIFI_NO)
@@ -778,10 +776,8 @@ namespace PelreVik
                         byte[] temp;
                         if (readConfSize.TryGetValue(key, out temp))
                         {
-                            // The length shown comes from SizeOpisKonf[key], which throws
-                            // KeyNotFoundException when the page is only in readConfSize; nothing
-                            // here catches it.
-                            allAR.AppendFormat("{0} ,в памяти(readConf)- {1}{2} ", "_DRV_WARNING_ ", " _L_PARAM:", SizeOpisKonf[key].KolByte);
+                            // The length shown is that of the page stored in readConfSize.
+                            allAR.AppendFormat("{0} ,в памяти(readConf)- {1}{2} ", "_DRV_WARNING_ ", " _L_PARAM:", temp.Length);
                             for (int i = 0; i < temp.Length; i++) allAR.AppendFormat("[0x{0:x}]", temp[i]);
                         }
                         allAR.AppendFormat("от устройства- {0}{1} ", " _L_PARAM:", data.Length);
