@@ -61,8 +61,8 @@ namespace PelreVik
                             // first: count, then start index. Example: code 19 goes to row 2 +
                             // n_str_t3_base, bytes 12..15.
                             al8 = (arrLst[i].elem_one[0] % 8) * 4;
-                            file[2][str_mod8 + n_str_t3_base][al8 + 1] = (byte)(num_of_same_codes % 256);
-                            file[2][str_mod8 + n_str_t3_base][al8 + 0] = (byte)(num_of_same_codes / 256);
+                            file[2][str_mod8 + n_str_t3_base][al8 + 1] = 1;
+                            file[2][str_mod8 + n_str_t3_base][al8 + 0] = 0;
                             file[2][str_mod8 + n_str_t3_base][al8 + 3] = (byte)(i % 256);
                             file[2][str_mod8 + n_str_t3_base][al8 + 2] = (byte)(i / 256);
                         }

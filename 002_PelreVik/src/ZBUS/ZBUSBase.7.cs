@@ -839,8 +839,8 @@ namespace ZBUS
                         // high byte first.
                         j = arrLst[i].elem_one[0] / 8;
                         n = (arrLst[i].elem_one[0] % 8) * 4;
-                        file[2][j + n_str_t3_base][n + 1] = (byte)(Count_event % 256);
-                        file[2][j + n_str_t3_base][n] = (byte)(Count_event / 256);
+                        file[2][j + n_str_t3_base][n + 1] = 1;
+                        file[2][j + n_str_t3_base][n] = 0;
                         file[2][j + n_str_t3_base][n + 3] = (byte)(i % 256);
                         file[2][j + n_str_t3_base][n + 2] = (byte)(i / 256);
                     }
