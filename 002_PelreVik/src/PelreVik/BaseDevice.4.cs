@@ -728,7 +728,7 @@ namespace PelreVik
             int d0 = 0;
             if (n_str >= 53 && n_str <= 60)
                 d0 = 1;
-            if (data != null && data.Length > 0)
+            if (data != null && data.Length > 0 && targetrow[d0] != null)
             {
                 byte h = 0;
                 for (int i = 0; i < data.Length; i++)
@@ -739,8 +739,8 @@ namespace PelreVik
                         h = (byte)((n_str - 53) * 32 + i);
                     if (data[i] != 0 && data[i] != 255)
                     {
-                        // targetrow[d0] is dereferenced without a null check, so a missing slave
-                        // device makes this throw, and the exception is caught in the caller.
+                        // targetrow[d0] is checked for null above, so a line for a missing slave
+                        // device is skipped.
                         modbus_fcommandrow = target.modbus_filter_command.FindByaddressadapter_addressportModBusCommand(targetrow[d0].address, targetrow[d0].adapter_address, targetrow[d0].port, h);
                         if (modbus_fcommandrow != null)
                         {

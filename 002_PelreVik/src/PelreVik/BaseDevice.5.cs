@@ -24,7 +24,7 @@ namespace PelreVik
             // at least two entries when n_str falls in these ranges.
             if ((n_str >= 13 && n_str <= 20) || (n_str >= 33 && n_str <= 40))
                 num_ind = 1;
-            if (data != null && data.Length > 0)
+            if (data != null && data.Length > 0 && targetrow[num_ind] != null)
             {
                 System.Collections.Generic.SortedList<byte, byte> in_convert_table = new System.Collections.Generic.SortedList<byte, byte>();
                 System.Collections.Generic.SortedList<byte, byte> out_convert_table = ZBUSBase.InitConvertTable(in_convert_table);
