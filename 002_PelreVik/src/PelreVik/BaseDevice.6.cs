@@ -156,9 +156,9 @@ namespace PelreVik
                                                     case 0xff:
                                                         break;
                                                     default:
-                                                        // Byte 0 of each page is never turned into a row, so
-                                                        // position 0 never becomes a zone.
-                                                        if (j == 0)
+                                                        // Byte 0 of page 1 is never turned into a row, so
+                                                        // zone 0 never gets one.
+                                                        if (j == 0 && n_str <= 1)
                                                             continue;
 
                                                         try
@@ -234,7 +234,7 @@ namespace PelreVik
                                                     case 0xff:
                                                         break;
                                                     default:
-                                                        if (j == 0)
+                                                        if (j == 0 && n_str <= 1)
                                                             continue;
 
                                                         try

@@ -124,9 +124,9 @@ namespace PelreVik
                                                 case 0xFF:
                                                     break;
                                                 default:
-                                                    // Byte 0 of a record never produces a row, so slot 0
-                                                    // of each group of 32 is always left out.
-                                                    if (j == 0)
+                                                    // Byte 0 of records 1, 9, ... never produces a row, so
+                                                    // zone 0 is left out.
+                                                    if (j == 0 && (n_str - 1) % 8 == 0)
                                                         break;
                                                     try
                                                     {
@@ -178,7 +178,7 @@ namespace PelreVik
                                                 case 0xFF:
                                                     break;
                                                 default:
-                                                    if (j == 0)
+                                                    if (j == 0 && (n_str - 1) % 8 == 0)
                                                         break;
                                                     try
                                                     {
