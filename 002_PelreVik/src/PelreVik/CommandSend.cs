@@ -430,7 +430,7 @@ namespace PelreVik
                     {
                         // The buffer is zeroed in place, not released, so a later Data set still
                         // reuses it.
-                        for (byte ind = 0; ind < data.Length; ind++)
+                        for (int ind = 0; ind < data.Length; ind++)
                         {
                             data[ind] = 0;
                         }
