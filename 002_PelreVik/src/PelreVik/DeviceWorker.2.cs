@@ -319,19 +319,25 @@ namespace PelreVik
                             // если есть достаем значения данных для отправки в ПУ и формируем путем вызова метода обертки класса устройства для записи в очередь ожидавыода 
                             int mlength = command.Length;
                             // Frames shorter than 10 bytes cannot hold mode, command and address;
-                            // the exception is caught below and logged, but the frame stays at the
-                            // head of inQueueCorrected, so the same frame is read again on every
-                            // pass.
+                            // the frame is removed from the head of inQueueCorrected, and the
+                            // exception is caught below and logged.
                             if (mlength < 10)
                             {
+                                lock (lockerInQueue)
+                                {
+                                    if (inQueueCorrected.Count > 0) inQueueCorrected.Dequeue();
+                                }
                                 throw new PH_DRV_Exception((byte)port, PH_DRV_ERROR_EXCEPTION.LENGHT_SMALL);
                             }
                             // Command code 255 or a mode other than 1 or 2 only writes a notice to
-                            // the user; the frame is not dequeued in this branch either, so it
-                            // stays at the head of the queue.
+                            // the user; the frame is then dequeued without being sent.
                             if (command[1] == 255 || (command[0] != 2 && command[0] != 1))
                             {
                                 parent.SafeAddEntry(String.Format("сбой программы"), 0);
+                                lock (lockerInQueue)
+                                {
+                                    if (inQueueCorrected.Count > 0) inQueueCorrected.Dequeue();
+                                }
                             }
                             else
                             {
