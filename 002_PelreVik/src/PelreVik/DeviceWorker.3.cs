@@ -499,7 +499,7 @@ namespace PelreVik
                                             // START_ZBUSSERVER dequeues itself here. The
                                             // completion block below skips this command, so this
                                             // is the only removal for it.
-                                            currTask = null; taskOpis.Dequeue();
+                                            currTask = null; lock (this.lockTask) { taskOpis.Dequeue(); }
                                             break;
                                         }
                                     case SELECTED_ACTION.CHANGE_LISTENERADRES:
@@ -625,6 +625,7 @@ namespace PelreVik
 
                                     // The finished task is removed from the head of the queue. It
                                     // is the same task that was peeked when it started.
+                                    lock (this.lockTask)
                                     if (taskOpis.Count > 0)
                                     {
                                         PelreVikMain.AddUserLogEntry(String.Format(" Завершена  команда {0}", currTask.Command));

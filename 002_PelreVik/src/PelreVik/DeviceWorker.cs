@@ -664,9 +664,8 @@ namespace PelreVik
                     // accepted, because Post is called on it directly.
                     uiContext.Post(parent.ResetProgress, sendArgs);
 
-                    // taskOpis is declared with its own lockTask object, but this enqueue does not
-                    // take it.
-                    taskOpis.Enqueue(taskOp);
+                    // The enqueue takes lockTask, the lock that guards taskOpis.
+                    lock (lockTask) { taskOpis.Enqueue(taskOp); }
                     TaskAccept = true;
                 }
                 else
