@@ -158,13 +158,12 @@ namespace PelreVik
 
                             // следующее существующее устрво после текущего
                             j = task.СurrentDeviceInList + 1;
-                            // The skip loop tests the current device's entry, not entry i, so j
-                            // advances past every remaining slot when the current device is
-                            // NOT_EXIST and stops at once otherwise; the bound GetDevCount() - 1
-                            // keeps j at most equal to the count.
-                            for (int i = j; i < task.GetDevCount() - 1; i++)
+                            // The skip loop tests entry i, so j advances past every NOT_EXIST
+                            // entry after the current device and stops at the first existing one;
+                            // the bound GetDevCount() keeps j at most equal to the count.
+                            for (int i = j; i < task.GetDevCount(); i++)
                             {
-                                if (task.GetRefDevFromList(task.СurrentDeviceInList).StatProg == StateProg.NOT_EXIST) j++;
+                                if (task.GetRefDevFromList(i).StatProg == StateProg.NOT_EXIST) j++;
                                 else
                                     break;
                             }
