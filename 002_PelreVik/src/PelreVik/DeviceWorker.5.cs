@@ -312,12 +312,10 @@ namespace PelreVik
                                                 PelreVikMain.AddUserLogEntry(string.Format("{2}  {3}ReadConf->Ошибка при чтении страниц {4}{0} {1} ", StaticFunction.getAddressText(dev.FullAdress), dev.DevType, "_DRV_WARNING_ ", " _F:", " _ADR:"));
                                                 task.DevCurrent.StatOwn = ZBUS_NOTICES_OWN.ERROR_SAVECOMPLETE;
                                                 task.ListCommandSendClear();
-                                                // Every fixed page except index 5 is forced to
-                                                // S_FAULT here, so after a bus fault the all-pages
-                                                // check below still waits while page 5 stays S_WAIT,
-                                                // and this state is left through ERROR_SAVECOMPLETE
-                                                // instead.
-                                                allState[0] = allState[1] = allState[2] = allState[3] = allState[4] = allState[6] = allState[7] = PH_DRV_STATE_CONF_SIZE.S_FAULT;//добавил 6 странюу с 45
+                                                // Every fixed page is forced to S_FAULT here, so
+                                                // after a bus fault the all-pages check below no
+                                                // longer waits on any of them.
+                                                allState[0] = allState[1] = allState[2] = allState[3] = allState[4] = allState[5] = allState[6] = allState[7] = PH_DRV_STATE_CONF_SIZE.S_FAULT;//добавил 6 странюу с 45
                                             }
                                             // Only once none of the eight fixed pages is S_WAIT
                                             // does the read move on to the variable pages; the
