@@ -146,7 +146,7 @@ namespace PelreVik
             }
             catch (Exception ex)
             {
-                PelreVikMain.AddUserLogEntry(string.Format("DoArrayCommandWaitAnswer", propAll != null ? propAll.GetOPisConnect() : port.ToString(), ex.ToString()));
+                PelreVikMain.AddUserLogEntry(string.Format("DoArrayCommandList-> {0} {1}", propAll != null ? propAll.GetOPisConnect() : port.ToString(), ex.ToString()));
                 task.StatOwnbaseAction = ZBUS_NOTICES_OWN.ERROR;
 
             }
@@ -380,7 +380,7 @@ namespace PelreVik
             }
             catch (Exception ex)
             {
-                PelreVikMain.AddUserLogEntry(string.Format("DoReadActiveJur", propAll != null ? propAll.GetOPisConnect() : port.ToString(), ex.ToString()));
+                PelreVikMain.AddUserLogEntry(string.Format("DoReadActiveJur-> {0} {1}", propAll != null ? propAll.GetOPisConnect() : port.ToString(), ex.ToString()));
                 task.StatOwnbaseAction = ZBUS_NOTICES_OWN.ERROR;
 
             }
