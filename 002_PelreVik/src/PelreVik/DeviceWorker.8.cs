@@ -36,7 +36,7 @@ namespace PelreVik
 						PelreVikMain.AddUserLogEntry( string.Format( "подключение не к адаптеру пересчет адрес из {0:x} в {1:x} базовый {2:x}" ,  StaticFunction.setAddressFields( adrl ) >> 16 ,  bAdress ,  DeviceLinkToCom.FullAdress ));
 						}
 					}
-				else {
+				else if (DeviceLinkToCom != null ){
 					// Only the low byte of the adapter's address is compared. A reply carrying
 					// exactly that byte counts as coming from the adapter, which sits at the tree
 					// root.
@@ -44,9 +44,8 @@ namespace PelreVik
 					isBroadcast = false;
 					if (lAdapter == bAdress)
 						isBroadcast = true;
-					// This branch also runs when DeviceLinkToCom is null, so FullAdress is
-					// dereferenced on a null link. The outer catch only logs the resulting
-					// exception.
+					// With no linked device this branch is skipped and the address is kept as
+					// received.
 					bAdress = GetString.CorrAddresIfAdapterExist( lAdapter ,  bAdress ,  isBroadcast,false );
 					}
 				// Broadcast replies are mapped to the tree root by looking up address 0.
@@ -235,7 +234,7 @@ namespace PelreVik
 							lAddress = 0;
 						// Only a single-device PO journal read selects a target journal. In every
 						// other case currentReadedJur stays null, and the journal-page cases below
-						// would dereference it.
+						// fail the command instead of reading into it.
 						if (task != null && task.Command == SELECTED_ACTION.READ_JURNAL_FAULT && task.GetDevCount() == 1 && GetString.isPoType( task.DevCurrent.DevType )){
 							currentReadedJur = task.DevCurrent.MJur;
 							}
@@ -256,12 +255,13 @@ namespace PelreVik
 							}
 						switch (kod){
 							// Only a lost-link notice with A0 and A1 both 0 refers to the device
-							// itself. currDevReceived is assumed non-null here.
+							// itself. When the sender was not found in the tree, the matched device is used.
 							case ZBUS_NOTICES.MF_CONNECTION_LOST :
 								if (A1 == 0 && A0 == 0 ){
-										if (task.DevCurrent != null && task.DevCurrent.FullAdress == currDevReceived.FullAdress && task.DevCurrent.DevType == currDevReceived.DevType ) task.DevCurrent.StatDev = StateDev.OFFLINE;
-										currDevReceived.StatDev = StateDev.OFFLINE;
-										PelreVikMain.AddUserLogEntry( string.Format( "Потеря связи с {0} {1} " ,  currDevReceived.FullAdress ,  currDevReceived.DevType ));
+										BaseDevice lostDev = currDevReceived != null ? currDevReceived : dev;
+										if (task.DevCurrent != null && task.DevCurrent.FullAdress == lostDev.FullAdress && task.DevCurrent.DevType == lostDev.DevType ) task.DevCurrent.StatDev = StateDev.OFFLINE;
+										lostDev.StatDev = StateDev.OFFLINE;
+										PelreVikMain.AddUserLogEntry( string.Format( "Потеря связи с {0} {1} " ,  lostDev.FullAdress ,  lostDev.DevType ));
 										}
 									break;
 							// A command refused outside configuration mode empties the task's send
@@ -269,12 +269,13 @@ namespace PelreVik
 							// hold.
 							case ZBUS_NOTICES.ERR_CMD_NOT_CFGMODE :
 									if (A1 == 0 && A0 == 0 ){
-										if (task.DevCurrent != null && task.DevCurrent.FullAdress == currDevReceived.FullAdress && task.DevCurrent.DevType == currDevReceived.DevType ) task.DevCurrent.StatDev = StateDev.MASKED;
-										currDevReceived.StatDev = StateDev.MASKED;
-										PelreVikMain.AddUserLogEntry( string.Format( "Невозможно выполнить команду в текущем режиме с {0} {1} " ,  currDevReceived.FullAdress ,  currDevReceived.DevType ));
+										BaseDevice maskedDev = currDevReceived != null ? currDevReceived : dev;
+										if (task.DevCurrent != null && task.DevCurrent.FullAdress == maskedDev.FullAdress && task.DevCurrent.DevType == maskedDev.DevType ) task.DevCurrent.StatDev = StateDev.MASKED;
+										maskedDev.StatDev = StateDev.MASKED;
+										PelreVikMain.AddUserLogEntry( string.Format( "Невозможно выполнить команду в текущем режиме с {0} {1} " ,  maskedDev.FullAdress ,  maskedDev.DevType ));
 										}
 									task.ListCommandSendClear();
-									task.DevCurrent.StatOwn = ZBUS_NOTICES_OWN.ERROR_INITCOMPLETE;
+									dev.StatOwn = ZBUS_NOTICES_OWN.ERROR_INITCOMPLETE;
 									break;
 							case ZBUS_NOTICES.STATE :
 									PelreVikMain.AddUserLogEntry( "STATE call  MessageProg_B1" );
@@ -407,7 +408,7 @@ namespace PelreVik
 										if (Enum.IsDefined( typeof ( Type_Active_Jurnal ) ,  (int)A1 ))
 										{
 											Type_Active_Jurnal typeJur = (Type_Active_Jurnal)A1;
-											if (GetString.isPoType( dev.DevType ))
+											if (GetString.isPoType( dev.DevType ) && currentReadedJur != null )
 											{
 												currentReadedJur.KolPage = nom;
 												currentReadedJur.Can_read = TypeReadJur.CanRead;
@@ -446,7 +447,7 @@ namespace PelreVik
 											// the read with S_NOT_.
 											if (A1 > 2){
 												Type_Active_Jurnal typeJur = (Type_Active_Jurnal)A1;
-												if (GetString.isPoType( dev.DevType ) && data != null && data.Length >= 18 ){
+												if (GetString.isPoType( dev.DevType ) && data != null && data.Length >= 18 && currentReadedJur != null ){
 													ActiveStateJurRow in1 = new ActiveStateJurRow( data );
 													ModifiProgressBar messProgress = new ModifiProgressBar(   task.Command
 																										   , task.TimeDo
@@ -466,7 +467,9 @@ namespace PelreVik
 													task.SetStateOpisCommand( PH_DRV_STATE_CONF_SIZE.S_FAULT );
 												}
 											else{
-												if (data != null ){
+												if (currentReadedJur == null )
+													task.SetStateOpisCommand( PH_DRV_STATE_CONF_SIZE.S_FAULT );
+												else if (data != null ){
 													ModifiProgressBar messProgress = new ModifiProgressBar(   task.Command
 																										   , task.TimeDo
 																										   , task.TimeAll
@@ -670,7 +673,7 @@ namespace PelreVik
 								DeviceInizializeWaitListAdd( currDevReceived.FullAdress ,  task );
 								currDevReceived.StatDev = StateDev.NOT_DEFINED;
 								currDevReceived.IsConfigMode = false;
-								task.ChangeConfigMode( currDevReceived.FullAdress ,  false );
+								if (task != null ) task.ChangeConfigMode( currDevReceived.FullAdress ,  false );
 								PelreVikMain.AddUserLogEntry( string.Format( "Сброс произведен с {0:x} {1} " ,  currDevReceived.FullAdress ,  currDevReceived.DevType ));
 								if (currDevReceived.Kod_received == ZBUS_NOTICES.EVT_RESET ){
 									currDevReceived.WaitReceivTimer.Stop();
@@ -684,7 +687,7 @@ namespace PelreVik
 									currDevReceived.Kod_received = ZBUS_NOTICES.UNKNOWN;
 									currDevReceived.IsConfigMode = true;
 									}
-								task.ChangeConfigMode( currDevReceived.FullAdress ,  true );
+								if (task != null ) task.ChangeConfigMode( currDevReceived.FullAdress ,  true );
 								break;
 						case ZBUS_NOTICES.NORM :
 								currDevReceived.StatDev = StateDev.NOT_DEFINED;
