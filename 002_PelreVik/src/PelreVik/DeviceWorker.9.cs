@@ -190,7 +190,8 @@ namespace PelreVik
             catch (System.Exception e)
             {
                 PortConnected = false;
-                PelreVikMain.AddUserLogEntry(string.Format("Модуль порта COM",port,e.ToString()));
+                StateDriveProg = ZBUS_NOTICES_PROG.ABSENT;
+                PelreVikMain.AddUserLogEntry(string.Format("Модуль порта COM{0} {1}",port,e.ToString()));
             }
         }
 
@@ -331,15 +332,16 @@ namespace PelreVik
                 {
                     lock (lockSrv)
                     {
-                       // The server is stopped before the old device is removed, then restarted on
-                       // the saved port. Address 0 means no listener was registered, so nothing is
+                       // The server is stopped before the old device is removed, then restarted the
+                       // same way InitPort starts it. Address 0 means no listener was registered, so nothing is
                        // removed.
                        if (AdrOld != 0 && _srv != null) {
                          
                         _srv.Stop();
                         _srv.RemoveDevice(AdrOld);
                         adresListener = 0;
-                        _srv.Start((byte)port);
+                        if (propAll != null) _srv.Start();
+                        else _srv.Start((byte)port);
                        }
                     }
 
