@@ -1108,6 +1108,7 @@ namespace PelreVik
 
 
 
+            rez = dev != null;
             return rez;
         }
         /// <summary>
