@@ -634,7 +634,6 @@ namespace PelreVik
                     opage.Delay = ioRowI.delay;
                     opage.Duration = ioRowI.duration;
                     opage.OutputText = ioRowI.text;
-                    opage.ControlZone = ioRowI.zone;
                     try { opage.ControlZone = ioRowI.zone; }
                     catch { opage.ControlZone = 0; }
                     break;
@@ -654,7 +653,6 @@ namespace PelreVik
                         opage.Delay = ioRowI.delay;
                         opage.Duration = ioRowI.duration;
                         opage.OutputText = ioRowI.text;
-                        opage.ControlZone = ioRowI.zone;
                         try { opage.ControlZone = ioRowI.zone; }
                         catch { opage.ControlZone = 0; }
                     }
@@ -671,7 +669,6 @@ namespace PelreVik
                     catch { }
                     ipage.DoReask = ioRowI.reask;
                     ipage.InputText = ioRowI.text;
-                    ipage.ControlZone = ioRowI.zone;
                     try { ipage.ControlZone = ioRowI.zone; }
                     catch { ipage.ControlZone = 0; }
                     break;
@@ -692,7 +689,6 @@ namespace PelreVik
                         catch { }
                         ipage.DoReask = ioRowI.reask;
                         ipage.InputText = ioRowI.text;
-                        ipage.ControlZone = ioRowI.zone;
                         try { ipage.ControlZone = ioRowI.zone; }
                         catch { ipage.ControlZone = 0; }
                     }
@@ -711,7 +707,6 @@ namespace PelreVik
                     catch { }
                     ipage.DoReask = ioRowI.reask;
                     ipage.InputText = ioRowI.text;
-                    ipage.ControlZone = ioRowI.zone;
                     try { ipage.ControlZone = ioRowI.zone; }
                     catch { ipage.ControlZone = 0; }
 
@@ -725,7 +720,6 @@ namespace PelreVik
                     opage.Delay = ioRowI.delay;
                     opage.Duration = ioRowI.duration;
                     opage.OutputText = ioRowI.text;
-                    opage.ControlZone = ioRowI.zone;
                     try { opage.ControlZone = ioRowI.zone; }
                     catch { opage.ControlZone = 0; }
                     break;
