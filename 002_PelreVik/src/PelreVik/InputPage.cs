@@ -60,9 +60,12 @@ namespace PelreVik
                         for (int i = 0; i < values.Length; i++)
                         {
                             activationListSource1.Add(new FireEventableNoticeHCP_EItemIn((FIRE_EVENTABLE_NOTICES_HCP_E)values.GetValue(i)));
-                            // Each value in this loop comes from the HCP_E enum and is converted
-                            // to the IN notice type for the deactivation list.
-                            deactivationListSource1.Add(new FireEventableNoticeItemIn((FIRE_EVENTABLE_NOTICES_IN)values.GetValue(i)));
+                        }
+                        for (int i = 0; i < timeValues.Length; i++)
+                        {
+                            // Each value in this loop comes from the IN notice set used for the
+                            // deactivation list.
+                            deactivationListSource1.Add(new FireEventableNoticeItemIn((FIRE_EVENTABLE_NOTICES_IN)timeValues.GetValue(i)));
                         }
                         // Sorted by display text for the user; selection later goes by Notice
                         // value, so the order does not affect it.
@@ -74,7 +77,7 @@ namespace PelreVik
                         ActivationComboBox.ValueMember = "Notice";
                         // SelectedValue must be assigned after DataSource and ValueMember,
                         // otherwise there is nothing to match it against.
-                        ActivationComboBox.SelectedValue = FIRE_EVENTABLE_NOTICES_IN.NO_NOTICES;
+                        ActivationComboBox.SelectedValue = FIRE_EVENTABLE_NOTICES_HCP_E.NO_NOTICES;
 
                         DeactivationComboBox.DataSource = deactivationListSource1;
                         DeactivationComboBox.DisplayMember = "Text";
@@ -302,7 +305,7 @@ namespace PelreVik
                     DeactivationComboBox.DataSource = t;
                     DeactivationComboBox.DisplayMember = "Value";
                     DeactivationComboBox.ValueMember = "Key";
-                    DeactivationComboBox.SelectedValue = INF_EVENTABLE_NOTICES_KCHU_IN.NO_NOTICES;
+                    DeactivationComboBox.SelectedValue = (int)INF_EVENTABLE_NOTICES_KCHU_IN.NO_NOTICES;
 
                     // With one entry or fewer there is nothing to choose, so the selector and its
                     // label are hidden.
@@ -1182,10 +1185,10 @@ namespace PelreVik
                             }
                             catch
                             {
-                                DeactivationComboBox.SelectedValue = INF_EVENTABLE_NOTICES_KCHU_IN.NO_NOTICES;
+                                DeactivationComboBox.SelectedValue = (int)INF_EVENTABLE_NOTICES_KCHU_IN.NO_NOTICES;
                             }
                             if (DeactivationComboBox.SelectedValue == null)
-                                DeactivationComboBox.SelectedValue = INF_EVENTABLE_NOTICES_KCHU_IN.NO_NOTICES;
+                                DeactivationComboBox.SelectedValue = (int)INF_EVENTABLE_NOTICES_KCHU_IN.NO_NOTICES;
                             break;
                         default:
                             try
@@ -1243,7 +1246,7 @@ namespace PelreVik
                         case UNITESTDEVICES.Makc_U:
                             return ((KeyValuePair<int, string>)ActivationComboBox0.SelectedItem).Value;
                         default:
-                            return (ActivationComboBox0.SelectedItem as FireEventableNoticeItemIn).Text;
+                            return ((KeyValuePair<int, string>)ActivationComboBox0.SelectedItem).Value;
                     }
                 }
                 else
@@ -1335,7 +1338,7 @@ namespace PelreVik
                         case UNITESTDEVICES.Makc_U:
                             return ((KeyValuePair<int, string>)ActivationComboBox.SelectedItem).Value;
                         default:
-                            return (ActivationComboBox.SelectedItem as FireEventableNoticeItemIn).Text;
+                            return ((KeyValuePair<int, string>)ActivationComboBox.SelectedItem).Value;
                     }
                 }
             }
