@@ -167,10 +167,10 @@ namespace PelreVik
                             row.adapter_address = fulladr;
                             row.address = (byte)adr;
 			                row.port = "Порт3";
-                            // The stored mode is the opposite of the one shown in the port 2
+                            // The stored mode is the opposite of the one shown in the port 3
                             // combo: default_modeN there gives default_mode here, and anything
                             // else gives default_modeN.
-                            if (Port2ModeComboBox.SelectedItem.ToString() == default_modeN)
+                            if (Port3ModeComboBox.SelectedItem.ToString() == default_modeN)
                                 row.mode = default_mode;
                             else row.mode = default_modeN;
                             row.name = "Устройство " + adr.ToString();
