@@ -490,7 +490,7 @@ namespace PelreVik
                                 if (mdr.Length > 0) { MessageBox.Show("Невозможно добавление более одного устройства для порта в заданном режиме работы", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Hand); PelreVikMain.AddUserLogEntry("ModBusAdapterForm: попытка создания более одного устройства ModBus на адресе " + address.ToString() + " для порта 2 в режиме " + default_mode); return; }
                             }
                             CfgDataSet.modbus_devicesRow newDevice = bd_data.modbus_devices.Newmodbus_devicesRow();
-                            newDevice.adapter_address = AdapterAddress;
+                            newDevice.adapter_address = fulladr;
                             newDevice.address = address;
                             newDevice.port = "Порт2";
                             // The device gets the opposite of the port mode: default_mode on a
