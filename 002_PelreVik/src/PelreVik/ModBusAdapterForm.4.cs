@@ -153,10 +153,9 @@ namespace PelreVik
                             // The new row's mode is the opposite of the port's mode: default_mode
                             // on the port gives default_modeN on the device, and the reverse.
                             CfgDataSet.modbus_devicesRow newdev = bd_data.modbus_devices.Newmodbus_devicesRow();
-                            // AdapterAddress is the low byte of fulladr, while the lookup above
-                            // uses the whole of fulladr. For fulladr 0x1203 this row stores 3,
-                            // which the later lookups by fulladr do not match.
-                            newdev.adapter_address = (ulong)AdapterAddress;
+                            // The row stores the whole of fulladr, the same key that the lookup
+                            // above uses, so later lookups by fulladr find it.
+                            newdev.adapter_address = fulladr;
                             newdev.address = address;
                             newdev.port = "Порт3";
                             if (Port3ModeComboBox.SelectedItem.ToString() == default_modeN)
