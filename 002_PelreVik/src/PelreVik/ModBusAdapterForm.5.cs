@@ -517,7 +517,7 @@ namespace PelreVik
             return ddd;
         }
         /// <summary>
-        /// Changes port 3's topology. It compares against Rejim2's selection and against
+        /// Changes port 3's topology. It compares Rejim3's selection against
         /// port3_rejim. The old index is derived from kol_max_item2: 0 for 247, 1 for 28, 2 for 32.
         /// That index is used to restore the combo box when the change is dropped.
         /// </summary>
@@ -544,7 +544,7 @@ namespace PelreVik
                         int variant_chenge = 0;
                         int new_kol_max = 247;
                         string old_10_selindex = p_rek.port3_rejim;
-                        string new_10_selindex = Rejim2.SelectedItem.ToString();
+                        string new_10_selindex = Rejim3.SelectedItem.ToString();
 
                         if (old_10_selindex.CompareTo(new_10_selindex) != 0)
                         {
@@ -858,9 +858,9 @@ namespace PelreVik
                                 goodchange = false;
                     }
 
-                    // This query uses new_kol_max from the check above. If that check did not run,
-                    // the value is still the initial 247. The IsDeleteDev call in the condition
-                    // below recomputes new_kol_max before it is used for the comparison.
+                    // new_kol_max is computed from the selected topology before this query. The
+                    // IsDeleteDev call in the condition below yields the same value.
+                    IsDeleteDev(old_10_selindex, new_10_selindex, kol_max_item1, out new_kol_max);
                     dev_ex_ret = string.Format("adapter_address = {0}  AND address > {1}", fulladr, new_kol_max);
 
                     mod_string = (CfgDataSet.modbus_devicesRow[])bd_data.modbus_devices.Select(dev_ex_ret);
