@@ -1564,9 +1564,11 @@ namespace PelreVik
                             if (res_old != res_int || dit_old != dit_int || vozv) 
                             {
                                 // The address is register × 16 + bit. For example, register 3, bit
-                                // 4 gives 52. numInReg is not updated when an address changes
-                                // here.
+                                // 4 gives 52. numInReg moves the row's count to the new
+                                // register.
+                                DelOneNewRegistr((long)Row_mod.address);
                                 Row_mod.address = (UInt64)((UInt64)((UInt64)(res_int) * 16UL) + (UInt64)(dit_int));
+                                AddOneNewRegistr(Row_mod.address);
                                 StateEventsDataGridView.Rows[e.RowIndex].Cells[1].ReadOnly = false;
                                 StateEventsDataGridView.Rows[e.RowIndex].Cells[1].Value = ZBUS.StaticFunction.FormStringAddressMOne(Row_mod.address);
                                 if (res_old != res_int || vozv)
@@ -1709,7 +1711,7 @@ namespace PelreVik
                    UInt32 _Number = UInt32.Parse(StateEventsDataGridView.Rows[e.RowIndex].Cells[0].Value.ToString());
                        CfgDataSet.modbus_state_eventRow Row_clik =
                            bd_data.modbus_state_event.FindBymodbus_device_addressadapter_addressportNumber((byte)DeviceAddress,
-                               AdapterAddress, Port, _Number);
+                               fulladr, Port, _Number);
                    // привязка событий 
                    if (e.ColumnIndex == codZone)
                    {
@@ -1815,7 +1817,9 @@ namespace PelreVik
                        {
                            // The address is register × 16 + bit from the dialog. For example,
                            // register 10, bit 0 gives 160.
+                           DelOneNewRegistr((long)Row_clik.address);
                            Row_clik.address = (UInt64)((UInt64)((UInt64)(dtf2.reg ) * 16UL) + (UInt64)(dtf2.offset));
+                           AddOneNewRegistr(Row_clik.address);
                            StateEventsDataGridView.Rows[e.RowIndex].Cells[1].ReadOnly = false;
                            StateEventsDataGridView.Rows[e.RowIndex].Cells[1].Value = ZBUS.StaticFunction.FormStringAddressMOne(Row_clik.address);
                            StateEventsDataGridView.Rows[e.RowIndex].Cells[2].Value = ZBUS.StaticFunction.FormStringAddressMOneReg(Row_clik.address);
@@ -1908,8 +1912,9 @@ namespace PelreVik
 
                                 // AddNewRecordInStateModbus creates the row with default binding
                                 // fields, and the fields are then overwritten from the chosen
-                                // device and event. numInReg is not updated for these rows.
+                                // device and event. Each row is counted in numInReg here.
                                 rows = AddNewRecordInStateModbus(address, number_current);
+                                AddOneNewRegistr(address);
                                 rows.event_device_address = device.Devadr;
                                 rows.isadapter = device.Isadapter;
                                 rows.event_type = ZBUS.ZBUSBase.GetNoticeStringByCode((ZBUS.NOTICES)eventLst[i]);
@@ -1980,12 +1985,12 @@ namespace PelreVik
                         UInt32 Numb1 = UInt32.Parse(StateEventsDataGridView.Rows[e.RowIndex1].Cells["N"].Value.ToString());
                         CfgDataSet.modbus_state_eventRow Row1_clik =
                            bd_data.modbus_state_event.FindBymodbus_device_addressadapter_addressportNumber((byte)DeviceAddress,
-                               AdapterAddress, Port, Numb1);
+                               fulladr, Port, Numb1);
 
                         UInt32 Numb2 = UInt32.Parse(StateEventsDataGridView.Rows[e.RowIndex2].Cells["N"].Value.ToString());
                         CfgDataSet.modbus_state_eventRow Row2_clik =
                            bd_data.modbus_state_event.FindBymodbus_device_addressadapter_addressportNumber((byte)DeviceAddress,
-                               AdapterAddress, Port, Numb2);
+                               fulladr, Port, Numb2);
                         if (Row1_clik == null || Row2_clik == null) { e.SortResult = 0; break; }
                         if (e.Column.Name.CompareTo("Offset") == 0)
                         {
