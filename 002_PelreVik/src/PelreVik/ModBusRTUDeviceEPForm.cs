@@ -143,7 +143,7 @@ namespace PelreVik
             // 
             this.WaitTimeUpDown.Location = new System.Drawing.Point(177, 38);
             this.WaitTimeUpDown.Maximum = new decimal(new int[] {
-            256,
+            255,
             0,
             0,
             0});
@@ -215,7 +215,7 @@ namespace PelreVik
             // 
             this.WaitConfirmTimeNumericUpDown.Location = new System.Drawing.Point(177, 65);
             this.WaitConfirmTimeNumericUpDown.Maximum = new decimal(new int[] {
-            256,
+            255,
             0,
             0,
             0});
@@ -649,8 +649,9 @@ namespace PelreVik
 			{
 			}
 
-			// row is not null-checked here, unlike in the value-change handlers.
-			row.zone = selectedZone;
+			// row is null-checked here, as in the value-change handlers.
+			if (row != null)
+				row.zone = selectedZone;
 
 		}
 
@@ -721,7 +722,7 @@ namespace PelreVik
 			CfgDataSet.modbus_rtu_devicesRow row = DeviceData.modbus_rtu_devices.FindByaddressadapter_address(DeviceAddress, fulladr);
 			if (row != null)
 			{
-				// The Maximum of 256 lies one above byte.MaxValue, so this cast stores 256 as 0.
+				// The Maximum of 255 keeps this cast within the byte range.
 				row.delay = (byte)WaitConfirmTimeNumericUpDown.Value;
 			}
 		}
