@@ -220,16 +220,16 @@ namespace PelreVik
             {
                 case SELECTED_ACTION.READ_JURNAL_FAULT:
                     // The index is KolRow plus one. For example, a KolRow of 4 gives 5.
-                    count = dev.MJur.KolRow + 1;
+                    if (dev != null && dev.MJur != null) count = dev.MJur.KolRow + 1;
                     break;
                 case SELECTED_ACTION.READ_JURNAL_A:
-                    count = dev.AbJur.KolRow + 1;
+                    if (dev != null && dev.AbJur != null) count = dev.AbJur.KolRow + 1;
                     break;
                 case SELECTED_ACTION.READ_JURNAL_FIRE:
-                    count = dev.FJur.KolRow + 1;
+                    if (dev != null && dev.FJur != null) count = dev.FJur.KolRow + 1;
                     break;
                 case SELECTED_ACTION.READ_JURNAL_MASK:
-                    count = dev.MaskJurr.KolRow + 1;
+                    if (dev != null && dev.MaskJurr != null) count = dev.MaskJurr.KolRow + 1;
                     break;
                 case SELECTED_ACTION.READ_JURNAL:
                     break;
