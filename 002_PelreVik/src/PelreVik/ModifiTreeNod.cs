@@ -236,7 +236,7 @@ namespace PelreVik
 
         /// <summary>
         /// Dumps addresses only when flag is 1, otherwise returns "---"; with flag 1 and no list
-        /// the loop throws.
+        /// it also returns "---".
         /// </summary>
         public string ListAdrInLog(int flag)        
         {
@@ -251,7 +251,7 @@ namespace PelreVik
                     try
                     {
                         System.Threading.Monitor.Enter(__lockObj, ref LockTookRef);
-                        for (i = 0; i < devLst.Count; i++)
+                        for (i = 0; devLst != null && i < devLst.Count; i++)
                         {
                             sb.AppendFormat(" [i {0} adr {1:x} typ {2} ]", i, devLst[i].FullAdress, devLst[i].DevType);
                         }
