@@ -215,7 +215,7 @@ namespace PelreVik
         
         /// <summary>
         /// Only flag 1 produces the address dump; any other value returns "---". With flag 1 and a
-        /// null list the loop throws.
+        /// null list it also returns "---".
         /// </summary>
         public string ListAdrInLog(int flag)        
         {
@@ -231,7 +231,7 @@ namespace PelreVik
                     try
                     {
                         System.Threading.Monitor.Enter(__lockObj, ref LockTookRef);
-                        for (i = 0; i < devLst.Count; i++)
+                        for (i = 0; devLst != null && i < devLst.Count; i++)
                         {
                             // Each entry shows the position, the address in hex and the device
                             // type, for example " [i 0 adr 1a typ ...]".
