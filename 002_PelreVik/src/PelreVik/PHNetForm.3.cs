@@ -85,7 +85,7 @@ namespace PelreVik
                     AriadnaListView.EnsureVisible(item.Index);
                     AlarmZonesComboBox.Location = new Point(4 + itemrect.X + AriadnaListView.Location.X + FireZonesColumn.Width + FireDescriptionColumn.Width, itemrect.Y + AriadnaListView.Location.Y);
                     byte res = 0;
-                    if (byte.TryParse(item.SubItems[2].Text, out res)) AlarmZonesComboBox.SelectedValue = res; else AlarmZonesComboBox.SelectedIndex = 0;
+                    if (byte.TryParse(item.SubItems[2].Text, out res)) AlarmZonesComboBox.SelectedItem = res; else AlarmZonesComboBox.SelectedIndex = 0;
                     AlarmZonesComboBox.Visible = true;
                     AlarmZonesComboBox.BringToFront();
                     AlarmZonesComboBox.Focus();
