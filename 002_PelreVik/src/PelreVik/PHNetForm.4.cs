@@ -128,8 +128,8 @@ namespace PelreVik
                             NumPR = 5001;
                             break;
                     }
-                    // fm and formdata stay null when NumPR is below 5000. Merge and ShowDialog
-                    // below are still reached in that case.
+                    // fm and formdata stay null when NumPR is below 5000, so the case ends
+                    // after the message in that case.
                     PelreVik.PRM24.FEMForm fm = null;
                     if (NumPR >= 5000)
                     {
@@ -141,7 +141,10 @@ namespace PelreVik
                         formdata = fm.DeviceData;
                     }
                     else
+                    {
                         MessageBox.Show("Старый вариант прошивок не поддерживается", "Внимание", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        break;
+                    }
 
                     try
                     {
