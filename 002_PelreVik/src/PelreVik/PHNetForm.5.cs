@@ -17,9 +17,9 @@ namespace PelreVik
             this.EmptyZonesListView.Items.Clear();
             this.ZonesListView.Groups.Clear();
             this.ZonesListView.Items.Clear();
-            // One group per zone row. The sorted rows at the next step have the same count, so
-            // index i matches both arrays.
-            ListViewGroup[] items = new ListViewGroup[this.phdata.zones_f.Rows.Count];
+            // One group per current (not deleted) zone row. The sorted rows at the next step have
+            // the same count, so index i matches both arrays.
+            ListViewGroup[] items = new ListViewGroup[this.phdata.zones_f.Select().Length];
             string str2 = null;
             switch (this.ZoneView)
             {
