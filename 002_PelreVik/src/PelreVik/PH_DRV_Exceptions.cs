@@ -559,9 +559,8 @@ namespace PelreVik
         {
 
             // This maps a code to the display text. Codes from DOUBLE_BLOCK onward take the
-            // implicit values 54, 55 and so on. They have no case here and get the fallback below.
-            // So Message for those codes shows only the port phrase and a single space, never
-            // base.Message.
+            // implicit values 54, 55 and so on. They have their own cases after TCP_LOST.
+            // Values that match no member get the fallback below.
             switch (code)
             {
                 case PH_DRV_ERROR_EXCEPTION.UNKNOWN:
@@ -735,10 +734,48 @@ namespace PelreVik
                 case PH_DRV_ERROR_EXCEPTION.INPUT_ERROR_ATG_E:
                     return " Описание извещателя типа ATG_E произведено некорректно.";
 
-                // TCP_LOST is the last code with its own text. Any code added after it needs a new
-                // case here to get a readable message.
+                // Any code added to the enum needs a new case here to get a readable message.
                 case PH_DRV_ERROR_EXCEPTION.TCP_LOST:        // обрыв связи с TCP
                     return " Потеря связи с TCP.";
+
+                case PH_DRV_ERROR_EXCEPTION.DOUBLE_BLOCK:
+                    return " Имеется дублирующий идентификатор.";
+
+                case PH_DRV_ERROR_EXCEPTION.KBB_NUM_CONF:
+                    return " Указанное число кбб недопустимо.";
+
+                case PH_DRV_ERROR_EXCEPTION.KBB_ADR_CONF:
+                    return " Указанный адрес кбб невозможен.";
+
+                case PH_DRV_ERROR_EXCEPTION.TREE_NODE_CONF:
+                    return " Попытка подключения блоков подключения к устройству отличному от КШ.";
+
+                case PH_DRV_ERROR_EXCEPTION.NOT_FOR_ALL_BLOK:
+                    return " Не полный пакет задания таблицы адресов (Не для всех блоков подключения).";
+
+                case PH_DRV_ERROR_EXCEPTION.ID_OBJ_D:
+                    return " Для обьекта неверный обьекта.";
+
+                case PH_DRV_ERROR_EXCEPTION.OBJ_KOL_CONF:
+                    return " Число идентификаторов в конфигурации обьекта не равно обьявленному количеству.";
+
+                case PH_DRV_ERROR_EXCEPTION.UD_NUM_CONF:
+                    return " Для устройства в обьекте неверный тип устройства.";
+
+                case PH_DRV_ERROR_EXCEPTION.UD_DOUBLE_CONF:
+                    return " Для устройства в обьекте повторное описание.";
+
+                case PH_DRV_ERROR_EXCEPTION.NET_ERROR_PHIS_CONF:
+                    return " Ошибка задания соединения. Невозможно определить место NET в обьекте.";
+
+                case PH_DRV_ERROR_EXCEPTION.KSH_ERROR_PHIS_CONF:
+                    return " Ошибка задания соединения. Невозможно определить место KSh в обьекте.";
+
+                case PH_DRV_ERROR_EXCEPTION.ZONE_ERROR_PHIS_CONF:
+                    return " Ошибка задания соединения. Невозможно определить место zone в обьекте.";
+
+                case PH_DRV_ERROR_EXCEPTION.UD_ERROR_SOEDINENIE_CONF:
+                    return " Ошибка задания соединения для устройства в обьекте.";
             }
 
             // This is reached for every code without a case, including numeric values cast into
