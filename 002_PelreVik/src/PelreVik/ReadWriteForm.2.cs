@@ -98,7 +98,8 @@ namespace PelreVik
                             RecursijaForWriteNodeTree(task, null, rootNodeDevice, sp_com, null);
                             if (rootNodeDevice != null)
                             {
-                                if ((rootNodeDevice.Nodes != null) &&
+                                if (!ProverkaCheckInTree(rootNodeDevice) &&
+                                    (rootNodeDevice.Nodes != null) &&
                                     (rootNodeDevice.Nodes.Count > 0))
                                 {
                                     foreach (TreeNode nd_2 in rootNodeDevice.Nodes)
