@@ -435,12 +435,11 @@ namespace PelreVik
                                     femlist.Keys.CopyTo(keys, 0);
                                     for (int i = 0; i < keys.Length; i++)
                                     {
-                                        // The index is halved so that each pair of consecutive
-                                        // sorted keys shares one number. For example, indices 0
-                                        // and 1 give 0, indices 2 and 3 give 1, and indices 4 and
-                                        // 5 give 2.
-                                        symbol = (byte)(i/2);
-                                        if(keys[i] == Fulladress)
+                                        // The index parity gives the half within each pair of
+                                        // consecutive sorted keys. For example, indices 0, 2 and
+                                        // 4 give 0, and indices 1, 3 and 5 give 1.
+                                        symbol = (byte)(i % 2);
+                                        if(keys[i] == dev.FullAdress)
                                         {
                                             break; 
                                         }
