@@ -42,8 +42,8 @@ namespace PelreVik
                 Fenralin.Logging.Log.Add(string.Format(" MergeWRdata->"));
 
 
-                // These rows are declared outside both loops. The value found for one device stays
-                // in place until another lookup assigns it.
+                // These rows are declared outside both loops. An adapter lookup clears the other
+                // row, so a row found for an earlier device is not taken for the adapter.
                 CfgDataSet.devicesRow rdevRow = null;
                 CfgDataSet.modbus_adapterRow radRow = null;
                 // Three passes fix the order of handling. Pass 0 takes devices that are neither
@@ -67,10 +67,12 @@ namespace PelreVik
                                 if (devList[i].FullAdress < 0x0100)
                                 {
                                     radRow = srvdataW.modbus_adapter.FindByaddress(devList[i].FullAdress);
+                                    rdevRow = null;
                                 }
                                 else
                                 {
                                     rdevRow = srvdataW.devices.FindByaddress(devList[i].FullAdress);
+                                    radRow = null;
                                 }
 
                             }
@@ -180,7 +182,6 @@ namespace PelreVik
                                                 {
                                                     PelreVikMain.AddUserLogEntry(string.Format(" сохраненеи из исходного файла для {0}", StaticFunction.getAddressText(devList[i].FullAdress)));
                                                     CopyOneDeviceData(devList[i], srwdataW, srfdataForStore);
-                                                    CopyOneDeviceData(devList[i], srwdataW, srfdataForStore);
                                                     if (isAdapter)
                                                     {
                                                         VersijaPR version = new VersijaPR(i, 2);
@@ -276,7 +277,7 @@ namespace PelreVik
                 //СОСТАВ ПЛАТЫ
                 //берем адаптер и если первоначально пл - то поладаптер. Если цу то цу
 
-                if (homeNodeOsnPHTree != null)
+                if (homeNodeOsnPHTree != null && differentVersiaPo != null)
                 {
                     // The board contents follow the panel type of the root PO node. Both panel
                     // types use the recorded PO source to choose between device data and file
