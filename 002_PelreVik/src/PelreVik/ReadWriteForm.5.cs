@@ -524,7 +524,7 @@ namespace PelreVik
                 Snew jj = (Snew)e.Node.Tag;
                 // PO-type devices with a full address from 31 to 255 cannot be unchecked;
                 // unchecking is reverted at once.
-                if (GetString.isPoType(jj.DevType) && jj.Fulladdress < 0x100 && jj.Fulladdress > 30)
+                if (jj != null && GetString.isPoType(jj.DevType) && jj.Fulladdress < 0x100 && jj.Fulladdress > 30)
                 {
                     if (!e.Node.Checked)
                     {
@@ -716,7 +716,7 @@ namespace PelreVik
                 if (!e.Node.Checked && e.Action == TreeViewAction.ByMouse)
                 {
                     Snew pn = (Snew)e.Node.Tag;
-                    if (pn.IsNotConSave)
+                    if (pn != null && pn.IsNotConSave)
                         MessageBox.Show(this, "Устройство не может быть отмечено для записи, поскольку настройка его параметров не завершена\r\n",
                             "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
