@@ -163,14 +163,22 @@ namespace PelreVik
                         return;
                     }
                 }
+                if (respb == 3)
+                {
+                    if (MessageBox.Show(this, "Ошибка - Зона контроля Бунс  " + log_msg_com + log_msg_bon + "\n Зона используется в качестве зоны контроля других приборов.\n При сохранении файла она будет сброшена. Сохранить файл?", "Внимание", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+                    {
+                        flag_do_filesave = FlagDoSaveTRee.NotCan;
+                        return;
+                    }
+                }
             }
 
             try
             {
-                filename = MainForm.GetTargetFileNameFromUser("xml");
+                string targetFile = MainForm.GetTargetFileNameFromUser("xml");
                 // A null file name means the save dialog was cancelled; flag_do_filesave keeps its
                 // previous value.
-                if (filename == null) return;
+                if (targetFile == null) return;
 
 
 
@@ -185,9 +193,9 @@ namespace PelreVik
 
                 // DiffGram mode writes both current and original row versions together with row
                 // states.
-                srvdataR.WriteXml(filename, XmlWriteMode.DiffGram);
+                srvdataR.WriteXml(targetFile, XmlWriteMode.DiffGram);
 
-                FilePath = filename;
+                FilePath = targetFile;
                 // DO marks a completed save, which is one of the two states SaveForm accepts.
                 flag_do_filesave = FlagDoSaveTRee.DO;
                 PelreVikMain.AddUserLogEntry(@"ReadWrite: Файл конфигурации """+ "" + @""" успешно сохранена");
@@ -254,20 +262,20 @@ namespace PelreVik
                 
             if (filename != null && filename.Length > 0)
             {
-                isMainInFile = false;
                 oneFileAdres = false;
                 homeNodeSelectTree = SelectNodeTree.SelectedNode;
                 // Choosing nothing, or choosing the root again, keeps the current mode and relinks
-                // the main board to the root. This assumes homeNodeTree is not null once a file is
-                // open.
+                // the main board to the root when a root exists.
                 if (homeNodeSelectTree == homeNodeTree || homeNodeSelectTree == null)
                 {
                     MessageBox.Show(this, "Выбор устройства в дереве не был произведен (режим не изменен)", "Предупреждение", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     homeNodeSelectTree = homeNodeTree;
-                    osn_pl.DeviceLinkToCom = (BaseDevice)homeNodeSelectTree.Tag;
+                    if (homeNodeSelectTree != null)
+                        osn_pl.DeviceLinkToCom = (BaseDevice)homeNodeSelectTree.Tag;
                 }
                 else 
                 {
+                    isMainInFile = false;
                     // This branch is only reached with a non-null selection, because the null case
                     // is handled above.
                     if (homeNodeSelectTree != null)
@@ -298,6 +306,8 @@ namespace PelreVik
             if (f3.ShowDialog() == DialogResult.OK)
             {
                         Fulladress = f3.adr;
+                        AdapterAddress = 0;
+                        doWriteAdapter = false;
                         isMainInFile = true;
                         oneFileAdres = true;
                         // Clearing both names marks that no file is open, which blocks the "main
@@ -486,8 +496,8 @@ namespace PelreVik
 
             try
             {
-                filename = MainForm.GetTargetFileNameFromUser("xml");
-                if (filename == null) return;
+                string targetFile = MainForm.GetTargetFileNameFromUser("xml");
+                if (targetFile == null) return;
 
                 //Внесение версий ПО МК
                 MainForm.AddVersionString(srvdataR, srvdataR);
@@ -496,9 +506,9 @@ namespace PelreVik
                 srvdataR.AcceptChanges();
                 MainForm.CorrectModBusInfo(0, srvdataR);
                 
-                srvdataR.WriteXml(filename, XmlWriteMode.DiffGram);
+                srvdataR.WriteXml(targetFile, XmlWriteMode.DiffGram);
 
-                FilePath = filename;
+                FilePath = targetFile;
                 flag_do_filesave = FlagDoSaveTRee.DO;
                 PelreVikMain.AddUserLogEntry(@"ReadWrite: Файл конфигурации """+ "" + @""" успешно сохранена");
             }
