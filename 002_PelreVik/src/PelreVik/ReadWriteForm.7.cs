@@ -207,7 +207,7 @@ namespace PelreVik
                 k_do = false;
                 MessageBox.Show((IWin32Window)this, "Выбор устройства в дереве не был произведен (режим не изменен)", "Предупреждение", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 homeNodeSelectTree = homeNodeTree;
-                osn_pl.DeviceLinkToCom = (BaseDevice)homeNodeSelectTree.Tag;
+                if (homeNodeSelectTree != null) osn_pl.DeviceLinkToCom = (BaseDevice)homeNodeSelectTree.Tag;
                 if (homeNodeSelectTree != null)
                   SetFontForRootForComInTree(true);
               }
@@ -228,6 +228,8 @@ namespace PelreVik
                     homeNodeSelectTree = homeNodeOsnPHTree != null ? homeNodeOsnPHTree : homeNodeTree;
                     osn_pl.DeviceLinkToCom = (BaseDevice)homeNodeSelectTree.Tag;
                   }
+                  else
+                    osn_pl.DeviceLinkToCom = (BaseDevice)homeNodeSelectTree.Tag;
                   
                 }
                 else
@@ -437,6 +439,7 @@ namespace PelreVik
                       "Предупреждение",
                       MessageBoxButtons.OK,
                       MessageBoxIcon.Exclamation);
+                    flag_do_command = false;
                   }
                   else
                   {
