@@ -230,6 +230,7 @@ namespace PelreVik
                                                        "Либо запускается второй экземпляр приложения, либо отсутствуют права на запись файлов"),
                                         "Ошибка",MessageBoxButtons.OK);
                         ret_val =false;
+                        hr=null;
                     }else{
 
                         hr.StartTable(titleForTable,"#FFFFFF");
@@ -383,14 +384,14 @@ namespace PelreVik
                     // skipped.
                     for(int j=Ad.Length-1;j>=0;j--)
                         if(Ad[j]!=0){
-                        if(j!=Ad.Length-1)
-                            sbInfo.AppendFormat("{0}.", Ad[j] );
+                        if(sbInfo.Length>0)
+                            sbInfo.AppendFormat(".{0}", Ad[j] );
                         else
                             sbInfo.AppendFormat("{0}", Ad[j] );
                     }
                     string sAdress=sbInfo.ToString();
                     string typeDev=ZBUSBase.GetTypeStringByCodeP(deviceList[i].DevType);
-                    string versionDev=String.Format("{0},{1}", deviceList[i].ver.VersijaPrefix,deviceList[i].ver.Versija);
+                    string versionDev=deviceList[i].ver!=null?String.Format("{0},{1}", deviceList[i].ver.VersijaPrefix,deviceList[i].ver.Versija):"";
                     string actuallityDev="";
 
                     if(deviceList[i].StatDev!=StateDev.NOT_DEFINED)
@@ -444,8 +445,8 @@ namespace PelreVik
                             sbInfo=new StringBuilder();
                             for(int j=Ad.Length-1;j>=0;j--)
                                 if(Ad[j]!=0){
-                                if(j!=Ad.Length-1)
-                                    sbInfo.AppendFormat("{0}.", Ad[j] );
+                                if(sbInfo.Length>0)
+                                    sbInfo.AppendFormat(".{0}", Ad[j] );
                                 else
                                     sbInfo.AppendFormat("{0}", Ad[j] );
                             }
