@@ -664,7 +664,6 @@ namespace PelreVik
 						O_Page.Delay = hiorow.delay;
 						O_Page.Duration = hiorow.duration;
 						O_Page.OutputText = hiorow.text;
-						O_Page.ControlZone = hiorow.zone;
 						try
 						{
 							O_Page.ControlZone = hiorow.zone;
@@ -695,7 +694,6 @@ namespace PelreVik
 							I_Page.ActivationCondition = hiorow.act_condition2;
 							I_Page.DeactivationCondition = hiorow.deact_condition;
 							I_Page.InputText = hiorow.text;
-							I_Page.ControlZone = hiorow.zone;
 							try
 							{
 								I_Page.ControlZone = hiorow.zone;
@@ -719,7 +717,6 @@ namespace PelreVik
 						O_Page.Delay = hiorow.delay;
 						O_Page.Duration = hiorow.duration;
 						O_Page.OutputText = hiorow.text;
-						O_Page.ControlZone = hiorow.zone;
 						try
 						{
 							O_Page.ControlZone = hiorow.zone;
@@ -740,7 +737,6 @@ namespace PelreVik
 						I_Page.ActivationCondition = hiorow.act_condition2;
 						I_Page.DeactivationCondition = hiorow.deact_condition;
 						I_Page.InputText = hiorow.text;
-						I_Page.ControlZone = hiorow.zone;
 						try
 						{
 							I_Page.ControlZone = hiorow.zone;
