@@ -111,6 +111,14 @@ namespace PelreVik.Ver2_0
             Threshold2 = (int)ZBUSBase.GetCodeByNoticeString(row.threshold2);
             Norm =  (int)ZBUSBase.GetCodeByNoticeString(row.norm);
             this.Text = row.text;
+            try
+            {
+                FlagR = row.rejim_overload;
+            }
+            catch (Exception error)
+            {
+                FlagR = false;
+            }
             // Only a stored recalc of exactly 1 turns re-query on; any other value, or a failed
             // read, leaves it off.
             try
