@@ -313,8 +313,8 @@ namespace PelreVik.Ver2_0
 
         public List<KeyValuePair<int, string>> GetDeactivationsM()
         {
-            // Here the test uses ActivationM, unlike GetActivationsM, which tests ActivationC.
-            if (ActivationM == 148)
+            // Here the test uses ActivationC, like GetActivationsM.
+            if (ActivationC == 148)
             {
                 var list = GetEnemList(new [] {
                        (NOTICES) 0,
