@@ -319,7 +319,7 @@ namespace PelreVik
                                     ConditionsComboBox.SelectedValue = ZBUS.FIRE_EVENTABLE_NOTICES_OUT_BLK.NO_NOTICES;
                                 }
                                 if (ConditionsComboBox.SelectedValue == null)
-                                    ConditionsComboBox.SelectedValue = ZBUS.FIRE_EVENTABLE_NOTICES_OUT.NO_NOTICES;
+                                    ConditionsComboBox.SelectedValue = ZBUS.FIRE_EVENTABLE_NOTICES_OUT_BLK.NO_NOTICES;
                                 ConditionsComboBox.Visible = true;
                                 ConditionsComboBox.Focus();
                                 break;
