@@ -554,14 +554,14 @@ namespace PelreVik
 			else vtnum = int.Parse(page.Text.TrimStart("ВТР".ToCharArray()));
 			// The mode of a column is judged by its second pair (number 1 on the left, 17 on the
 			// right) and applies to the whole column. FindByaddresspair_number returns null if
-			// that pair is not configured, and reading pair_type then throws.
+			// that pair is not configured, and the column is then printed in the normal mode.
 			CfgDataSet.vt_pairRow vt_pairrow = wdata.vt_pair.FindByaddresspair_number(vtadr, (byte)(vtnum * 32 + 1));
-			if (vt_pairrow.pair_type == ZBUSBase.GetRTModeStringByCode(REMOTE_TABLE_MODES.PUMP_STATION)) isbuns = true;
+			if (vt_pairrow != null && vt_pairrow.pair_type == ZBUSBase.GetRTModeStringByCode(REMOTE_TABLE_MODES.PUMP_STATION)) isbuns = true;
 			PrintColumn(gr, new Rectangle((int)(rect2.X + 7.846f), rect2.Y, rect2.Width / 2, rect2.Height),
 				page.Controls.Find("LeftLineListView", true)[0] as ListView, isbuns);
 			isbuns = false;
 			vt_pairrow = wdata.vt_pair.FindByaddresspair_number(vtadr, (byte)(vtnum * 32 + 17));
-			if (vt_pairrow.pair_type == ZBUSBase.GetRTModeStringByCode(REMOTE_TABLE_MODES.PUMP_STATION)) isbuns = true;
+			if (vt_pairrow != null && vt_pairrow.pair_type == ZBUSBase.GetRTModeStringByCode(REMOTE_TABLE_MODES.PUMP_STATION)) isbuns = true;
 			PrintColumn(gr, new Rectangle(rect2.X + (rect2.Width / 2), rect2.Y, rect2.Width / 2, rect2.Height),
 				page.Controls.Find("RightLineListView", true)[0] as ListView, isbuns);
 			gr.DrawLine(pen, (float)rect2.X, (float)(rect2.Y + 100), rect2.X + 44.384f, (float)(rect2.Y + 100));
