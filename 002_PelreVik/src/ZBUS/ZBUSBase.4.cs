@@ -287,17 +287,16 @@ namespace ZBUS
 
                     if (isPanel && devs != null && devs.Length > 0)
                         table[2][0][3] = (byte)(devs[0].address % 256);
-                    // Index 0 is always treated as port 2's device and index 1 as port 3's. If
-                    // only port 3 is in Slave mode, its filter is looked up with addressUartP2,
-                    // which is 0 in that case.
+                    // The row set is chosen by index in modes. The device address for the
+                    // filter is chosen by the port name at that index.
                     for (int tindexItem = 0; tindexItem < modes.Count; tindexItem++)
                     {
                         filter = string.Format("address={0} AND adapter_address={1} AND port='{2}'", 
-                                (tindexItem==0)?addressUartP2:addressUartP3, address, modes[tindexItem]);
+                                (modes[tindexItem] == "Порт2")?addressUartP2:addressUartP3, address, modes[tindexItem]);
                         CfgDataSet.modbus_filter_zoneRow[] zones = (CfgDataSet.modbus_filter_zoneRow[])
                                                         srvdata.modbus_filter_zone.Select(filter,"number ASC");
                         StringBuilder strZone = new StringBuilder(String.Format("Зоны для adress {0} адаптер  {1} port {2}:",
-                                                    (tindexItem == 0) ? addressUartP2 : addressUartP3, address, modes[tindexItem]));
+                                                    (modes[tindexItem] == "Порт2") ? addressUartP2 : addressUartP3, address, modes[tindexItem]));
                         if (zones != null)
                         {
                             for (int tmp = 0; tmp < zones.Length; tmp++)
@@ -706,7 +705,7 @@ namespace ZBUS
                                     table[1][4][i + 2] = 0;
 
                                 for (int i = 0; i < devs.Length; i++)
-                                    if (devs[i].address > 30 && devs[i].address <= 61)
+                                    if (devs[i].address > 30 && devs[i].address <= 60)
                                         table[1][4][devs[i].address + 1 - 30] = (byte)GetCodeByTypeStringP(devs[i].type);
                             }
                             else
@@ -811,8 +810,8 @@ namespace ZBUS
                                 table[1][3][5] = 0;
                                 table[1][3][6] = 0;
                                 table[1][3][7] = 1;
-                                // This writes row 2 (port 2), not row 3. Row 3's byte 8 stays 0.
-                                table[1][2][8] = modadap.rtu_tcp;
+                                // Byte 8 of row 3 holds the transport selector for port 3.
+                                table[1][3][8] = modadap.rtu_tcp;
                             }
                             else
                             {
@@ -820,7 +819,7 @@ namespace ZBUS
                                 table[1][3][5] = tindex2;
                                 table[1][3][6] = restTable2Out;
                                 table[1][3][7] = 0;
-                                table[1][2][8] = 0;
+                                table[1][3][8] = 0;
                             }
 
 
