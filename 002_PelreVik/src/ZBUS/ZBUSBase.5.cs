@@ -587,11 +587,9 @@ namespace ZBUS
                         data = System.Text.Encoding.Convert(System.Text.Encoding.Unicode,
                             System.Text.Encoding.GetEncoding(1251), System.Text.Encoding.Unicode.GetBytes(y.text));
 
-                        // Copies y.text.Length bytes starting at byte 8, so a text longer than 20
-                        // characters runs into the delay byte at 28 and beyond; the length of the
-                        // converted data is assumed to equal the character count, which holds for
-                        // the single-byte code page 1251.
-                        Array.Copy(data, 0, res[spacechange][bitchange], 8, y.text.Length);
+                        // Copies at most 20 bytes of the converted text starting at byte 8, so it
+                        // ends before the delay byte at 28.
+                        Array.Copy(data, 0, res[spacechange][bitchange], 8, Math.Min(data.Length, 20));
 
                         res[spacechange][bitchange][28] = y.delay;
                         res[spacechange][bitchange][29] = (byte)(y.duration / 5);
@@ -911,7 +909,7 @@ namespace ZBUS
                         data = System.Text.Encoding.Convert(System.Text.Encoding.Unicode,
                             System.Text.Encoding.GetEncoding(1251), System.Text.Encoding.Unicode.GetBytes(y.text));
 
-                        Array.Copy(data, 0, res[spacechange][bitchange], 12, y.text.Length);
+                        Array.Copy(data, 0, res[spacechange][bitchange], 12, Math.Min(data.Length, 20));
 
                         CfgDataSet.unitest_zonesRow[] zonesrows = y.Getunitest_zonesRows();
                         spacechange += 3; //смещение таблицы реле в устройство
