@@ -339,8 +339,7 @@ namespace ZBUS
                     ik++;
                     // A loop name goes into block 2 + loop_number, so loop 1 is in block 3 and
                     // loop 14 in block 16; block 2 holds the device name. The text is converted to
-                    // code page 1251, one byte per character. Text over 20 bytes throws on the
-                    // copy.
+                    // code page 1251, one byte per character, and cut to 20 bytes.
                     if (loop_row.text.Length > 0)
                     {
                         retVal[1][2 + loop_row.loop_number] = new byte[20];
@@ -349,7 +348,7 @@ namespace ZBUS
                             Encoding.Unicode,
                             Encoding.GetEncoding(1251),
                             Encoding.Unicode.GetBytes(loop_row.text)));
-                        Array.Copy(nameLoop, 0, retVal[1][2 + loop_row.loop_number], 0, nameLoop.Length);
+                        Array.Copy(nameLoop, 0, retVal[1][2 + loop_row.loop_number], 0, Math.Min(nameLoop.Length, 20));
                     }
                 }
                 // Device name in block 2, 20 bytes, 1251-encoded and zero-padded.
@@ -361,7 +360,7 @@ namespace ZBUS
                         Encoding.Unicode,
                         Encoding.GetEncoding(1251),
                         Encoding.Unicode.GetBytes(rowConfig.text)));
-                    Array.Copy(nameLoop, 0, retVal[1][2], 0, nameLoop.Length);
+                    Array.Copy(nameLoop, 0, retVal[1][2], 0, Math.Min(nameLoop.Length, 20));
                 }
 
                 //////////////////////////////// Извещения на зоны
@@ -483,7 +482,7 @@ namespace ZBUS
                         Encoding.Unicode,
                         Encoding.GetEncoding(1251),
                         Encoding.Unicode.GetBytes(rowConfig.text)));
-                    Array.Copy(string4, 0, retVal[1][1], 0, string4.Length);
+                    Array.Copy(string4, 0, retVal[1][1], 0, Math.Min(string4.Length, 20));
                 }
                 CfgDataSet.mapt_loopsRow[] loops_rows;
                 loops_rows = rowConfig.Getmapt_loopsRows();
@@ -505,7 +504,7 @@ namespace ZBUS
                                 Encoding.Unicode,
                                 Encoding.GetEncoding(1251),
                                 Encoding.Unicode.GetBytes(loop_row.text)));
-                            Array.Copy(string4, 0, retVal[1][2], 0, string4.Length);
+                            Array.Copy(string4, 0, retVal[1][2], 0, Math.Min(string4.Length, 20));
                         }
                     }
                     if (loop_row.loop_number == 2 || loop_row.loop_number == 4)
@@ -521,7 +520,7 @@ namespace ZBUS
                                 Encoding.Unicode,
                                 Encoding.GetEncoding(1251),
                                 Encoding.Unicode.GetBytes(loop_row.text)));
-                            Array.Copy(string4, 0, retVal[1][3], 0, string4.Length);
+                            Array.Copy(string4, 0, retVal[1][3], 0, Math.Min(string4.Length, 20));
                         }
                     }
                     if (loop_row.loop_number == 5 || loop_row.loop_number == 7)
@@ -537,7 +536,7 @@ namespace ZBUS
                                 Encoding.Unicode,
                                 Encoding.GetEncoding(1251),
                                 Encoding.Unicode.GetBytes(loop_row.text)));
-                            Array.Copy(string4, 0, retVal[1][4], 0, string4.Length);
+                            Array.Copy(string4, 0, retVal[1][4], 0, Math.Min(string4.Length, 20));
                         }
                     }
                     if (loop_row.loop_number == 6 || loop_row.loop_number == 8)
@@ -553,7 +552,7 @@ namespace ZBUS
                                 Encoding.Unicode,
                                 Encoding.GetEncoding(1251),
                                 Encoding.Unicode.GetBytes(loop_row.text)));
-                            Array.Copy(string4, 0, retVal[1][5], 0, string4.Length);
+                            Array.Copy(string4, 0, retVal[1][5], 0, Math.Min(string4.Length, 20));
                         }
                     }
                     if (loop_row.loop_number == 9 || loop_row.loop_number == 11)
@@ -569,7 +568,7 @@ namespace ZBUS
                                 Encoding.Unicode,
                                 Encoding.GetEncoding(1251),
                                 Encoding.Unicode.GetBytes(loop_row.text)));
-                            Array.Copy(string4, 0, retVal[1][6], 0, string4.Length);
+                            Array.Copy(string4, 0, retVal[1][6], 0, Math.Min(string4.Length, 20));
                         }
                     }
                     if (loop_row.loop_number == 10 || loop_row.loop_number == 12)
@@ -585,7 +584,7 @@ namespace ZBUS
                                 Encoding.Unicode,
                                 Encoding.GetEncoding(1251),
                                 Encoding.Unicode.GetBytes(loop_row.text)));
-                            Array.Copy(string4, 0, retVal[1][7], 0, string4.Length);
+                            Array.Copy(string4, 0, retVal[1][7], 0, Math.Min(string4.Length, 20));
                         }
                     }
                     if (loop_row.loop_number == 13 || loop_row.loop_number == ZBUSBase.MaxBunsInputForAdapter)
@@ -601,7 +600,7 @@ namespace ZBUS
                                 Encoding.Unicode,
                                 Encoding.GetEncoding(1251),
                                 Encoding.Unicode.GetBytes(loop_row.text)));
-                            Array.Copy(string4, 0, retVal[1][8], 0, string4.Length);
+                            Array.Copy(string4, 0, retVal[1][8], 0, Math.Min(string4.Length, 20));
                         }
                     }
 
@@ -671,7 +670,7 @@ namespace ZBUS
         {
             // Builds the analogue output package: [1] up to 8 outputs, 32 bytes each; [2] the zone
             // bitmaps, 4 pages per output; [3][0] the loop-control block. Any exception is logged
-            // and whatever was built so far is returned, possibly partial.
+            // and null is returned.
             CfgDataSet.ph_amoutRow rowConfig;
 
             byte[][][] retVal = null;
@@ -749,10 +748,9 @@ namespace ZBUS
                                 Encoding.Unicode,
                                 Encoding.GetEncoding(1251),
                                 Encoding.Unicode.GetBytes(outrow.text)));
-                            // The copy uses the character count as its length. Code page 1251
-                            // gives one byte per character, so the two match. The name starts at
-                            // byte 12, so a name over 20 characters throws.
-                            Array.Copy(nameout, 0, retVal[1][outrow.io_num - 1], 12, outrow.text.Length);
+                            // The name starts at byte 12 and is cut to 20 bytes, so it fits the
+                            // 32-byte record.
+                            Array.Copy(nameout, 0, retVal[1][outrow.io_num - 1], 12, Math.Min(nameout.Length, 20));
                             CfgDataSet.modules_zonesRow[] zones;
                             zones = outrow.Getmodules_zonesRows();
                             foreach (CfgDataSet.modules_zonesRow zone in zones)
@@ -798,6 +796,7 @@ namespace ZBUS
             catch (Exception ex)
             {
                 PelreVikMain.AddException(ex);
+                retVal = null;
             }
             return retVal;
         }
@@ -896,7 +895,7 @@ namespace ZBUS
         public static byte[][][] GetConfigAmInput(CfgDataSet srvdata, CfgDataSet.devicesRow devrow, uint numPr)
         {
             // Builds the analogue input package: [1] up to 8 inputs, 32 bytes each; [2][0] the
-            // loop-control block. Exceptions are logged and the partial result is returned.
+            // loop-control block. Exceptions are logged and null is returned.
             byte[][][] retVal = null;
             try
             {
@@ -968,6 +967,8 @@ namespace ZBUS
                         retVal[2][0][0] = (byte)rowConfig.flagControl;
                     }
 
+                    try { object bb = rowConfig.numberZoneHIght; }
+                    catch (Exception) { rowConfig.numberZoneHIght = 0; }
                     retVal[2][0][1] = 0x00;
                     retVal[2][0][2] = 0x00;
                     // Zone bytes are sent only when a zone is set or flagControl is 0. Otherwise
@@ -994,6 +995,7 @@ namespace ZBUS
             catch (Exception ex)
             {
                 PelreVikMain.AddException(ex);
+                retVal = null;
             }
             return retVal;
         }
