@@ -95,6 +95,15 @@ namespace ZBUS
                     }
                     // The zone pair is written when either zone byte is set, or when flagControl
                     // is 0 even if both are zero. Otherwise bytes 5 and 6 stay zero.
+                    byte zoneHigh;
+                    try
+                    {
+                        zoneHigh = amin.numberZoneHIght;
+                    }
+                    catch (Exception ex)
+                    {
+                        amin.numberZoneHIght = 0;
+                    }
                     if (amin.numberZone != 0 || amin.numberZoneHIght != 0 || amin.flagControl == 0)
                     {
                         retdata[2][0][5] = amin.numberZone;
@@ -123,6 +132,7 @@ namespace ZBUS
             {
                 // Errors are only logged, so callers must handle a null return.
                 PelreVik.PelreVikMain.AddException(ex);
+                retdata = null;
             }
             return retdata;
         }  
@@ -217,7 +227,7 @@ namespace ZBUS
                     for (int i = 0; i < Commutator_row.Length; i++)
                     {
                         //индекс для матрицы... 75-65+10=20 значит Т21!!! локальный для панели!!!
-                        int ntom = Commutator_row[i].commutator_address - 'A' + 10 + i;
+                        int ntom = Commutator_row[i].commutator_address - 'A' + 10;
                         int Kol_row = 1;// первая строка общая для всех коммутаторов
                         CfgDataSet.ph_CommutatorIDRow[] Commutator_ID_row = null;
                         Commutator_ID_row = (CfgDataSet.ph_CommutatorIDRow[])srvdata.ph_CommutatorID.Select(string.Format("address={0} AND commutator_address={1} AND IdParam  <> 0", address, Commutator_row[i].commutator_address));
@@ -829,6 +839,7 @@ namespace ZBUS
                 }
                 if (arrLst[i].elem_one[0] != kod_prew && kod_prew != 0 || i == arrLst.Count - 1)
                 {
+                    int nEntry = n;
 
                     // When the last element starts a new code, its own group of one is written
                     // before the previous group.
@@ -854,6 +865,7 @@ namespace ZBUS
                     // The next group starts at the element that changed the code.
                     start = i;
                     Count_event = 1;
+                    n = nEntry;
 
                 }
                 byte[] v5 = StaticFunction.getAddressFields(arrLst[i].st_row.event_device_address);
