@@ -59,20 +59,18 @@ public class CRC16
     0x5000, 0x9C01, 0x8801, 0x4400};
 
     /// <summary>
-    /// Folds one byte into the running value; the byte's low nibble indexes lo_table and its high
-    /// nibble indexes h_table, and the two entries are combined by XOR.
+    /// Folds one byte into the running value; the byte is XORed into the value and then two 4-bit
+    /// steps each shift right by four and XOR in the lo_table entry for the shifted-out nibble.
     /// </summary>
     private int crc16(UInt16 data, int prevCRC)
     {   // prevCRC - результат работы crc16 от предыдущей порции данных
         // data-очередной байт для обсчета
 
-        int crc = prevCRC;
-        // Shifts the previous value right by four bits and keeps the low 12 bits, so the remaining
-        // bits never carry into the next step.
-        crc = (crc >> 4) & 0x00000FFF;
-        // The table product is added without masking, so the returned int can exceed 16 bits;
-        // callers that need a 16-bit checksum must mask it themselves.
-        crc += 0x00001021 * (lo_table[data & 0x0F] ^ h_table[(data >> 4) & 0x0F]);
+        int crc = prevCRC ^ data;
+        // First 4-bit step: the low nibble is shifted out and folded back through lo_table.
+        crc = (crc >> 4) ^ lo_table[crc & 0x0F];
+        // Second 4-bit step for the byte's high nibble; the result stays within 16 bits.
+        crc = (crc >> 4) ^ lo_table[crc & 0x0F];
 
         return crc;
     }
@@ -318,24 +316,23 @@ public class SendDevice : IComparable
     }
 
     /// <summary>
-    /// Devices on different levels compare as 0, and the method never returns 0 for two items on
-    /// the same level, so sorting is only consistent within a single level. Throws if obj is not a
-    /// SendDevice.
+    /// Devices on different levels are ordered by level, and items with equal keys on the same
+    /// level compare as 0. Throws if obj is not a SendDevice.
     /// </summary>
     int IComparable.CompareTo(object obj)
     {
         SendDevice P = (SendDevice)obj;
         if (Lev != P.Lev)
         {
-            return 0;
+            return Lev.CompareTo(P.Lev);
         }
         if (Lev == 1)
         {
             // Level-1 items are ordered by module, then by port; for example module 2 port 5 sorts
             // before module 2 port 7.
-            return ((Modul < P.Modul) || ((Modul == P.Modul) && (Port < P.Port))) ? -1 : 1;
+            return (Modul != P.Modul) ? Modul.CompareTo(P.Modul) : Port.CompareTo(P.Port);
         }
-        return (Adr < P.Adr) ? -1 : 1;
+        return Adr.CompareTo(P.Adr);
     }
 }
 
