@@ -77,6 +77,7 @@ public partial class hochiki_adc_forma : Form
     /// </summary>
     public hochiki_adc_forma(TableDevices.DevicesData cdev, TreeNode tn)
     {
+        InitializeComponent();
         cur_dev = cdev;
         tv = tn;
     }
