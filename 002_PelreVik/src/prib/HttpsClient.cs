@@ -47,8 +47,8 @@ namespace prib
                     string ttt = "Unicode ИСП";
                     // The test string always starts with itself, so this branch is always taken
                     // for every form of this name.
-                    result = ttt.StartsWith("Unicode ИСП");
-                    if (result == true)
+                    bool found1 = ttt.StartsWith("Unicode ИСП");
+                    if (found1 == true)
                     {
                         ls.LogMessage("Unicode find");
                         hochiki_adc_forma hf = (hochiki_adc_forma)frm;
@@ -71,6 +71,7 @@ namespace prib
                         }
                         if (ip == ip1)
                         {
+                            result = true;
                             ls.LogMessage("Next try catch");
                             // Errors from get_var are logged and swallowed so the search goes on
                             // through the remaining forms.
@@ -97,8 +98,8 @@ namespace prib
                 if (frm.Name == "tabADS_forma")
                 {
                     string ttt = "Unicode АДС";
-                    result = ttt.StartsWith("Unicode АДС");
-                    if (result == true)
+                    bool found2 = ttt.StartsWith("Unicode АДС");
+                    if (found2 == true)
                     {
                         ls.LogMessage("Unicode ADScontrol find");
                         tabADS_forma tf = (tabADS_forma)frm;
@@ -117,6 +118,7 @@ namespace prib
                         }
                         if (ip == ip1)
                         {
+                            result = true;
                             ls.LogMessage("Second try catch");
                             try
                             {
