@@ -244,7 +244,10 @@ namespace PelreVik.Tests
         {
             OpenAndConnect();
             Run(SELECTED_ACTION.READ_JURNAL_FIRE);
-            Assert.Equal(standIn.Devices[5].Journals[5].Count, Device(5, DEVICES.PHE_C_PANEL).GetKolReadRowJur(Type_Active_Jurnal.Fire));
+            BaseDevice panel = Device(5, DEVICES.PHE_C_PANEL);
+            Assert.Equal(standIn.Devices[5].Journals[5].Count, panel.GetKolReadRowJur(Type_Active_Jurnal.Fire));
+            // дата записи 1 - как у замены (devices.xml): 12:30:00 15.03.2024
+            Assert.Equal(new DateTime(2024, 3, 15, 12, 30, 0), panel.FJur.GetJurRow(1).DT);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PelreVik.Common_forms;
@@ -140,6 +141,28 @@ namespace PelreVik.Tests
             Assert.Contains("Всего устройств 2", html);
             Assert.Contains(ZBUSBase.GetTypeStringByCodeP(DEVICES.PHE_C_PANEL), html);
             Assert.Contains(ZBUSBase.GetTypeStringByCodeP(DEVICES.HOCHIKI_LC), html);
+        }
+
+        [Fact]
+        public void ReadStoryDeviceKeepsTheLoopsOfItsHalf()
+        {
+            // два этажных прибора на линии панели 1: половины 0x0110/0x0111 и 0x0112/0x0113
+            string src = Path.Combine(dir, "model.xml");
+            CfgDataSet model = new CfgDataSet();
+            AddPanelC(model, 1);
+            for (ulong a = 0x0110; a <= 0x0113; a++) AddDevice(model, a, DEVICES.FEM_STORY);
+            model.AcceptChanges();
+            model.WriteXml(src, XmlWriteMode.DiffGram);
+            OpenInWindow(src);
+
+            // прочитанная из 0x0112 страница 2 запись 1 (зона 1, все 7 шлейфов включены), таблицы - как при сохранении (MergeWRdata)
+            BaseDevice dev = form.FindDeviceInTree(0x0112, false, DEVICES.FEM_STORY);
+            dev.ReadSizeConfChange(0x201, new byte[] { 0, 1, 0, 0, 0, 10, 0, 0, 0, 0, 0, 1, 1, 1, 1, 1, 1, 1 });
+            CfgDataSet read = new CfgDataSet();
+            form.FormTableDown(dev, read, false);
+
+            // 0x0112 - первая половина второго прибора: шлейфы 1, 2, 5, 6, 9, 10, 13
+            Assert.Equal(new[] { 1, 2, 5, 6, 9, 10, 13 }, read.mapt_loops.Select(r => (int)r.loop_number));
         }
     }
 }
