@@ -142,6 +142,50 @@ namespace PelreVik.Tests
         }
 
         [Fact]
+        public void UnitestThreeInputsLoadAndSurviveOkWhenFirstZoneIsEmpty()
+        {
+            // А16-Тк-3: у входа 1 зона не задана (DBNull); входы 2 и 3 все равно загружаются и по OK не затираются
+            CfgDataSet ds = new CfgDataSet();
+            AddDevice(ds, Lc, DEVICES.UNITEST_LC);
+            CfgDataSet.pu_lcRow lc = ds.pu_lc.Newpu_lcRow();
+            lc.address = Lc;
+            lc.reservAddress = 0;
+            lc.typAddressLine = 1;
+            lc.CRC = 0;
+            ds.pu_lc.Addpu_lcRow(lc);
+            CfgDataSet.unitest_deviceRow u = ds.unitest_device.Newunitest_deviceRow();
+            u.lc_address = Lc;
+            u.hdev_adr = 5;
+            u.type = ZBUSBase.UNITESTBase.GetTypeStringByCode(UNITESTDEVICES.A16_Tk_3);
+            u.sn_num = 1234;
+            ds.unitest_device.Addunitest_deviceRow(u);
+            for (byte n = 1; n <= 3; n++)
+            {
+                CfgDataSet.unitest_ioRow io = ZBUSBase.UNITESTBase.CreateDefaultUInput(ds);
+                io.lc_address = Lc;
+                io.hdev_adr = 5;
+                io.io_number = n;
+                io.text = "Шлейф " + n;
+                io.zone = (ushort)(n + 1);
+                ds.unitest_io.Addunitest_ioRow(io);
+            }
+            ds.unitest_io.FindBylc_addresshdev_adrio_number(Lc, 5, 1)["zone"] = DBNull.Value;
+            ds.AcceptChanges();
+
+            UNITESTEditForm f = new UNITESTEditForm(UNITESTDEVICES.A16_Tk_3, Lc, 5, true, false);
+            f.DeviceData.Merge(ds);
+            Call(f, "UNITESTEditForm_Shown");
+            Assert.Equal("Шлейф 2", ((InputPage)Field<TabControl>(f, "IOTabControl").TabPages[1]).InputText);
+
+            Call(f, "OKBtn_Click");
+
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            CfgDataSet.unitest_ioRow io3 = f.DeviceData.unitest_io.FindBylc_addresshdev_adrio_number(Lc, 5, 3);
+            Assert.Equal("Шлейф 3", io3.text);
+            Assert.Equal(4, io3.zone);
+        }
+
+        [Fact]
         public void FemStorySecondAddressSettingsLandInItsOwnRows()
         {
             // новый этажный прибор: строки создаются для обоих адресов, вкладка 2 правит адрес +1

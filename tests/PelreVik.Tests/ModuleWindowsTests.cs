@@ -33,8 +33,14 @@ namespace PelreVik.Tests
         [Fact]
         public void AMInputSettingsLandInInputRow()
         {
+            // Модуль уже в проекте (строки создало окно), у входа 2 включен режим перегрузки - его в окне нет
+            AMInputForm prev = new AMInputForm(Adr, false, false);
+            prev.UpdateData();
+            prev.DeviceData.ph_amin_io.FindByaddressio_num(Adr, 2).rejim_overload = true;
+            prev.DeviceData.AcceptChanges();
             AMInputForm f = new AMInputForm(Adr, false, false);
             f.DeviceData.Merge(WithZone(3));
+            f.DeviceData.Merge(prev.DeviceData);
             f.UpdateData();
             DataGridViewRow r = Ctl<DataGridView>(f, "InputsDataGridView").Rows[1];
             r.Cells["AvSchemaColumn"].Value = "НЗ";
@@ -48,6 +54,7 @@ namespace PelreVik.Tests
             Assert.True(io.isnormalclosed);
             Assert.Equal(3, io.zone);
             Assert.Equal("Дверь", io.text);
+            Assert.True(io.rejim_overload);
             Assert.Equal(8, f.DeviceData.ph_amin_io.Count);
         }
 
