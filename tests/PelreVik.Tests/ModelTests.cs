@@ -43,5 +43,25 @@ namespace PelreVik.Tests
             for (int i = 15; i < 30; i++) Assert.Equal(0xff, file[6][1][i]);
             Assert.Null(file[6][2]);
         }
+
+        // Чтение СБ с прибора: том 4 - по байту на зону, 32 зоны на открытку, открытка 2 начинается
+        // с зоны 32. Пропускается только байт 0 открытки 1 (зоны 0 нет).
+        [Fact]
+        public void FormTableDown_Mapt_KeepsZone32FromByte0OfPage2()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            AddZone(ds, 32);
+            AddZone(ds, 33);
+            BaseDevice dev = new BaseDevice(0x105) { DevType = DEVICES.FEM_GAS };
+            dev.ReadSizeConfChange(0x201, new byte[40]);
+            byte[] page2 = new byte[32];
+            page2[0] = page2[1] = (byte)NOTICES.FIRE_1;
+            dev.ReadSizeConfChange(0x402, page2);
+
+            dev.FormTableDown_Mapt(ds, 0, false);
+
+            Assert.NotNull(ds.mapt_zones.FindBymapt_addresszone_number(0x105, 32));
+            Assert.NotNull(ds.mapt_zones.FindBymapt_addresszone_number(0x105, 33));
+        }
     }
 }

@@ -144,5 +144,34 @@ namespace PelreVik.Tests
             Assert.Equal(Color.Cyan, slave.BackColor);
             frm.Dispose();
         }
+
+        [Fact]
+        public void AlarmZoneEditConfirmedWithoutChangeKeepsTheBoundAlarmZone()
+        {
+            PHNetForm frm = OpenProject(DEVICES.PHE_C_PANEL, null);
+            CreateZone(frm, "Склад");
+            CreateZone(frm, "Насосная");
+            Field<CheckBox>(frm, "UseAriadnaCheckBox").Checked = true;
+            ListView lv = Field<ListView>(frm, "AriadnaListView");
+            ComboBox cb = Field<ComboBox>(frm, "AlarmZonesComboBox");
+
+            // Правый щелчок по ячейке "Зона оповещения" строки row, выбор зоны (если задана) и Enter
+            Action<int, object> edit = (row, zone) =>
+            {
+                Rectangle r = lv.GetItemRect(row);
+                Call(frm, "AriadnaListView_MouseClick", lv,
+                    new MouseEventArgs(MouseButtons.Right, 1, r.X + lv.Columns[0].Width + lv.Columns[1].Width + 5, r.Y + 2, 0));
+                if (zone != null) cb.SelectedItem = zone;
+                Call(frm, "AlarmZonesComboBox_KeyPress", cb, new KeyPressEventArgs('\r'));
+            };
+            edit(0, null);       // зона 1 -> оповещение 1 (первое в списке)
+            edit(1, (byte)5);    // зона 2 -> оповещение 5
+            edit(0, null);       // зона 1 открыта снова и подтверждена без изменения
+
+            // Привязки "Ариадны" панели 1 (адрес 0x11e): зона 1 осталась на оповещении 1
+            Assert.NotNull(frm.DeviceData.ariadna_bind.FindByaddressalarm_zonefire_zone(0x11e, 1, 1));
+            Assert.NotNull(frm.DeviceData.ariadna_bind.FindByaddressalarm_zonefire_zone(0x11e, 5, 2));
+            frm.Dispose();
+        }
     }
 }
