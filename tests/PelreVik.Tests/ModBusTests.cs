@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -131,6 +132,36 @@ namespace PelreVik.Tests
             grid.Rows[0].Cells[2].Value = "63";
 
             Assert.Equal(inRange, row.address);
+
+            // строка 0 перешла в регистр 2: после добавления за строкой 1 (регистр 0) число регистров
+            // в строке устройства считает оба регистра
+            grid.CurrentCell = grid.Rows[1].Cells[0];
+            Call(f, "AddStateEventStripMenuItem_Click");
+            CfgDataSet.modbus_state_eventRow[] rows = (CfgDataSet.modbus_state_eventRow[])f.DeviceData.modbus_state_event.Select("modbus_device_address = 5");
+            Assert.Equal(16 * rows.Select(r => r.address / 16).Distinct().Count(),
+                f.DeviceData.modbus_devices.FindByaddressadapter_addressport(5, Adapter, "Порт2").state_numreg_table);
+        }
+
+        [Fact]
+        public void SlaveEventTableInAdapterConfigHoldsCountAndEntryOfLastSingleCode()
+        {
+            // обобщённый ввод: Пожар 2 от КШ 3 и КШ 4 панели 1, затем Пожар 3 от КШ 3 (последний код - один)
+            ModBusDeviceSForm f = OpenDevice();
+            AddDevice(f.DeviceData, 0x0103, DEVICES.HOCHIKI_LC);
+            AddDevice(f.DeviceData, 0x0104, DEVICES.HOCHIKI_LC);
+            OpisDevice ks3 = new OpisDevice(0x0103, 0x0103, 0, 0, "КШ 3", "1: 3", false, DEVICES.HOCHIKI_LC);
+            OpisDevice ks4 = new OpisDevice(0x0104, 0x0104, 0, 0, "КШ 4", "1: 4", false, DEVICES.HOCHIKI_LC);
+            f.AddAllSelectedEventDevice(16, new List<int> { (int)NOTICES.FIRE_2 }, new List<OpisDevice> { ks3, ks4 });
+            f.AddAllSelectedEventDevice(16, new List<int> { (int)NOTICES.FIRE_3 }, new List<OpisDevice> { ks3 });
+            Call(f, "OkButton_Click");
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+
+            byte[][][] cfg = ZBUSBase.GetConfigAdapterRW(f.DeviceData, Adapter);
+
+            // индекс кода Пожар 3 (строка 243/8, байты 4*(243%8)..+3): число 1, начало 2
+            Assert.Equal(new byte[] { 0, 1, 0, 2 }, cfg[2][243 / 8].Skip(243 % 8 * 4).Take(4));
+            // третья запись - в начале второй строки первого тома записей (3)
+            Assert.Equal((byte)NOTICES.FIRE_3, cfg[3][1][0]);
         }
 
         [Fact]
