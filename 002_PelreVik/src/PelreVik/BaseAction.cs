@@ -128,7 +128,7 @@ namespace PelreVik
             }
         }
 
-        public int СurrentDeviceInList
+        public int CurrentDeviceInList
         {
             set
             {

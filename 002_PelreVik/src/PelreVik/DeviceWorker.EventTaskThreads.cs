@@ -409,7 +409,7 @@ namespace PelreVik
                                 currTask.StatOwnbaseAction = ZBUS_NOTICES_OWN.UNKNOWN;
                                 // The device cursor starts at 0, or at -1 when the task has no
                                 // devices.
-                                currTask.СurrentDeviceInList = currTask.GetDevCount() > 0 ? 0 : -1;
+                                currTask.CurrentDeviceInList = currTask.GetDevCount() > 0 ? 0 : -1;
                             }
                         }
                         finally

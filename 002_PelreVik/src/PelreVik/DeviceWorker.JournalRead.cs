@@ -25,7 +25,7 @@ namespace PelreVik
         public void InStatusPanel(BaseAction task, Byte number)
         {
             ModifiProgressBar paraProgr = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "",
-                                                                task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                                                task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
             paraProgr.CurrentAnswer = number;
             // Post hands the update to the UI thread asynchronously, so this thread does not wait
             // for the form.
@@ -34,7 +34,7 @@ namespace PelreVik
         public void InStatusPanelReset(BaseAction task)
         {
             ModifiProgressBar paraProgr = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "",
-                                                                task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                                                task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
             uiContext.Post(parent.ResetProgress, paraProgr);
         }
         //функция обработчик для моих комманд - расчитанна на 
@@ -90,7 +90,7 @@ namespace PelreVik
                                 currentJur.ReadFlag = FlagReadJur.Unknown;
                                 task.StatOwnbaseAction = ZBUS_NOTICES_OWN.WAIT_SEND_BLOK;
                                 paraProgr = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(2, task),
-                                                                                    task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                                                                    task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
                                 // The progress bar is reset, not updated, because a new journal
                                 // read starts here.
                                 uiContext.Post(parent.ResetProgress, paraProgr);
@@ -124,13 +124,13 @@ namespace PelreVik
                             task.StatOwnbaseAction = ZBUS_NOTICES_OWN.ERROR;
 
                             paraProgr = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(6, task),
-                                                                                task.GetDevCount(), task.СurrentDeviceInList, task.GetRefDevFromList(task.СurrentDeviceInList), task.startTime);
+                                                                                task.GetDevCount(), task.CurrentDeviceInList, task.GetRefDevFromList(task.CurrentDeviceInList), task.startTime);
                             uiContext.Post(parent.UpdateProgress, paraProgr);
                             break;
                         case ZBUS_NOTICES_OWN.INITCOMPLETE:
                             task.StatOwnbaseAction = ZBUS_NOTICES_OWN.OK;
                             paraProgr = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(5, task),
-                                                                                    task.GetDevCount(), task.СurrentDeviceInList, task.GetRefDevFromList(task.СurrentDeviceInList), task.startTime);
+                                                                                    task.GetDevCount(), task.CurrentDeviceInList, task.GetRefDevFromList(task.CurrentDeviceInList), task.startTime);
                             uiContext.Post(parent.UpdateProgress, paraProgr);
                             break;
                         default:
@@ -272,7 +272,7 @@ namespace PelreVik
                                             // progress text of the page read.
                                             task.startTime = new DateTime();
                                             ModifiProgressBar paraProgr = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(4, task),
-                                                                                task.GetDevCount(), task.СurrentDeviceInList, deviceJ, task.startTime);
+                                                                                task.GetDevCount(), task.CurrentDeviceInList, deviceJ, task.startTime);
                                             uiContext.Post(parent.UpdateProgress, paraProgr);
 
                                             // With zero pages nothing is requested and the read

@@ -56,7 +56,7 @@ namespace PelreVik
 				if (currDevReceived == null )
 					PelreVikMain.AddUserLogEntry( string.Format( "В дереве устройство с адресом  не найдено {0:x}" ,  bAdress ));
 				if (task != null )
-					PelreVikMain.AddUserLogEntry( string.Format( "DevCurrent.FullAdress {0:x} devCurr.FullAdress {1:x} ind {2} task.FullAdres {3:x}" ,  task.DevCurrent != null ? task.DevCurrent.FullAdress : 0 ,  currDevReceived != null ? currDevReceived.FullAdress : 0 ,  task.СurrentDeviceInList ,  task.GetRefDevFromList( task.СurrentDeviceInList ) != null ? task.GetRefDevFromList( task.СurrentDeviceInList ).FullAdress : 0 ));
+					PelreVikMain.AddUserLogEntry( string.Format( "DevCurrent.FullAdress {0:x} devCurr.FullAdress {1:x} ind {2} task.FullAdres {3:x}" ,  task.DevCurrent != null ? task.DevCurrent.FullAdress : 0 ,  currDevReceived != null ? currDevReceived.FullAdress : 0 ,  task.CurrentDeviceInList ,  task.GetRefDevFromList( task.CurrentDeviceInList ) != null ? task.GetRefDevFromList( task.CurrentDeviceInList ).FullAdress : 0 ));
 				PelreVikMain.AddUserLogEntry( string.Format( "MessageProg-> kod {2} dev (от которого получено сообщение {0:x} платы {1:x}  adrl {3} {4:x} {5:x} dev.StatOwn {6})" ,  currDevReceived != null ? currDevReceived.FullAdress : 0 ,  task != null && task.DevCurrent != null ? task.DevCurrent.FullAdress : 0 ,  kod ,  StaticFunction.getDataText( adrl ) ,  StaticFunction.setAddressFields( adrl ) ,  bAdress ,  task != null && task.DevCurrent != null ? task.DevCurrent.StatOwn : ZBUS_NOTICES_OWN.UNKNOWN  ));
 				// The sender found in the tree takes priority. The task's current device is the
 				// fallback only when the lookup failed.
@@ -85,17 +85,17 @@ namespace PelreVik
 					if (data != null && data.Length > 1)
 						fulladr = data[ 1 ];
 					if (Err_Kod != 0){
-						if (Err_Kod != 0 && task.GetRefDevFromList( task.СurrentDeviceInList ) != null ){
-							PelreVikMain.AddUserLogEntry( string.Format( "MessageProg-> kod_ret-{0} kod_adr {1} dev.Aress {2:x}  task -adr {3:x}  {4:x}" ,  Err_Kod ,  fulladr ,  dev.FullAdress ,  task.GetRefDevFromList( task.СurrentDeviceInList ).FullAdress ,  currDevReceived != null ? currDevReceived.FullAdress * 256 + fulladr : 0  ));
+						if (Err_Kod != 0 && task.GetRefDevFromList( task.CurrentDeviceInList ) != null ){
+							PelreVikMain.AddUserLogEntry( string.Format( "MessageProg-> kod_ret-{0} kod_adr {1} dev.Aress {2:x}  task -adr {3:x}  {4:x}" ,  Err_Kod ,  fulladr ,  dev.FullAdress ,  task.GetRefDevFromList( task.CurrentDeviceInList ).FullAdress ,  currDevReceived != null ? currDevReceived.FullAdress * 256 + fulladr : 0  ));
 							// The sub-device address is rebuilt as parent*256 + low byte. For
 							// example, a parent at 0x12 with fulladr 0x05 gives 0x1205, which must
 							// equal the listed device before that device is marked offline.
-							if (fulladr != 0 && currDevReceived != null && ((currDevReceived.FullAdress * 256) + fulladr) == task.GetRefDevFromList( task.СurrentDeviceInList ).FullAdress  ){
+							if (fulladr != 0 && currDevReceived != null && ((currDevReceived.FullAdress * 256) + fulladr) == task.GetRefDevFromList( task.CurrentDeviceInList ).FullAdress  ){
 								task.SetStateOpisCommand( PH_DRV_STATE_CONF_SIZE.S_FAULT );
 								task.ClearStatus();
-								task.GetRefDevFromList( task.СurrentDeviceInList ).StatDev = StateDev.OFFLINE;
+								task.GetRefDevFromList( task.CurrentDeviceInList ).StatDev = StateDev.OFFLINE;
 								if (task.DevCurrent != null ) task.DevCurrent.StatDev = StateDev.OFFLINE;
-								ModifiTreeNod nodMessage1 = new ModifiTreeNod(  true ,  task.GetRefDevFromList( task.СurrentDeviceInList ) );
+								ModifiTreeNod nodMessage1 = new ModifiTreeNod(  true ,  task.GetRefDevFromList( task.CurrentDeviceInList ) );
 								this.uiContext.Post(parent.ModifiSelectNodeTree ,  nodMessage1 );
 								}
 							else if (task.DevCurrent != null && GetString.isAdapterType( task.DevCurrent.DevType ) && Err_Kod == 129 )
@@ -190,11 +190,11 @@ namespace PelreVik
 								else {
 									// Any other rejected command is treated as the listed device
 									// being unreachable.
-									task.GetRefDevFromList( task.СurrentDeviceInList ).StatDev = StateDev.OFFLINE;
+									task.GetRefDevFromList( task.CurrentDeviceInList ).StatDev = StateDev.OFFLINE;
 									if (task.DevCurrent != null ){
 										task.DevCurrent.StatDev = StateDev.OFFLINE;
 										}
-									ModifiTreeNod nodMessage1 = new ModifiTreeNod(  true ,  task.GetRefDevFromList( task.СurrentDeviceInList ) );
+									ModifiTreeNod nodMessage1 = new ModifiTreeNod(  true ,  task.GetRefDevFromList( task.CurrentDeviceInList ) );
 									this.uiContext.Post(parent.ModifiSelectNodeTree ,  nodMessage1 );
 									task.SetStateOpisCommand( PH_DRV_STATE_CONF_SIZE.S_FAULT );
 									}
@@ -218,12 +218,12 @@ namespace PelreVik
 						}
 					}
 				bool addlog = true;
-				if (task != null && (task.DevCurrent != null || task.GetRefDevFromList( task.СurrentDeviceInList ) != null ))
+				if (task != null && (task.DevCurrent != null || task.GetRefDevFromList( task.CurrentDeviceInList ) != null ))
 				{
 					// The task's device is preferred over the sender from here on. The switch
 					// below applies only when the sender matches it, either by tree device or, if
 					// the sender was not found, by raw address.
-					dev = task.DevCurrent != null ? task.DevCurrent : task.GetRefDevFromList( task.СurrentDeviceInList );
+					dev = task.DevCurrent != null ? task.DevCurrent : task.GetRefDevFromList( task.CurrentDeviceInList );
 					if ((currDevReceived != null && currDevReceived.FullAdress == dev.FullAdress) || (currDevReceived == null && dev.FullAdress == bAdress ))
 					{
 						// A matched reply is consumed here, so the "unexpected sender" handling
@@ -375,7 +375,7 @@ namespace PelreVik
 																								   , task.TimeAll
 																								   , GetString.GetTextForProgressLabel( 3  ,  task )
 																								   , task.GetDevCount()
-																								   , task.СurrentDeviceInList
+																								   , task.CurrentDeviceInList
 																								   , dev
                                                                                                    , task.startTime
                                                                                                    );
@@ -389,7 +389,7 @@ namespace PelreVik
 																								   , task.TimeAll
 																								   , GetString.GetTextForProgressLabel( 3  ,  task )
 																								   , task.GetDevCount()
-																								   , task.СurrentDeviceInList
+																								   , task.CurrentDeviceInList
 																								   , dev
                                                                                                    , task.startTime
                                                                                                    );
@@ -418,7 +418,7 @@ namespace PelreVik
 																									   , task.TimeAll
 																									   , GetString.GetTextForProgressLabel( 3  ,  task )
 																									   , task.GetDevCount()
-																									   , task.СurrentDeviceInList
+																									   , task.CurrentDeviceInList
 																									   , dev
                                                                                                        , task.startTime
                                                                                                        );
@@ -454,7 +454,7 @@ namespace PelreVik
 																										   , task.TimeAll
 																										   , GetString.GetTextForProgressLabel( 4  ,  task )
 																										   , task.GetDevCount()
-																										   , task.СurrentDeviceInList
+																										   , task.CurrentDeviceInList
 																										   , dev
                                                                                                            , task.startTime
                                                                                                            );
@@ -475,7 +475,7 @@ namespace PelreVik
 																										   , task.TimeAll
 																										   , GetString.GetTextForProgressLabel( 4  ,  task )
 																										   , task.GetDevCount()
-																										   , task.СurrentDeviceInList
+																										   , task.CurrentDeviceInList
 																										   , dev
                                                                                                            , task.startTime
                                                                                                            );
@@ -566,7 +566,7 @@ namespace PelreVik
 																									   , task.TimeAll
 																									   , GetString.GetTextForProgressLabel( 4  ,  task )
 																									   , task.GetDevCount()
-																									   , task.СurrentDeviceInList
+																									   , task.CurrentDeviceInList
 																									   , dev
                                                                                                        , task.startTime
                                                                                                        );
@@ -625,7 +625,7 @@ namespace PelreVik
 																												   , task.TimeAll
 																												   , GetString.GetTextForProgressLabel( 4  ,  task )
 																												   , task.GetDevCount()
-																												   , task.СurrentDeviceInList
+																												   , task.CurrentDeviceInList
 																												   , dev
                                                                                                                    , task.startTime
                                                                                                                    );

@@ -23,7 +23,7 @@ namespace PelreVik
                         BaseDevice refdev = task.GetRefDevFromList(j);
                         // The index is stored on the task before the null check, so it also
                         // advances past null entries.
-                        task.СurrentDeviceInList = j;
+                        task.CurrentDeviceInList = j;
                         if (refdev != null)
                         {
                             // Меняет прогрессбар перед выполнением команды
@@ -91,7 +91,7 @@ namespace PelreVik
                             #region считывание конфигурации 
                             if (task.GetDevCount() > 0)
                             {
-                                task.СurrentDeviceInList = 0;
+                                task.CurrentDeviceInList = 0;
                                 task.GetRefDevFromList(0).StatOwn = ZBUS_NOTICES_OWN.UNKNOWN;
                                 task.GetDevFromList(0);
                                 if (task.DevCurrent != null)
@@ -104,7 +104,7 @@ namespace PelreVik
                                     task.StatOwnbaseAction = ZBUS_NOTICES_OWN.WAIT_READ_DEVICE;
 
                                     mpb = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(2, task),
-                                                 task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                                 task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
                                     uiContext.Post(parent.ResetProgress, mpb);
                                 }
                                 else task.StatOwnbaseAction = ZBUS_NOTICES_OWN.ERROR_INITCOMPLETE;
@@ -125,22 +125,22 @@ namespace PelreVik
                             // прочитали интересуем сь ошибкой
                             if (task.DevCurrent.StatOwn == ZBUS_NOTICES_OWN.ERROR_INITCOMPLETE)
                             {
-                                string tee = string.Format("DoArrayCommandWaitAnswer (change to EndConf) для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.СurrentDeviceInList {3} "
+                                string tee = string.Format("DoArrayCommandWaitAnswer (change to EndConf) для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.CurrentDeviceInList {3} "
                                                        , task.StatOwnbaseAction
                                                        , task.DevCurrent.FullAdress
                                                        , task.DevCurrent.StatOwn
-                                            , task.СurrentDeviceInList
+                                            , task.CurrentDeviceInList
                                                        );
                                 PelreVikMain.AddUserLogEntry(tee);
                                 task.StatOwnbaseAction = ZBUS_NOTICES_OWN.END_CONF;
                             }
                             break;
                         case ZBUS_NOTICES_OWN.END_CONF:
-                            string te = string.Format("DoArrayCommandWaitAnswer для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.СurrentDeviceInList {3} "
+                            string te = string.Format("DoArrayCommandWaitAnswer для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.CurrentDeviceInList {3} "
                                                    , task.StatOwnbaseAction
                                                    , task.DevCurrent.FullAdress
                                                    , task.DevCurrent.StatOwn
-                                                   , task.СurrentDeviceInList
+                                                   , task.CurrentDeviceInList
                                                    );
                             PelreVikMain.AddUserLogEntry(te);
                             // The second argument to AddNewDeviceInList is true only for the two
@@ -157,7 +157,7 @@ namespace PelreVik
                             #region **** Смена текущего устройства
 
                             // следующее существующее устрво после текущего
-                            j = task.СurrentDeviceInList + 1;
+                            j = task.CurrentDeviceInList + 1;
                             // The skip loop tests entry i, so j advances past every NOT_EXIST
                             // entry after the current device and stops at the first existing one;
                             // the bound GetDevCount() keeps j at most equal to the count.
@@ -168,12 +168,12 @@ namespace PelreVik
                                     break;
                             }
                             // UPDATETREVIEW если текущее последнее, изменяем его и закарчиваем
-                            if (task.СurrentDeviceInList == task.GetDevCount() - 1 || j == task.GetDevCount())
+                            if (task.CurrentDeviceInList == task.GetDevCount() - 1 || j == task.GetDevCount())
                             {
                                 // ModifyCurrent is set before SetDevInList and the tree post,
                                 // because ModifiTreeNod copies the flag when it is built.
                                 task.ModifyCurrent = true;
-                                task.SetDevInList(task.DevCurrent, task.СurrentDeviceInList);
+                                task.SetDevInList(task.DevCurrent, task.CurrentDeviceInList);
 
                                 ModifiTreeNod mtr = new ModifiTreeNod(task.ModifyCurrent, task.DevCurrent, task.lockdevList, task.GetRefToList());
                                 uiTContext.Post(parent.ModifiSelectNodeTree, mtr);
@@ -185,7 +185,7 @@ namespace PelreVik
                                 {
                                     task.ModifyCurrent = false;
                                     mpb = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(),
-                                                 task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                                 task.CurrentDeviceInList, task.DevCurrent, task.startTime);
                                     uiContext.Post(parent.ResetProgress, mpb);
                                 }
                                 // This break leaves the switch, so the device change below is
@@ -197,32 +197,32 @@ namespace PelreVik
                                 #region UPDATETREVIEW
                                 // изменение devnow в дереве
                                 task.ModifyCurrent = true;
-                                task.SetDevInList(task.DevCurrent, task.СurrentDeviceInList);
+                                task.SetDevInList(task.DevCurrent, task.CurrentDeviceInList);
 
                                 ModifiTreeNod mtr = new ModifiTreeNod(task.ModifyCurrent, task.DevCurrent, task.lockdevList, task.GetRefToList());
                                 uiTContext.Post(parent.ModifiSelectNodeTree, mtr);
 
                                 mpb = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(),
-                                                   task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                                   task.CurrentDeviceInList, task.DevCurrent, task.startTime);
                                 uiTContext.Post(parent.UpdateProgress, mpb);
 
                                 #endregion UPDATETREVIEW
 
-                                task.СurrentDeviceInList = task.СurrentDeviceInList + 1;
+                                task.CurrentDeviceInList = task.CurrentDeviceInList + 1;
                                 // The loop never moves past the last index, because the bound is
                                 // GetDevCount() - 1, so GetRefDevFromList below gets a valid index
                                 // even if every later device is NOT_EXIST.
-                                for (j = task.СurrentDeviceInList; j < task.GetDevCount() - 1; j++)
+                                for (j = task.CurrentDeviceInList; j < task.GetDevCount() - 1; j++)
                                 {
-                                    if (task.GetRefDevFromList(task.СurrentDeviceInList).StatProg == StateProg.NOT_EXIST) task.СurrentDeviceInList++;
+                                    if (task.GetRefDevFromList(task.CurrentDeviceInList).StatProg == StateProg.NOT_EXIST) task.CurrentDeviceInList++;
                                     else
                                         break;
                                 }
                                 // The next device's StatOwn is reset to UNKNOWN before
                                 // GetDevFromList, so a state left over from an earlier pass does
                                 // not end its read at once.
-                                task.GetRefDevFromList(task.СurrentDeviceInList).StatOwn = ZBUS_NOTICES_OWN.UNKNOWN;
-                                task.GetDevFromList(task.СurrentDeviceInList);
+                                task.GetRefDevFromList(task.CurrentDeviceInList).StatOwn = ZBUS_NOTICES_OWN.UNKNOWN;
+                                task.GetDevFromList(task.CurrentDeviceInList);
                                 // Returning to WAIT_READ_DEVICE makes the next call read the newly
                                 // selected device; each call does only one step of the state
                                 // machine.
@@ -244,13 +244,13 @@ namespace PelreVik
                         // final progress reset once and then moves to the end state ERROR or OK.
                         case ZBUS_NOTICES_OWN.ERROR_INITCOMPLETE:
                             mpb = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(6, task),
-                                            task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                            task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
                             uiContext.Post(parent.ResetProgress, mpb);
                             task.StatOwnbaseAction = ZBUS_NOTICES_OWN.ERROR;
                             break;
                         case ZBUS_NOTICES_OWN.INITCOMPLETE:
                             mpb = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(5, task),
-                                            task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                            task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
                             uiContext.Post(parent.ResetProgress, mpb);
                             task.StatOwnbaseAction = ZBUS_NOTICES_OWN.OK;
                             break;

@@ -236,7 +236,7 @@ namespace PelreVik
                                                         kolAllRazmer = 0;
                                                         keyAll = dev.GetKeyAll();
                                                         task.DevCurrent.StatOwn = ZBUS_NOTICES_OWN.WAIT_ALL_CONFSIZE;
-                                                        rec = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(TaskViewStatus.READCONF, task), task.GetDevCount(), task.СurrentDeviceInList, dev, task.startTime);
+                                                        rec = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(TaskViewStatus.READCONF, task), task.GetDevCount(), task.CurrentDeviceInList, dev, task.startTime);
                                                         // The progress reset is posted to the UI thread
                                                         // through uiContext, because this method runs on the
                                                         // worker side.
@@ -339,7 +339,7 @@ namespace PelreVik
                                                 kolAllRazmer = 0;
                                                 keyAll = dev.GetKeyAll();
                                                 task.DevCurrent.StatOwn = ZBUS_NOTICES_OWN.WAIT_ALL_CONFSIZE;
-                                                rec = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(TaskViewStatus.READCONF, task), task.GetDevCount(), task.СurrentDeviceInList, dev, task.startTime);
+                                                rec = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(TaskViewStatus.READCONF, task), task.GetDevCount(), task.CurrentDeviceInList, dev, task.startTime);
                                                 uiContext.Post(parent.ResetProgress, rec);
                                                 // Starts at 8 because keys 0 to 7 are the three
                                                 // identification pages and five fixed pages already
@@ -555,16 +555,16 @@ namespace PelreVik
                         else
                         {
                             task.StatOwnbaseAction = ZBUS_NOTICES_OWN.END_CONF;
-                            PelreVikMain.AddUserLogEntry(string.Format("ReadOneDeviceConf (change to EndConf) для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.СurrentDeviceInList {3} state {4} statProg {5}",
-                            task.StatOwnbaseAction, task.DevCurrent.FullAdress, task.DevCurrent.StatOwn, task.СurrentDeviceInList, task.DevCurrent.StatDev, task.DevCurrent.StatProg));
+                            PelreVikMain.AddUserLogEntry(string.Format("ReadOneDeviceConf (change to EndConf) для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.CurrentDeviceInList {3} state {4} statProg {5}",
+                            task.StatOwnbaseAction, task.DevCurrent.FullAdress, task.DevCurrent.StatOwn, task.CurrentDeviceInList, task.DevCurrent.StatDev, task.DevCurrent.StatProg));
                             task.DevCurrent.StatProg = StateProg.READED_ERROR;
                         }
                     }
                     else
                     {
                         task.StatOwnbaseAction = ZBUS_NOTICES_OWN.END_CONF;
-                        PelreVikMain.AddUserLogEntry(string.Format("ReadOneDeviceConf (change to EndConf) для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.СurrentDeviceInList {3} state {4} statProg {5}",
-                        task.StatOwnbaseAction, task.DevCurrent.FullAdress, task.DevCurrent.StatOwn, task.СurrentDeviceInList, task.DevCurrent.StatDev, task.DevCurrent.StatProg));
+                        PelreVikMain.AddUserLogEntry(string.Format("ReadOneDeviceConf (change to EndConf) для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.CurrentDeviceInList {3} state {4} statProg {5}",
+                        task.StatOwnbaseAction, task.DevCurrent.FullAdress, task.DevCurrent.StatOwn, task.CurrentDeviceInList, task.DevCurrent.StatDev, task.DevCurrent.StatProg));
                     }
 
                     // Taken on every path, including offline and missing devices, so the next

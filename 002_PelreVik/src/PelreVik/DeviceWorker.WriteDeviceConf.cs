@@ -768,7 +768,7 @@ namespace PelreVik
                                         if (GetString.isAdapterType(task.DevCurrent.DevType) || GetString.isCuType(task.DevCurrent.DevType) || GetString.isPoType(task.DevCurrent.DevType))
                                             RemoveAllChidr(task);
                                         PelreVikMain.AddUserLogEntry("WriteOneDeviceConf Offline (change to EndConf) для " + String.Format("{0:x}", task.DevCurrent.FullAdress) + " task.statOwn " + task.StatOwnbaseAction + " devCurrent.statOwn "
-                                            + task.DevCurrent.StatOwn + " task.СurrentDeviceInList " + task.СurrentDeviceInList + " state " + task.DevCurrent.StatDev + " statWProg " + task.DevCurrent.StatWriteProg);
+                                            + task.DevCurrent.StatOwn + " task.CurrentDeviceInList " + task.CurrentDeviceInList + " state " + task.DevCurrent.StatDev + " statWProg " + task.DevCurrent.StatWriteProg);
                                         
                                     }
                                     // As coded, the final write state here depends on
@@ -867,14 +867,14 @@ namespace PelreVik
                                 task.DevCurrent.StatWriteProg = StateProg.WRITED_ERROR;
 
                                 PelreVikMain.AddUserLogEntry("WriteOneDeviceConf (change to EndConf) для " + String.Format("{0:x}", task.DevCurrent.FullAdress) + " task.statOwn " + task.StatOwnbaseAction + " devCurrent.statOwn "
-                                    + task.DevCurrent.StatOwn + " task.СurrentDeviceInList " + task.СurrentDeviceInList + " state " + task.DevCurrent.StatDev + " statWProg " + task.DevCurrent.StatWriteProg);
+                                    + task.DevCurrent.StatOwn + " task.CurrentDeviceInList " + task.CurrentDeviceInList + " state " + task.DevCurrent.StatDev + " statWProg " + task.DevCurrent.StatWriteProg);
                             }
                         }
                         else
                         {
                             task.StatOwnbaseAction = ZBUS_NOTICES_OWN.END_CONF;
                             PelreVikMain.AddUserLogEntry("WriteOneDeviceConf (change to EndConf) для " + String.Format("{0:x}", task.DevCurrent.FullAdress) + " task.statOwn " + task.StatOwnbaseAction + " devCurrent.statOwn "
-                                + task.DevCurrent.StatOwn + " task.СurrentDeviceInList " + task.СurrentDeviceInList + " state " + task.DevCurrent.StatDev + " statProg " + task.DevCurrent.StatProg);
+                                + task.DevCurrent.StatOwn + " task.CurrentDeviceInList " + task.CurrentDeviceInList + " state " + task.DevCurrent.StatDev + " statProg " + task.DevCurrent.StatProg);
 
                         }
                         // b is reused as the lock-taken flag; any earlier FormWaitCommand result

@@ -656,7 +656,7 @@ namespace PelreVik
                         taskOp.TimeAll,
                         GetString.GetTextForProgressLabel(1, taskOp),
                         taskOp.GetDevCount(),
-                        taskOp.СurrentDeviceInList,
+                        taskOp.CurrentDeviceInList,
                         taskOp.GetRefDevFromList(0),
                         taskOp.startTime);
 

@@ -1578,10 +1578,10 @@ namespace PelreVik
                     case 2://"Запрос параметров для выбанного устройства по адресу   {0}"
                         // The ifs are not chained, but each tests a different command, so at most
                         // one text is produced. Some texts read the device through
-                        // GetRefDevFromList(СurrentDeviceInList) and others through DevCurrent, so
+                        // GetRefDevFromList(CurrentDeviceInList) and others through DevCurrent, so
                         // the listed commands need whichever one they use to be set.
                         if (task.Command == SELECTED_ACTION.READ_VERSION)
-                            txt = string.Format("Запрос версии прошивки по адресу   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Запрос версии прошивки по адресу   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FAULT)
                             txt = string.Format("Запрос числа записей в журнале неисправности для адреса  {0}", ZBUSBase.GetAddressString(task.DevCurrent.FullAdress));
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FIRE)
@@ -1599,42 +1599,42 @@ namespace PelreVik
                          || task.Command == SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI)
                             txt = string.Format("Запрос типа устройства для адреса {0}", ZBUSBase.GetAddressString(task.DevCurrent.FullAdress));
                         if (task.Command == SELECTED_ACTION.ACTIVATE_CHILDRN)
-                            txt = string.Format("Запрос активации адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Запрос активации адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.DEACTIVATE_CHILDRN)
-                            txt = string.Format("Запрос деактивации адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Запрос деактивации адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.READ_STATE || task.Command == SELECTED_ACTION.READ_STATE_A1A0)
-                            txt = string.Format("Запрос состояния по адресу   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Запрос состояния по адресу   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.MASKED || task.Command == SELECTED_ACTION.MASKED_CHILDRN)
-                            txt = string.Format("Запрос установки маски по адресу   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Запрос установки маски по адресу   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.UNMASKED || task.Command == SELECTED_ACTION.UNMASKED_CHILDRN)
-                            txt = string.Format("Запрос снятия маски по адресу   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Запрос снятия маски по адресу   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.RESET)
                             txt = string.Format("Запрос общего сброса для адреса {0}", ZBUSBase.GetAddressString(task.DevCurrent.FullAdress));
                         break;
                     case 3://"Получ параметров для выбанного устройства по адресу   {0}"
                         //*************************
                         if (task.Command == SELECTED_ACTION.READ_VERSION)
-                            txt = string.Format("Получена версии прошивки от адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Получена версии прошивки от адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FAULT)
                             txt = string.Format("Получена число записей в журнале неисправности {1} от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FIRE)
                             txt = string.Format("Получена число записей в журнале пожаров {1} от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).FJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).FJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A)
                             txt = string.Format("Получена число записей в журнале автоматики {1} от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).AbJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).AbJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_MASK)
                             txt = string.Format("Получена число записей в журнале отключений {1} от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MaskJurr.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MaskJurr.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL || task.Command == SELECTED_ACTION.READ_JURNAL_A_ALL)
                             txt = string.Format("Получена текущая позиция в  журнале  {1} от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.KolPage);
 
                         if (task.Command == SELECTED_ACTION.READ_CONFIG_ALL || task.Command == SELECTED_ACTION.READ_CONFIG_CHECKED_OBJECT ||
                             task.Command == SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT)
@@ -1645,118 +1645,118 @@ namespace PelreVik
                     case 4://"Ожидания параметров для выбанного устройства по адресу   {0}"
                         if (task.Command == SELECTED_ACTION.READ_JURNAL)
                             txt = string.Format("Ожидания окончания чтения общего журнала (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A_ALL)
                             txt = string.Format("Ожидания окончания чтения  журнала изменения состояния автоматики (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
 
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FAULT)
                             txt = string.Format("Ожидания окончания чтения журнала неисправности (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FIRE)
                             txt = string.Format("Ожидания окончания чтения журнала пожаров (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).FJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).FJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_MASK)
                             txt = string.Format("Ожидания окончания чтения журнала отключений (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MaskJurr.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MaskJurr.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A)
                             txt = string.Format("Ожидания окончания чтения журнала автоматикии (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).AbJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).AbJur.KolPage);
                         break;
                     case 5://"Результат для выбанного устройства по адресу   {0}"
                         if (task.Command == SELECTED_ACTION.READ_JURNAL)
                             txt = string.Format("Чтения общего журнала завершено успешно(всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
 
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A_ALL)
                             txt = string.Format("Чтения  журнала изменений состояний автоматики завершено успешно(всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
 
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FAULT)
                             txt = string.Format("Чтения журнала неисправности завершено успешно (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A)
                             txt = string.Format("Чтения журнала автоматики завершено успешно (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).AbJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).AbJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FIRE)
                             txt = string.Format("Чтения журнала пожаров завершено успешно (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).FJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).FJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_MASK)
                             txt = string.Format("Чтения журнала отключений завершено успешно (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MaskJurr.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MaskJurr.KolPage);
                         break;
                     case 6://"Результат c  ошибкой для выбанного устройства по адресу   {0}"
                         if (task.Command == SELECTED_ACTION.READ_JURNAL)
                             txt = string.Format("Чтения общего журнала завершено из-за возникшей ошибки(всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A_ALL)
                             txt = string.Format("Чтения  журнала  изменения состояния автоматики завершено из-за возникшей ошибки(всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FAULT)
                             txt = string.Format("Чтения журнала неисправности завершено из-за возникшей ошибки (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MJur.KolPage);
 
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_MASK)
                             txt = string.Format("Чтения журнала отключений завершено из-за возникшей ошибки (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MaskJurr.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MaskJurr.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FIRE)
                             txt = string.Format("Чтения журнала пожаров завершено из-за возникшей ошибки (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).FJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).FJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A)
                             txt = string.Format("Чтения журнала автоматики завершено из-за возникшей ошибки (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).AbJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).AbJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_CONFIG_ALL || task.Command == SELECTED_ACTION.READ_CONFIG_CHECKED_OBJECT
                             || task.Command == SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT)
-                            txt = string.Format("Чтения конфигурации завершено из-за возникшей ошибки  от адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Чтения конфигурации завершено из-за возникшей ошибки  от адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.WRITE_CONFIG || task.Command == SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI)
                             txt = string.Format("Запись конфмгурации завершена из-за возникшей ошибки   от адреса   {0} ", ZBUSBase.GetAddressString(task.DevCurrent.FullAdress));
                         break;
                     case 7://"Результат по требованию оператора для выбанного устройства по адресу   {0}"
                         if (task.Command == SELECTED_ACTION.READ_JURNAL)
                             txt = string.Format("Чтения общего журнала завершено по требованию оператора(всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A_ALL)
                             txt = string.Format("Чтения  журнала  изменения состояния автоматики  завершено по требованию оператора(всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).CommonJur.MAX_SIZE_JUR);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FAULT)
                             txt = string.Format("Чтения журнала неисправности завершено по требованию оператора (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_A)
                             txt = string.Format("Чтения журнала автоматики завершено по требованию оператора (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).AbJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).AbJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_FIRE)
                             txt = string.Format("Чтения журнала пожаров завершено по требованию оператора (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).FJur.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).FJur.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_JURNAL_MASK)
                             txt = string.Format("Чтения журнала отключений завершено по требованию оператора (всего страниц {1})  от адреса   {0}",
-                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress),
-                                task.GetRefDevFromList(task.СurrentDeviceInList).MaskJurr.KolPage);
+                                ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress),
+                                task.GetRefDevFromList(task.CurrentDeviceInList).MaskJurr.KolPage);
                         if (task.Command == SELECTED_ACTION.READ_CONFIG_ALL || task.Command == SELECTED_ACTION.READ_CONFIG_CHECKED_OBJECT
                             || task.Command == SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT)
-                            txt = string.Format("Чтения конфигурации завершено по требованию оператора от адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.СurrentDeviceInList).FullAdress));
+                            txt = string.Format("Чтения конфигурации завершено по требованию оператора от адреса   {0}", ZBUSBase.GetAddressString(task.GetRefDevFromList(task.CurrentDeviceInList).FullAdress));
                         if (task.Command == SELECTED_ACTION.WRITE_CONFIG ||
                             task.Command == SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI)
                             txt = string.Format("Запись конфмгурации завершена по требованию оператора  от адреса   {0} ", ZBUSBase.GetAddressString(task.DevCurrent.FullAdress));

@@ -57,11 +57,7 @@ namespace PelreVik
 
 
         #region
-        /// <summary>
-        /// This property name begins with a Cyrillic letter, so a search for the Latin spelling
-        /// will not find it.
-        /// </summary>
-        public SELECTED_ACTION Сommand
+        public SELECTED_ACTION Command
         {
             // Every property locks on this instance. The public fields currentAnswer and starttime
             // can still be reached without that lock.

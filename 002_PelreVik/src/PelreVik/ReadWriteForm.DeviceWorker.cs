@@ -53,7 +53,7 @@ namespace PelreVik
 								task.GetRefDevFromList(num).IsConfigMode = false;
 								num++;
 							}
-							task.СurrentDeviceInList = 0;
+							task.CurrentDeviceInList = 0;
 							task.GetRefDevFromList(0).StatOwn = ZBUS_NOTICES_OWN.UNKNOWN;
 							task.GetDevFromList(0);
 							if (task.DevCurrent != null)
@@ -70,7 +70,7 @@ namespace PelreVik
                                     if (c)
                                     {
                                         task.StatOwnbaseAction = ZBUS_NOTICES_OWN.WAIT_WRITE_DEVICE;
-                                        x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+                                        x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
                                         uiContext.Post(parent.ResetProgress, x);
                                     }
                                     else
@@ -96,11 +96,11 @@ namespace PelreVik
 						break;
 					case ZBUS_NOTICES_OWN.END_CONF:
 						task.ClearStatus();
-						PelreVikMain.AddUserLogEntry(string.Format("DoArrayCommandWaitWAnswer для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.СurrentDeviceInList {3} ", task.StatOwnbaseAction, task.DevCurrent.FullAdress, task.DevCurrent.StatOwn, task.СurrentDeviceInList));
+						PelreVikMain.AddUserLogEntry(string.Format("DoArrayCommandWaitWAnswer для {1:x} task.statOwn {0} devCurrent.statOwn {2} task.CurrentDeviceInList {3} ", task.StatOwnbaseAction, task.DevCurrent.FullAdress, task.DevCurrent.StatOwn, task.CurrentDeviceInList));
 						// Only the last device in the list leads to the reset or finish branch;
 						// every earlier device advances the index and returns to
 						// WAIT_WRITE_DEVICE.
-						if (task.СurrentDeviceInList == task.GetDevCount() - 1)
+						if (task.CurrentDeviceInList == task.GetDevCount() - 1)
 						{
 							if (task.DevCurrent.StatWriteProg != StateProg.WRITED && task.DevCurrent.StatWriteProg != StateProg.WRITED_VERIFI_YES)
 							{
@@ -110,14 +110,14 @@ namespace PelreVik
 							// The device is stored back into the list both before and after
 							// ModifyCurrent is set, so the list copy reflects the flag before the
 							// tree nodes are built from it.
-							task.SetDevInList(task.DevCurrent, task.СurrentDeviceInList);
+							task.SetDevInList(task.DevCurrent, task.CurrentDeviceInList);
 							task.ModifyCurrent = true;
-							task.SetDevInList(task.DevCurrent, task.СurrentDeviceInList);
+							task.SetDevInList(task.DevCurrent, task.CurrentDeviceInList);
 							mtn = new ModifiWTreeNod(task.ModifyCurrent, task.DevCurrent, task.lockdevList, task.GetRefToList());
 							uiTContext.Post(parent.ModifiTargetNodeTree, mtn);
 							mtn2 = new ModifiTreeNod(task.ModifyCurrent, task.DevCurrent, task.lockdevList, task.GetRefToList());
 							uiTContext.Post(parent.ModifiSelectNodeTree, mtn2);
-							x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+							x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
 							uiTContext.Post(parent.UpdateProgress, x);
 							// An adapter with a full address below 256 gets no reset; the result
 							// is decided by TaskDoResult alone, where 0 or 1 means success and 2
@@ -150,7 +150,7 @@ namespace PelreVik
 								task.StatOwnbaseAction = ZBUS_NOTICES_OWN.INITCOMPLETE;
 							}
 							task.ModifyCurrent = true;
-							x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+							x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
 							uiContext.Post(parent.UpdateProgress, x);
 						}
 						else
@@ -163,19 +163,19 @@ namespace PelreVik
 									text = task.DevCurrent.FormErrorWriteCDonfMessage(parent.AdapterAddress);
 									PelreVikMain.AddUserLogEntry(string.Format("{0} {1}", "_DRV_WARNING_ ", text));
 								}
-								task.SetDevInList(task.DevCurrent, task.СurrentDeviceInList);
+								task.SetDevInList(task.DevCurrent, task.CurrentDeviceInList);
 								mtn = new ModifiWTreeNod(task.ModifyCurrent, task.DevCurrent, task.lockdevList, task.GetRefToList());
 								uiTContext.Post(parent.ModifiTargetNodeTree, mtn);
 								mtn2 = new ModifiTreeNod(task.ModifyCurrent, task.DevCurrent, task.lockdevList, task.GetRefToList());
 								uiTContext.Post(parent.ModifiSelectNodeTree, mtn2);
-								x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+								x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, "", task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
 								uiTContext.Post(parent.UpdateProgress, x);
 								// The next device gets StatOwn reset to UNKNOWN before it becomes
 								// current, so its write starts from the initial state. An index
 								// past the end throws and is caught below as ERROR_INITCOMPLETE.
-								task.СurrentDeviceInList++;
-								task.GetRefDevFromList(task.СurrentDeviceInList).StatOwn = ZBUS_NOTICES_OWN.UNKNOWN;
-								task.GetDevFromList(task.СurrentDeviceInList);
+								task.CurrentDeviceInList++;
+								task.GetRefDevFromList(task.CurrentDeviceInList).StatOwn = ZBUS_NOTICES_OWN.UNKNOWN;
+								task.GetDevFromList(task.CurrentDeviceInList);
 								task.StatOwnbaseAction = ZBUS_NOTICES_OWN.WAIT_WRITE_DEVICE;
 							}
 							catch (Exception ex2)
@@ -251,7 +251,7 @@ namespace PelreVik
 						// then move to a terminal state, so the dialog below appears only once per
 						// task.
 						InLstReport = false;
-						x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(6, task), task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+						x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(6, task), task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
 						uiContext.Post(parent.ResetProgress, x);
 						task.StatOwnbaseAction = ZBUS_NOTICES_OWN.ERROR;
 						if (task.AllPortopistask != null && task.AllPortopistask.isOneTask)
@@ -270,7 +270,7 @@ namespace PelreVik
 						break;
 					case ZBUS_NOTICES_OWN.INITCOMPLETE:
 						InLstReport = false;
-						x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(5, task), task.GetDevCount(), task.СurrentDeviceInList, task.DevCurrent, task.startTime);
+						x = new ModifiProgressBar(task.Command, task.TimeDo, task.TimeAll, GetString.GetTextForProgressLabel(5, task), task.GetDevCount(), task.CurrentDeviceInList, task.DevCurrent, task.startTime);
 						uiContext.Post(parent.ResetProgress, x);
 						task.StatOwnbaseAction = ZBUS_NOTICES_OWN.OK;
 						if (task.AllPortopistask != null && task.AllPortopistask.isOneTask)

@@ -448,11 +448,11 @@ namespace PelreVik
             {
                 // The "n of m" device counter is shown only for read and write configuration runs
                 // that step through several devices.
-                if (param_task.Сommand == SELECTED_ACTION.READ_CONFIG_ALL ||
-                    param_task.Сommand == SELECTED_ACTION.WRITE_CONFIG ||
-                    param_task.Сommand == SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI ||
-                    param_task.Сommand == SELECTED_ACTION.READ_CONFIG_CHECKED_OBJECT ||
-                    param_task.Сommand == SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT
+                if (param_task.Command == SELECTED_ACTION.READ_CONFIG_ALL ||
+                    param_task.Command == SELECTED_ACTION.WRITE_CONFIG ||
+                    param_task.Command == SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI ||
+                    param_task.Command == SELECTED_ACTION.READ_CONFIG_CHECKED_OBJECT ||
+                    param_task.Command == SELECTED_ACTION.READ_CONFIG_SELECTED_OBJECT
 
                 )
                     allDeviceInTask.Visible = true;
@@ -561,8 +561,8 @@ namespace PelreVik
             {
                 // Changing the listener address, starting the server, reading the version and
                 // having no action never show a bar.
-                if ((modParam.Сommand != SELECTED_ACTION.CHANGE_LISTENERADRES) && (modParam.Сommand != SELECTED_ACTION.NOT_SELECTED)
-                     && (modParam.Сommand != SELECTED_ACTION.START_ZBUSSERVER) && modParam.Сommand != SELECTED_ACTION.READ_VERSION)
+                if ((modParam.Command != SELECTED_ACTION.CHANGE_LISTENERADRES) && (modParam.Command != SELECTED_ACTION.NOT_SELECTED)
+                     && (modParam.Command != SELECTED_ACTION.START_ZBUSSERVER) && modParam.Command != SELECTED_ACTION.READ_VERSION)
                 {
                     if (modParam.DoVisibleProgressBar()) ret_val = true;// для команд напрямую без таска
                 }
