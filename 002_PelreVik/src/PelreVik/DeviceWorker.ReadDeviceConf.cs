@@ -476,7 +476,7 @@ namespace PelreVik
                                         }
                                         if (GetString.isCuType(dev.DevType))
                                         {
-                                            parent.ProverkaChildrnListNotEqual(dev, true, true);
+                                            parent.ProverkaChildrnListEqual(dev, true, true);
                                         }
                                         break;
                                     case ZBUS_NOTICES_OWN.ERROR_SAVECOMPLETE:

@@ -466,25 +466,25 @@ namespace PelreVik
         /// </summary>
         private bool isClosingError(uint ErrorCodeDop)
         {
-            bool IsOk = true;
+            bool isClosing = true;
 
-            if (ErrorCodeDop == 60u) IsOk = false;
-            if (ErrorCodeDop == 63u) IsOk = false;
-            if (ErrorCodeDop == 62u) IsOk = false;
-            if (ErrorCodeDop == 64u) IsOk = false;
-            if (ErrorCodeDop == 61u) IsOk = false;
-
-
-            if (ErrorCodeDop == 1u) IsOk = false;
-            if (ErrorCodeDop == 2u) IsOk = false;
-            if (ErrorCodeDop == 3u) IsOk = false;
-            if (ErrorCodeDop == 7u) IsOk = false;
-            if (ErrorCodeDop == 6u) IsOk = false;
-            if (ErrorCodeDop == 5u) IsOk = false;
-            if (ErrorCodeDop == 4u) IsOk = false;
+            if (ErrorCodeDop == 60u) isClosing = false;
+            if (ErrorCodeDop == 63u) isClosing = false;
+            if (ErrorCodeDop == 62u) isClosing = false;
+            if (ErrorCodeDop == 64u) isClosing = false;
+            if (ErrorCodeDop == 61u) isClosing = false;
 
 
-            return IsOk;
+            if (ErrorCodeDop == 1u) isClosing = false;
+            if (ErrorCodeDop == 2u) isClosing = false;
+            if (ErrorCodeDop == 3u) isClosing = false;
+            if (ErrorCodeDop == 7u) isClosing = false;
+            if (ErrorCodeDop == 6u) isClosing = false;
+            if (ErrorCodeDop == 5u) isClosing = false;
+            if (ErrorCodeDop == 4u) isClosing = false;
+
+
+            return isClosing;
         }
 
         

@@ -65,7 +65,7 @@ namespace PelreVik
                                 // with ERROR_INITCOMPLETE and writes nothing.
                                 if (DeviceLinkToCom != null && DeviceLinkToCom.FullAdress == task.DevCurrent.FullAdress && GetString.isCuType(task.DevCurrent.DevType))
                                 {
-                                    c = parent.ProverkaChildrnListNotEqual(task.DevCurrent, true, true);
+                                    c = parent.ProverkaChildrnListEqual(task.DevCurrent, true, true);
                                 }
                                     if (c)
                                     {

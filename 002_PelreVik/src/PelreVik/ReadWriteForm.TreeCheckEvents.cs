@@ -195,7 +195,7 @@ namespace PelreVik
         /// <summary>
         /// проверка, что список дочерних устройств приписанных к платам совпадает в основном и резервом коммуникаторах ПО
         /// </summary>
-        public bool ProverkaChildrnListNotEqual(BaseDevice dev, bool fromsizaConf, bool sendWarning)
+        public bool ProverkaChildrnListEqual(BaseDevice dev, bool fromsizaConf, bool sendWarning)
         {
             bool is_complete = true;
             try

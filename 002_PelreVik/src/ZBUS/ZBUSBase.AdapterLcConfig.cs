@@ -479,9 +479,9 @@ namespace ZBUS
         public static Boolean IsNotCanSaveHochiki_LC(CfgDataSet srvdata, DEVICES type,
           CfgDataSet.devicesRow devrow, uint numPr)
         {
-            bool isnotcantsave = false;
+            bool cannotSave = false;
             CfgDataSet.ph_lcRow lcrow = srvdata.ph_lc.FindByaddress(devrow.address);
-            if (lcrow == null) isnotcantsave = true;
+            if (lcrow == null) cannotSave = true;
             else
             {
                 CfgDataSet.hochiki_devicesRow[] rows = lcrow.Gethochiki_devicesRows();
@@ -495,7 +495,7 @@ namespace ZBUS
                         {
                             if (xx.zone == 0)
                             {
-                                isnotcantsave = true;
+                                cannotSave = true;
                                 PelreVik.PelreVikMain.AddUserLogEntry(String.Format("У входа {0} модуля {1:x} устройства {2:x} зона контроля =0",
                                     xx.io_number, xx.hdev_adr, devrow.address));
                             }
@@ -503,11 +503,11 @@ namespace ZBUS
                     }
                     // Stops after the first module with a bad input, so the log lists only that
                     // module's inputs.
-                    if (isnotcantsave) break;
+                    if (cannotSave) break;
 
                 }
             }
-            return isnotcantsave;
+            return cannotSave;
         }
 
 
@@ -542,64 +542,64 @@ namespace ZBUS
                     {
                         // io_number picks the table directly, so it must be 1..4; only tables 1..4
                         // are allocated before this loop, and any other value hits a null table.
-                        byte spacechange = y.io_number;
+                        byte tableIndex = y.io_number;
                         // hdev_adr is taken as 1-based; address 1 goes to slot 0 of the 127-slot
                         // table, and hdev_adr 0 wraps to a huge ulong index and throws.
-                        ulong bitchange = y.hdev_adr - 1;
-                        if (res[spacechange][bitchange] == null) res[spacechange][bitchange] = new byte[32];
+                        ulong slotIndex = y.hdev_adr - 1;
+                        if (res[tableIndex][slotIndex] == null) res[tableIndex][slotIndex] = new byte[32];
 
-                        res[spacechange][bitchange][0] = (byte)ZBUSBase.HOCHIKIBase.GetCodeByTypeString(x.type);
-                        BitConverter.GetBytes((short)y.zone).CopyTo(res[spacechange][bitchange], 1);
-                        if (y.reask) res[spacechange][bitchange][3] = 1;
-                        else res[spacechange][bitchange][3] = 0;
-                        if (!y.isinput) res[spacechange][bitchange][3] += 2;
+                        res[tableIndex][slotIndex][0] = (byte)ZBUSBase.HOCHIKIBase.GetCodeByTypeString(x.type);
+                        BitConverter.GetBytes((short)y.zone).CopyTo(res[tableIndex][slotIndex], 1);
+                        if (y.reask) res[tableIndex][slotIndex][3] = 1;
+                        else res[tableIndex][slotIndex][3] = 0;
+                        if (!y.isinput) res[tableIndex][slotIndex][3] += 2;
 
-                        res[spacechange][bitchange][4] = (byte)GetCodeByNoticeString(y.act_condition);
-                        res[spacechange][bitchange][5] = (byte)GetCodeByNoticeString(y.deact_condition);
+                        res[tableIndex][slotIndex][4] = (byte)GetCodeByNoticeString(y.act_condition);
+                        res[tableIndex][slotIndex][5] = (byte)GetCodeByNoticeString(y.deact_condition);
 
                         // For these type codes a nonzero deactivation condition is logged as a
                         // warning and forced to 0, so the stored deact_condition never reaches the
                         // table for them.
-                        if (res[spacechange][bitchange][5] != 0
+                        if (res[tableIndex][slotIndex][5] != 0
                             &&
                         (
-                        res[spacechange][bitchange][0] == 0xD8 ||
-                        res[spacechange][bitchange][0] == 0x88 ||
-                        res[spacechange][bitchange][0] == 0x98 ||
-                        res[spacechange][bitchange][0] == 0xA8 ||
-                        res[spacechange][bitchange][0] == 0x00 ||
-                        res[spacechange][bitchange][0] == 0x15 ||
-                        res[spacechange][bitchange][0] == 0x19
+                        res[tableIndex][slotIndex][0] == 0xD8 ||
+                        res[tableIndex][slotIndex][0] == 0x88 ||
+                        res[tableIndex][slotIndex][0] == 0x98 ||
+                        res[tableIndex][slotIndex][0] == 0xA8 ||
+                        res[tableIndex][slotIndex][0] == 0x00 ||
+                        res[tableIndex][slotIndex][0] == 0x15 ||
+                        res[tableIndex][slotIndex][0] == 0x19
                         ))
                         {
                             Fenralin.Logging.Log.Add
                                 (String.Format(
                                 "==WARNING== Для типа {0:x} сброшено условие деактивации ",
-                                 res[spacechange][bitchange][0]));
-                            res[spacechange][bitchange][5] = 0;
+                                 res[tableIndex][slotIndex][0]));
+                            res[tableIndex][slotIndex][5] = 0;
                         }
 
-                        res[spacechange][bitchange][6] =
-                            (byte)ZBUSBase.HOCHIKIBase.EncodeSensorThreshold((HOCHIKIDEVICES)res[spacechange][bitchange][0], y.treshold);
-                        res[spacechange][bitchange][7] =
-                            (byte)ZBUSBase.HOCHIKIBase.EncodeSensorGradient((HOCHIKIDEVICES)res[spacechange][bitchange][0], y.gradient);
+                        res[tableIndex][slotIndex][6] =
+                            (byte)ZBUSBase.HOCHIKIBase.EncodeSensorThreshold((HOCHIKIDEVICES)res[tableIndex][slotIndex][0], y.treshold);
+                        res[tableIndex][slotIndex][7] =
+                            (byte)ZBUSBase.HOCHIKIBase.EncodeSensorGradient((HOCHIKIDEVICES)res[tableIndex][slotIndex][0], y.gradient);
 
                         data = System.Text.Encoding.Convert(System.Text.Encoding.Unicode,
                             System.Text.Encoding.GetEncoding(1251), System.Text.Encoding.Unicode.GetBytes(y.text));
 
                         // Copies at most 20 bytes of the converted text starting at byte 8, so it
                         // ends before the delay byte at 28.
-                        Array.Copy(data, 0, res[spacechange][bitchange], 8, Math.Min(data.Length, 20));
+                        Array.Copy(data, 0, res[tableIndex][slotIndex], 8, Math.Min(data.Length, 20));
 
-                        res[spacechange][bitchange][28] = y.delay;
-                        res[spacechange][bitchange][29] = (byte)(y.duration / 5);
+                        res[tableIndex][slotIndex][28] = y.delay;
+                        res[tableIndex][slotIndex][29] = (byte)(y.duration / 5);
 
                         if (!y.isinput)
                         {
                             CfgDataSet.hochiki_zonesRow[] zonesrows = y.Gethochiki_zonesRows();
                             // Relay tables sit three tables after the io tables, so io_number 1..3
                             // moves to 4..6 before the zone offset rr is added.
-                            spacechange += 3; //смещение таблицы реле в устройство
+                            tableIndex += 3; //смещение таблицы реле в устройство
                             byte x1, y1, z1;
                             foreach (CfgDataSet.hochiki_zonesRow zz in zonesrows)
                             {
@@ -607,15 +607,15 @@ namespace ZBUS
                                 y1 = (byte)((zz.zone_number % 256) / 8);
                                 z1 = (byte)((zz.zone_number % 256) % 8);
                                 // rr is 16 for zones 0..255, 32 for zones 256..511 and so on; with
-                                // spacechange at 4..7 after the shift, the table index must stay
+                                // tableIndex at 4..7 after the shift, the table index must stay
                                 // below 90 or the write throws.
                                 byte rr = (byte)(16 * (x1 + 1));
-                                if (res[spacechange + rr] == null) res[spacechange + rr] = new byte[127][];
-                                if (res[spacechange + rr][bitchange] == null) res[spacechange + rr][bitchange] = new byte[32];
+                                if (res[tableIndex + rr] == null) res[tableIndex + rr] = new byte[127][];
+                                if (res[tableIndex + rr][slotIndex] == null) res[tableIndex + rr][slotIndex] = new byte[32];
                                 // Zone bitmap: zone_number 300 gives x1 = 1, y1 = 5, z1 = 4, so
-                                // bit 4 of byte 5 is set in table spacechange + 32; each block of
+                                // bit 4 of byte 5 is set in table tableIndex + 32; each block of
                                 // 256 zones moves the target table by 16.
-                                res[spacechange + rr][bitchange][y1] |= (byte)(1 << z1);
+                                res[tableIndex + rr][slotIndex][y1] |= (byte)(1 << z1);
                             }
                         }
                     }
@@ -633,14 +633,14 @@ namespace ZBUS
         public static Boolean IsNotCanSaveUnitest_LC(CfgDataSet srvdata, DEVICES type,
           CfgDataSet.devicesRow devrow, uint numPr)
         {
-            Boolean isnotcantsave = false;
+            Boolean cannotSave = false;
             CfgDataSet.pu_lcRow lcrow = srvdata.pu_lc.FindByaddress(devrow.address);
 
-            if (lcrow == null) isnotcantsave = true;
+            if (lcrow == null) cannotSave = true;
             else
             {
                 CfgDataSet.unitest_deviceRow[] rows = lcrow.Getunitest_deviceRows();
-                if (rows == null || rows.Length == 0) isnotcantsave = true;
+                if (rows == null || rows.Length == 0) cannotSave = true;
                 else
                 {
                     foreach (CfgDataSet.unitest_deviceRow x in rows)
@@ -654,20 +654,20 @@ namespace ZBUS
                                 {
                                     PelreVik.PelreVikMain.AddUserLogEntry(String.Format("У входа {0} модуля {1:x} устройства {2:x} зона контроля =0",
                                         xx.io_number, xx.hdev_adr, devrow.address));
-                                    isnotcantsave = true;
+                                    cannotSave = true;
                                     break;
                                 }
                             }
 
                         }
-                        if (isnotcantsave)
+                        if (cannotSave)
                             break;
 
                     }
                 }
 
             }
-            return isnotcantsave;
+            return cannotSave;
         }
 
 
@@ -846,73 +846,73 @@ namespace ZBUS
 
                     foreach (CfgDataSet.unitest_ioRow y in io)
                     {
-                        byte spacechange = (byte)(y.io_number + 2);
-                        ulong bitchange = y.hdev_adr - 1;
-                        if (res[spacechange][bitchange] == null) res[spacechange][bitchange] = new byte[32];
+                        byte tableIndex = (byte)(y.io_number + 2);
+                        ulong slotIndex = y.hdev_adr - 1;
+                        if (res[tableIndex][slotIndex] == null) res[tableIndex][slotIndex] = new byte[32];
 
-                        res[spacechange][bitchange][0] = (byte)ZBUSBase.UNITESTBase.GetCodeByTypeString(x.type);
-                        BitConverter.GetBytes((short)y.zone).CopyTo(res[spacechange][bitchange], 1);
-                        res[spacechange][bitchange][3] = 0;
-                        if (!y.isinput) res[spacechange][bitchange][3] += 1;
+                        res[tableIndex][slotIndex][0] = (byte)ZBUSBase.UNITESTBase.GetCodeByTypeString(x.type);
+                        BitConverter.GetBytes((short)y.zone).CopyTo(res[tableIndex][slotIndex], 1);
+                        res[tableIndex][slotIndex][3] = 0;
+                        if (!y.isinput) res[tableIndex][slotIndex][3] += 1;
 
                         // Each condition code that fails to resolve is written as 0 and does not
                         // abort the build.
                         try
                         {
-                            res[spacechange][bitchange][4] = (byte)GetCodeByNoticeString(y.act_condition1);
+                            res[tableIndex][slotIndex][4] = (byte)GetCodeByNoticeString(y.act_condition1);
                         }
                         catch (Exception e)
                         {
-                            res[spacechange][bitchange][4] = 0;
+                            res[tableIndex][slotIndex][4] = 0;
                         }
                         try
                         {
-                            res[spacechange][bitchange][5] = (byte)GetCodeByNoticeString(y.act_condition2);
+                            res[tableIndex][slotIndex][5] = (byte)GetCodeByNoticeString(y.act_condition2);
                         }
                         catch (Exception e)
                         {
-                            res[spacechange][bitchange][5] = 0;
+                            res[tableIndex][slotIndex][5] = 0;
                         }
                         try
                         {
-                            res[spacechange][bitchange][6] = (byte)GetCodeByNoticeString(y.deact_condition);
+                            res[tableIndex][slotIndex][6] = (byte)GetCodeByNoticeString(y.deact_condition);
                         }
                         catch (Exception e)
                         {
-                            res[spacechange][bitchange][6] = 0;
-                        }
-                        try
-                        {
-
-                            res[spacechange][bitchange][7] = (byte)GetCodeByNoticeString(y.c_act);
-                        }
-                        catch (Exception e)
-                        {
-                            res[spacechange][bitchange][7] = 0;
+                            res[tableIndex][slotIndex][6] = 0;
                         }
                         try
                         {
 
-                            res[spacechange][bitchange][8] = (byte)GetCodeByNoticeString(y.c_deact);
+                            res[tableIndex][slotIndex][7] = (byte)GetCodeByNoticeString(y.c_act);
                         }
                         catch (Exception e)
                         {
-                            res[spacechange][bitchange][8] = 0;
+                            res[tableIndex][slotIndex][7] = 0;
+                        }
+                        try
+                        {
+
+                            res[tableIndex][slotIndex][8] = (byte)GetCodeByNoticeString(y.c_deact);
+                        }
+                        catch (Exception e)
+                        {
+                            res[tableIndex][slotIndex][8] = 0;
                         }
 
-                        res[spacechange][bitchange][9] = x.param;
-                        res[spacechange][bitchange][10] = y.delay;
+                        res[tableIndex][slotIndex][9] = x.param;
+                        res[tableIndex][slotIndex][10] = y.delay;
                         // Duration is stored in units of 5, truncated: 23 gives 4; values of 1280
                         // or more wrap in the byte.
-                        res[spacechange][bitchange][11] = (byte)(y.duration / 5);
+                        res[tableIndex][slotIndex][11] = (byte)(y.duration / 5);
 
                         data = System.Text.Encoding.Convert(System.Text.Encoding.Unicode,
                             System.Text.Encoding.GetEncoding(1251), System.Text.Encoding.Unicode.GetBytes(y.text));
 
-                        Array.Copy(data, 0, res[spacechange][bitchange], 12, Math.Min(data.Length, 20));
+                        Array.Copy(data, 0, res[tableIndex][slotIndex], 12, Math.Min(data.Length, 20));
 
                         CfgDataSet.unitest_zonesRow[] zonesrows = y.Getunitest_zonesRows();
-                        spacechange += 3; //смещение таблицы реле в устройство
+                        tableIndex += 3; //смещение таблицы реле в устройство
                         byte x1, y1, z1;
                         foreach (CfgDataSet.unitest_zonesRow zz in zonesrows)
                         {
@@ -920,9 +920,9 @@ namespace ZBUS
                             y1 = (byte)((zz.zone_number % 256) / 8);
                             z1 = (byte)((zz.zone_number % 256) % 8);
                             byte rr = (byte)(16 * (x1 + 1));
-                            if (res[spacechange + rr] == null) res[spacechange + rr] = new byte[127][];
-                            if (res[spacechange + rr][bitchange] == null) res[spacechange + rr][bitchange] = new byte[32];
-                            SETBIT(ref res[spacechange + rr][bitchange][y1], z1);
+                            if (res[tableIndex + rr] == null) res[tableIndex + rr] = new byte[127][];
+                            if (res[tableIndex + rr][slotIndex] == null) res[tableIndex + rr][slotIndex] = new byte[32];
+                            SETBIT(ref res[tableIndex + rr][slotIndex][y1], z1);
                         }
                     }
                 }
@@ -939,14 +939,14 @@ namespace ZBUS
         public static Boolean IsNotCanSaveBuns(CfgDataSet srvdata, DEVICES type,
        CfgDataSet.devicesRow devrow, uint numPr)
         {
-            bool isnotcantsave = false;
+            bool cannotSave = false;
             CfgDataSet.ph_bunsRow lcrow = srvdata.ph_buns.FindByaddress(devrow.address);
-            if (lcrow == null) isnotcantsave = true;
+            if (lcrow == null) cannotSave = true;
             else
-                if (lcrow.zone == 0) isnotcantsave = true;
+                if (lcrow.zone == 0) cannotSave = true;
 
 
-            return isnotcantsave;
+            return cannotSave;
         }
     }
 }
