@@ -2840,7 +2840,7 @@ namespace PelreVik
             BaseDevice existchildrIn = null;
             // Child addresses are the parent address shifted up one byte plus an offset. Example:
             // parent 0x12 gives children from 0x1200.
-            ulong cpcck = parentDev.FullAdress * 256;
+            ulong childBaseAddress = parentDev.FullAdress * 256;
             bool AddPuskSearche = false;
             try
             {
@@ -2866,18 +2866,18 @@ namespace PelreVik
                     else if (GetString.isPoType(DevCurrent.DevType))
                     {
                         if (DevCurrent.DevType == ZBUS.DEVICES.PHE_E_PANEL)
-                            keyPlcList = FormNewDevice(2, cpcck, 4, 30, doAdd, DevNew);
+                            keyPlcList = FormNewDevice(2, childBaseAddress, 4, 30, doAdd, DevNew);
                         if (DevCurrent.DevType == ZBUS.DEVICES.PHE_C_PANEL)
-                            keyPlcList = FormNewDevice(2, cpcck, 4, 30, doAdd, DevNew);
+                            keyPlcList = FormNewDevice(2, childBaseAddress, 4, 30, doAdd, DevNew);
 
                         thisType = true;
                     }
                     else if (GetString.isCuType(DevCurrent.DevType))
                     {
                         if (DevCurrent.DevType == ZBUS.DEVICES.PH_ROUTER)
-                            keyPlcList = FormNewDevice(1, cpcck, 4, 1, doAdd, DevNew);
+                            keyPlcList = FormNewDevice(1, childBaseAddress, 4, 1, doAdd, DevNew);
                         if (DevCurrent.DevType == ZBUS.DEVICES.PH_E_ROUTER)
-                            keyPlcList = FormNewDevice(1, cpcck, 4, 1, doAdd, DevNew);
+                            keyPlcList = FormNewDevice(1, childBaseAddress, 4, 1, doAdd, DevNew);
                         thisType = true;
                     }
                 }
@@ -2929,25 +2929,25 @@ namespace PelreVik
                             }
                         }
                     }
-                    StringBuilder ssbb = new StringBuilder("AddNewDeviceInList-> после чтения " +
+                    StringBuilder logText = new StringBuilder("AddNewDeviceInList-> после чтения " +
                                                                 " списка подчиненных устройств для ");
-                    ssbb.AppendFormat(" {0:x} {1} получили адреса: [", parentDev.FullAdress,parentDev.DevType);
+                    logText.AppendFormat(" {0:x} {1} получили адреса: [", parentDev.FullAdress,parentDev.DevType);
                     if (keyPlcList != null)
                     {
                         for (int i = 0; i < keyPlcList.Count; i++)
                         {
-                            ssbb.AppendFormat(" {0:x},", keyPlcList[i]);
+                            logText.AppendFormat(" {0:x},", keyPlcList[i]);
                         }
                     }
-                    ssbb.AppendFormat("] а из файла также были получены получены :");
+                    logText.AppendFormat("] а из файла также были получены получены :");
                     if (AllOldChildre != null)
                     {
                         for (int i = 0; i < AllOldChildre.Count; i++)
                         {
-                            ssbb.AppendFormat(" {0:x} StateProg {1},", AllOldChildre[i],existchildrIn.StatProg);
+                            logText.AppendFormat(" {0:x} StateProg {1},", AllOldChildre[i],existchildrIn.StatProg);
                         }
                     }
-                    PelreVikMain.AddUserLogEntry(ssbb.ToString());
+                    PelreVikMain.AddUserLogEntry(logText.ToString());
                 }
             }
             catch (Exception err)

@@ -78,7 +78,7 @@ namespace PelreVik
                 UInt32 startKey = 0;
                 byte[] readAmo = null;
                 byte[] textAmo = null;
-                byte[] ddd = new byte[2];
+                byte[] wordBytes = new byte[2];
                 bool flag;
 
                 xDr = AddOneDeviceInDataSet(target, this.Mod_Ver);
@@ -164,15 +164,15 @@ namespace PelreVik
                             amout_IoRow1.deactivationMessage = ZBUSBase.GetNoticeStringByCode((NOTICES)readAmo[5]);
                             amout_IoRow1.activation = ZBUSBase.GetNoticeStringByCode((NOTICES)readAmo[iVoltage]);
                             amout_IoRow1.deactivation = ZBUSBase.GetNoticeStringByCode((NOTICES)readAmo[iVoltage + 1]);
-                            ddd[0] = readAmo[x_act_start];
-                            ddd[1] = readAmo[x_act_start + 1];
+                            wordBytes[0] = readAmo[x_act_start];
+                            wordBytes[1] = readAmo[x_act_start + 1];
 
                             // The delay is a 16-bit value in machine byte order. Bytes 0x2C 0x01
                             // give 300 on little-endian x86.
-                            amout_IoRow1.delay = BitConverter.ToUInt16(ddd, 0);
-                            ddd[0] = readAmo[x_act_start + 2];
-                            ddd[1] = readAmo[x_act_start + 3];
-                            amout_IoRow1.duration = BitConverter.ToUInt16(ddd, 0);
+                            amout_IoRow1.delay = BitConverter.ToUInt16(wordBytes, 0);
+                            wordBytes[0] = readAmo[x_act_start + 2];
+                            wordBytes[1] = readAmo[x_act_start + 3];
+                            amout_IoRow1.duration = BitConverter.ToUInt16(wordBytes, 0);
                             amout_IoRow1.control_overload = true;
                             if (DevType == DEVICES.PH_OUTPUT_VOLTAGE)
                             {

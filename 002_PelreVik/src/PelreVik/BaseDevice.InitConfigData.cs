@@ -478,10 +478,10 @@ namespace PelreVik
                         // so page k of volume 31 holds zones 341+2k and 342+2k.
                         for (int j = 0; j < 3; j++)
                         {
-                            int qqs = (j != 2) ? 170 : 171;
-                            returnConfig[30 + j] = new Byte[qqs][];
+                            int rowCount = (j != 2) ? 170 : 171;
+                            returnConfig[30 + j] = new Byte[rowCount][];
 
-                            for (int k = 0; k < qqs; k++)
+                            for (int k = 0; k < rowCount; k++)
                             {
                                 returnConfig[30 + j][k] = new Byte[32];
                                 for (int s = 0; s < 32; s++) returnConfig[30 + j][k][s] = 0;

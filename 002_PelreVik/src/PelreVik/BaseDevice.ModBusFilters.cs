@@ -536,7 +536,7 @@ namespace PelreVik
 
                 int ne1 = 34;
                 int ne2 = 1;
-                bool iony = false;
+                bool portNotSet = false;
                 // The key packs the row number into the high byte and the index into the low byte:
                 // 34 * 256 + 1 = 8705, or 0x2201.
                 byte[] datatemp = GetOneReadConfSize((uint)((ne1) * 256 + ne2));
@@ -545,7 +545,7 @@ namespace PelreVik
                 if (datatemp != null && datatemp.Length > 0)
                 {
                     PelreVikMain.AddUserLogEntry(String.Format("", StaticFunction.getDataText(datatemp)));
-                    // A port byte of 255 means the port is not set. It is stored as is, and iony
+                    // A port byte of 255 means the port is not set. It is stored as is, and portNotSet
                     // records the case.
                     if (datatemp[0] != 255)
                     {
@@ -554,7 +554,7 @@ namespace PelreVik
                     else
                     {
                         phpan.portNum1 = 255;
-                        iony = true;
+                        portNotSet = true;
                     }
                     // The 16-bit offsets are stored low byte first. For example, byte 9 = 0x10 and
                     // byte 10 = 0x02 give 0x0210 = 528. The cast to short makes values of 0x8000
@@ -577,7 +577,7 @@ namespace PelreVik
                 srvdataR.ph_panel.Addph_panelRow(phpan);
                 srvdataR.ph_panel.AcceptChanges();
 
-                if (iony)
+                if (portNotSet)
                 {
                 }
 

@@ -452,16 +452,16 @@ namespace PelreVik
                                 // from modules_zones by address and io_num; a channel with no rows
                                 // gets no zones.
                                 CfgDataSet.ph_amout_ioRow[] outchrow = (CfgDataSet.ph_amout_ioRow[])ds.ph_amout_io.Select("address = " + devicerow.address.ToString(), "io_num ASC");
-                                foreach (CfgDataSet.ph_amout_ioRow graurow in outchrow)
+                                foreach (CfgDataSet.ph_amout_ioRow outIoRow in outchrow)
                                 {
                                     //ищем зоны
-                                    string strsel = string.Format("address={0} AND io_num={1}", graurow.address, graurow.io_num);
+                                    string strsel = string.Format("address={0} AND io_num={1}", outIoRow.address, outIoRow.io_num);
 
                                     CfgDataSet.modules_zonesRow[] modrelzonesrow = (CfgDataSet.modules_zonesRow[])ds.modules_zones.Select(strsel);
 
 
-                                    ulong fulladr = (devicerow.address << 8) + (ulong)graurow.io_num;
-                                    string strnum = adapter.ToString()+": "+ZBUS.ZBUSBase.GetAddressString(fulladr) + ": Выход " + graurow.io_num.ToString() + " " + ZBUS.ZBUSBase.GetTypeAStringByCodeP(ZBUS.ZBUSBase.GetCodeByTypeStringP(devicerow.type));
+                                    ulong fulladr = (devicerow.address << 8) + (ulong)outIoRow.io_num;
+                                    string strnum = adapter.ToString()+": "+ZBUS.ZBUSBase.GetAddressString(fulladr) + ": Выход " + outIoRow.io_num.ToString() + " " + ZBUS.ZBUSBase.GetTypeAStringByCodeP(ZBUS.ZBUSBase.GetCodeByTypeStringP(devicerow.type));
 
                                     MyNodeTree loc_dev_node = new MyNodeTree(strnum,
                                     ZBUS.ZBUSBase.GetCodeByTypeStringP(devicerow.type));
@@ -481,7 +481,7 @@ namespace PelreVik
                                         }
                                     loc_dev_node.Fulladr = fulladr;
                                     loc_dev_node.Devadr = devicerow.address;
-                                    loc_dev_node.AdrA1 = graurow.io_num;
+                                    loc_dev_node.AdrA1 = outIoRow.io_num;
 
                                     if (isCurrNode(loc_dev_node))
                                         currNode = loc_dev_node;

@@ -317,18 +317,18 @@ namespace PelreVik
                                 break;
                         }
                     }
-                    catch (Exception haj)
+                    catch (Exception ex)
                     {
                         StringBuilder sb1 = new StringBuilder();
                         sb1.AppendFormat("{0}{1}TypeSay->  Исключение!!!!!!", " _DRV_EXCEPTION_ ", " _F:");
-                        // This reads haj.TargetSite.DeclaringType, which assumes TargetSite is set
+                        // This reads ex.TargetSite.DeclaringType, which assumes TargetSite is set
                         // on the exception.
                         sb1.AppendFormat(" Дополнительно Метод {0}{3} Сообщение {1}  Источник {2} Стек {4}",
-                                         haj.TargetSite,
-                                         haj.Message,
-                                         haj.Source,
-                                        haj.TargetSite.DeclaringType,
-                                         haj.StackTrace);
+                                         ex.TargetSite,
+                                         ex.Message,
+                                         ex.Source,
+                                        ex.TargetSite.DeclaringType,
+                                         ex.StackTrace);
                         PelreVikMain.AddUserLogEntry(sb1.ToString());
                     }
                     finally

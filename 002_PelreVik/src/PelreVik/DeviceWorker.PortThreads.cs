@@ -552,8 +552,8 @@ namespace PelreVik
                                     sb1.AppendFormat(". Параметры: ");
                                     for (int paramindex = 0; paramindex < detectCommand.Length; paramindex++)
                                     {
-                                        byte aaaa = (byte)detectCommand.GetValue(paramindex);
-                                        sb1.AppendFormat("0x{0} ", aaaa.ToString("X"));
+                                        byte commandByte = (byte)detectCommand.GetValue(paramindex);
+                                        sb1.AppendFormat("0x{0} ", commandByte.ToString("X"));
                                     }
                                 }
 

@@ -591,15 +591,15 @@ namespace PelreVik
         /// </summary>
         private void UpdateDeviceData(HOCHIKIDEVICES type, ulong fadr)
         {
-            HOCHIKIEditForm hlf = new HOCHIKIEditForm(type, this.fulladr, (int)fadr, isindependent, conc_device);
-            hlf.DenyAddressTypeEdit();
-            hlf.DeviceData.Merge(this.lcdata);
-            if (hlf.ShowDialog() == DialogResult.OK)
+            HOCHIKIEditForm editForm = new HOCHIKIEditForm(type, this.fulladr, (int)fadr, isindependent, conc_device);
+            editForm.DenyAddressTypeEdit();
+            editForm.DeviceData.Merge(this.lcdata);
+            if (editForm.ShowDialog() == DialogResult.OK)
             {
-                this.lcdata.Merge(hlf.DeviceData);
+                this.lcdata.Merge(editForm.DeviceData);
                 this.SetChanges();
             }
-            hlf.ClearForFormClosing();
+            editForm.ClearForFormClosing();
             this.Invalidate(true);
         }
 

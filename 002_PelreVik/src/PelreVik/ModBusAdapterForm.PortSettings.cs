@@ -504,7 +504,7 @@ namespace PelreVik
         /// </summary>
         bool IsDeleteDev(string old_mode, string new_mode, int old_dev, out int new_dev)
         {
-            bool ddd = false;
+            bool capacityChanged = false;
 
             new_dev = 247;
             if (new_mode.CompareTo(rejim_0) == 0) new_dev = 247;
@@ -512,9 +512,9 @@ namespace PelreVik
             if (new_mode.CompareTo(rejim_2) == 0) new_dev = 32;
 
             if (new_dev != old_dev)
-                ddd = true;
+                capacityChanged = true;
 
-            return ddd;
+            return capacityChanged;
         }
         /// <summary>
         /// Changes port 3's topology. It compares Rejim3's selection against

@@ -600,9 +600,9 @@ namespace PelreVik
             // Selects this device's rows whose event string equals the "no notice" text.
             // Row.Delete is not used here: Remove takes the rows out of the table outright, so
             // they do not stay behind as deleted rows.
-            String dsfs = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}' AND  event_type='{3}'", 
+            String filter = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}' AND  event_type='{3}'", 
                 DeviceAddress, fulladr ,Port, ZBUS.ZBUSBase.GetNoticeStringByCode(ZBUS.NOTICES.NO_NOTICES));
-            CfgDataSet.modbus_state_eventRow[] clr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(dsfs, "address ASC");
+            CfgDataSet.modbus_state_eventRow[] clr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(filter, "address ASC");
             if (clr != null && clr.Length > 0)
             {
                 PelreVikMain.AddUserLogEntry(String.Format("ClearEmptyRow-> удаляем все с незаданным кодом события {0}", clr.Length));
@@ -624,9 +624,9 @@ namespace PelreVik
            // returned. The lookup is linear over the groups, so a table of n rows costs up to n
            // squared comparisons.
            List<DoubleRow> lndr = new List<DoubleRow>();
-            string dsfs = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}' ",
+            string filter = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}' ",
                  DeviceAddress, fulladr, Port);
-            CfgDataSet.modbus_state_eventRow[] clr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(dsfs, "address ASC");
+            CfgDataSet.modbus_state_eventRow[] clr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(filter, "address ASC");
             if (clr != null && clr.Length > 0)
             {
                 int i = 0;
@@ -708,9 +708,9 @@ namespace PelreVik
         public List<UInt32> FindGrowOffset()
         {
             List<UInt32> lndr = new List<UInt32>();
-            string dsfs = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}' ",
+            string filter = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}' ",
                  DeviceAddress, fulladr, Port);
-            CfgDataSet.modbus_state_eventRow[] clr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(dsfs, "address ASC");
+            CfgDataSet.modbus_state_eventRow[] clr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(filter, "address ASC");
             if (clr != null && clr.Length > 0)
             {
                 foreach (var row in clr)
@@ -734,9 +734,9 @@ namespace PelreVik
             List<MischType> lndr = new List<MischType>();
             CfgDataSet.devicesRow brow = null;
             ZBUS.DEVICES tipBoard = ZBUS.DEVICES.UNKNOWN;
-            string dsfs = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}' ",
+            string filter = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}' ",
                  DeviceAddress, fulladr, Port);
-            CfgDataSet.modbus_state_eventRow[] clr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(dsfs, "address ASC");
+            CfgDataSet.modbus_state_eventRow[] clr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(filter, "address ASC");
             if (clr != null && clr.Length > 0)
             {
                 int ind = 0;
@@ -795,7 +795,7 @@ namespace PelreVik
         /// </summary>
         private void FillStateEventTable()
         {
-            string dsfs = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}'",
+            string filter = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}'",
              DeviceAddress, fulladr, Port);
             // комбинация с портами 
             CfgDataSet.modbus_adapterRow ma = DeviceData.modbus_adapter.FindByaddress(fulladr);
@@ -805,12 +805,12 @@ namespace PelreVik
             if (Port.CompareTo("Порт2")==0 && ma.port3_mode == "Slave") port33 = "Порт3";
             if (Port.CompareTo("Порт3") == 0 && ma.port2_mode == "Slave") port33 = "Порт2";
 
-            string dsfs2 = String.Format(" adapter_address ={0}  AND port = '{1}'",fulladr ,port33);
+            string portFilter = String.Format(" adapter_address ={0}  AND port = '{1}'",fulladr ,port33);
             try
             {
                  MaxStateAdressStringOther = 0;
                 CfgDataSet.modbus_state_eventRow[] newClr2 =
-                    (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(dsfs2, "address ASC");
+                    (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(portFilter, "address ASC");
                 if (newClr2 != null && newClr2.Length != 0)
                 {
                     MaxStateAdressStringOther = newClr2.Length;
@@ -818,7 +818,7 @@ namespace PelreVik
                         "ModBusDeviceSForm: Число строк в таблице для другого порта (он тоже Slave) " +
                         MaxStateAdressStringOther.ToString());
                 }
-                CfgDataSet.modbus_state_eventRow[] newClr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(dsfs, "address ASC");
+                CfgDataSet.modbus_state_eventRow[] newClr = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(filter, "address ASC");
                 if (newClr != null && newClr.Length != 0)
                 {
                     // The register counts are rebuilt from the dataset, so opening the form again
@@ -1224,9 +1224,9 @@ namespace PelreVik
             PelreVikMain.AddUserLogEntry("AddNewRecordInStateModbus: Добавление нового регистра в таблицу состояния устройства ModBus - адрес " +
                       DeviceAddress.ToString() + ", адаптер " + AdapterAddress.ToString() + ", " + Port + " номер строки " + newNumber.ToString() + "смещение " + newAddress.ToString());
             bool flAdd = false;
-            string dsfs = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}'  AND Number = {3} ",
+            string filter = String.Format("modbus_device_address = {0}   AND adapter_address ={1}  AND port = '{2}'  AND Number = {3} ",
                DeviceAddress, fulladr, Port, newNumber);
-            CfgDataSet.modbus_state_eventRow[] rows = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(dsfs, "address ASC");
+            CfgDataSet.modbus_state_eventRow[] rows = (CfgDataSet.modbus_state_eventRow[])DeviceData.modbus_state_event.Select(filter, "address ASC");
             CfgDataSet.modbus_state_eventRow tr;
             if (rows == null || rows.Length == 0)
             {

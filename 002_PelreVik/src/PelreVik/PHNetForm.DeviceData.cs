@@ -572,7 +572,7 @@ namespace PelreVik
                             if (dRr != null && dRr.Length > 0)
                                 dL.AddRange(dRr);
 
-                            bool ook;
+                            bool ipValid;
                             bool bb;
 
                             dopAttributes.Add(tr.IPAdres);
@@ -586,13 +586,13 @@ namespace PelreVik
                                 // flag is added at most once per call, so the sum acts like an OR.
                                 if (ad != null && ad.AdrF.Count >= 2) errorOneIP = errorOneIP + 0x0001;
                             }
-                            ook = MainForm.isAdrAndShlus(tr.IPAdres, tr.Maska, tr.Shlus);
-                            if (!ook) errorOneIP = errorOneIP + 0x0002;
+                            ipValid = MainForm.isAdrAndShlus(tr.IPAdres, tr.Maska, tr.Shlus);
+                            if (!ipValid) errorOneIP = errorOneIP + 0x0002;
 
                             List<UInt32> broadIP = new List<UInt32>();
                             MainForm.AllbroadcastListForming(phdata, broadIP);
-                            ook = MainForm.isAdrUnicast(tr.IPAdres, tr.Maska, tr.Shlus, broadIP, out bb);
-                            if (!ook) errorOneIP = errorOneIP + 0x0004; // Недопустимый адрес
+                            ipValid = MainForm.isAdrUnicast(tr.IPAdres, tr.Maska, tr.Shlus, broadIP, out bb);
+                            if (!ipValid) errorOneIP = errorOneIP + 0x0004; // Недопустимый адрес
 
                             // Only a PH_E_ROUTER has a second, downstream interface. For it, 0x10,
                             // 0x20 and 0x80 repeat the 0x02, 0x04 and 0x01 checks for that
@@ -607,10 +607,10 @@ namespace PelreVik
                                 }
                                 UInt32 IPDown = 0X00000000;
                                 IPDown = MainForm.GetUintIP(tr.IpAdresDown);
-                                ook = MainForm.isAdrAndShlus(tr.IpAdresDown, tr.MaskaDown, tr.ShlusDown);
-                                if (!ook) errorOneIP = errorOneIP + 0x0010;
-                                ook = MainForm.isAdrUnicast(tr.IpAdresDown, tr.MaskaDown, tr.ShlusDown, broadIP, out bb);
-                                if (!ook) errorOneIP = errorOneIP + 0x0020;
+                                ipValid = MainForm.isAdrAndShlus(tr.IpAdresDown, tr.MaskaDown, tr.ShlusDown);
+                                if (!ipValid) errorOneIP = errorOneIP + 0x0010;
+                                ipValid = MainForm.isAdrUnicast(tr.IpAdresDown, tr.MaskaDown, tr.ShlusDown, broadIP, out bb);
+                                if (!ipValid) errorOneIP = errorOneIP + 0x0020;
 
                                 if (twoIP != null && twoIP.ContainsKey(IPDown))
                                 {

@@ -638,12 +638,12 @@ namespace PelreVik {
                     case DEVICES.PH_INPUT_CD:
                         ulong ai_ad = dragAddr >> 8;
                         byte ai_io_num = (byte)(dragAddr & 0xFF);
-                        CfgDataSet.ph_amin_ioRow afinor = phdata.ph_amin_io.FindByaddressio_num(ai_ad, ai_io_num);
+                        CfgDataSet.ph_amin_ioRow aminIoRow = phdata.ph_amin_io.FindByaddressio_num(ai_ad, ai_io_num);
                         if(ZoneView == ZONE_VIEWS.ACTIVATIONS_ZONES) {
                             throw new Exception();
                         }
                         else {
-                            afinor.zone = dstZoneNumber;
+                            aminIoRow.zone = dstZoneNumber;
                             dragItem.Group = dropZoneItem.Group;
                         }
                         break;

@@ -463,7 +463,7 @@ namespace PelreVik
                             string serviceDev=actuallityDev+" ";
 
                             serviceDev+=GetString.GetStringByStateWriteProg(device.StatWriteProg);
-                            string uteh=@"  ";
+                            string verifyErrorText=@"  ";
                             if(device.ErrorVerifiSizeConfCount()>0){
                                UInt32[] SizeConfKey=device.GetErrorVerifiConfSizeKeyAll();//  SIZETOM_NOM
                                 if (SizeConfKey!=null ){
@@ -484,20 +484,20 @@ namespace PelreVik
                                                 sPageErr=ZBUSBase.GetTypeStringByCodeP(r);
                                             }catch(Exception ee){
                                             }
-                                            uteh=String.Format( "от устройств получен тип {0}", sPageErr);
+                                            verifyErrorText=String.Format( "от устройств получен тип {0}", sPageErr);
                                             }
                                         if(SizeConfKey[j]!=0 &&ss!=null &&ss.Length >0 ){
                                             sbInfo.AppendFormat(" Том {0} Страница {1} {2} ",
                                                                 SizeConfKey[j]/256, SizeConfKey[j]%256,  StaticFunction.getDataText(ss));
-                                            // sbInfo grows with each failed page, so uteh ends up
+                                            // sbInfo grows with each failed page, so verifyErrorText ends up
                                             // with the header line plus every page listed so far.
-                                            uteh=sbInfo.ToString();
+                                            verifyErrorText=sbInfo.ToString();
                                         }
 
                                     }
                                 }
                             }
-                            hr.WriteRow(new string[]{sAdress, typeDev, versionDev, serviceDev, uteh});
+                            hr.WriteRow(new string[]{sAdress, typeDev, versionDev, serviceDev, verifyErrorText});
                         }
                     }
 

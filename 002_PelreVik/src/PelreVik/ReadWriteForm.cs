@@ -337,12 +337,12 @@ namespace PelreVik
             string ret = "";
             // Default value 1; it becomes 3 for a single-file address and 2 when the main panel is
             // not in the file. It is never read in this method.
-            int oscripol = 1;
+            int treeFileMode = 1;
             if (oneFileAdres)
-                oscripol = 3;
+                treeFileMode = 3;
             else
                 if (!isMainInFile)
-                    oscripol = 2;
+                    treeFileMode = 2;
             switch (code)
             {
                 ///Текст с информацией для какого именно устройства строится дерево

@@ -452,12 +452,12 @@ namespace PelreVik
                         cancelflag = AbortTaskFlag;
                     if (!cancelflag)
                     {
-                        System.Text.StringBuilder sbqq = new StringBuilder(); ;
-                        sbqq.AppendFormat("{0}{1}SaveReadListenAll->  Исключение!!!!!!", " _DRV_EXCEPTION_ ", " _F:");
-                        sbqq.AppendFormat(" Дополнительно Метод {0}{3} Сообщение {1}  Источник {2} Стек {4}",
+                        System.Text.StringBuilder logText = new StringBuilder(); ;
+                        logText.AppendFormat("{0}{1}SaveReadListenAll->  Исключение!!!!!!", " _DRV_EXCEPTION_ ", " _F:");
+                        logText.AppendFormat(" Дополнительно Метод {0}{3} Сообщение {1}  Источник {2} Стек {4}",
                                         ex.TargetSite, ex.Message, ex.Source,
                                         ex.TargetSite.DeclaringType, ex.StackTrace);
-                        PelreVikMain.AddUserLogEntry(sbqq.ToString());
+                        PelreVikMain.AddUserLogEntry(logText.ToString());
                     }
                 }
                 if (cancelflag) { break; }

@@ -870,7 +870,7 @@ namespace PelreVik
             CfgDataSet.hochiki_zonesRow hz;
             CfgDataSet.unitest_zonesRow uz;
             CfgDataSet.modules_zonesRow iz;
-            CfgDataSet.buns_zonesRow bz, bzzz;
+            CfgDataSet.buns_zonesRow bz, pumpZoneRow;
             // Checking a row creates a binding with default values: the condition is FIRE_2, and
             // pump stations also get a duration of 10. The start variant defaults to "ОПН1" for a
             // 3-pump station (start_all is false) and to "Все" for a 6-pump station.
@@ -950,14 +950,14 @@ namespace PelreVik
                         break;
 
                     case ZBUS.DEVICES.PUMP_STATION_6:
-                        bzzz = binddata.buns_zones.Newbuns_zonesRow();
-                        bzzz.buns_address = a2adr;
-                        bzzz.condition = ZBUS.ZBUSBase.GetNoticeStringByCode(ZBUS.NOTICES.FIRE_2);
-                        bzzz.conditionDopText = ZBUS.ZBUSBase.GetNoticeStringByCode(ZBUS.NOTICES.FIRE_2);
-                        bzzz.ext_duration = 10;
-                        bzzz.start_all = true;
-                        bzzz.zone = n;
-                        binddata.buns_zones.Addbuns_zonesRow(bzzz);
+                        pumpZoneRow = binddata.buns_zones.Newbuns_zonesRow();
+                        pumpZoneRow.buns_address = a2adr;
+                        pumpZoneRow.condition = ZBUS.ZBUSBase.GetNoticeStringByCode(ZBUS.NOTICES.FIRE_2);
+                        pumpZoneRow.conditionDopText = ZBUS.ZBUSBase.GetNoticeStringByCode(ZBUS.NOTICES.FIRE_2);
+                        pumpZoneRow.ext_duration = 10;
+                        pumpZoneRow.start_all = true;
+                        pumpZoneRow.zone = n;
+                        binddata.buns_zones.Addbuns_zonesRow(pumpZoneRow);
                         break;
 
                     case ZBUS.DEVICES.MODBUS_ADAPTER:
@@ -1034,9 +1034,9 @@ namespace PelreVik
 
                     case ZBUS.DEVICES.PUMP_STATION_6:
                     case ZBUS.DEVICES.PUMP_STATION_3:
-                        bzzz = binddata.buns_zones.FindBybuns_addresszone(a2adr, n);
-                        if (bzzz == null) throw new Exception();
-                        bzzz.Delete();
+                        pumpZoneRow = binddata.buns_zones.FindBybuns_addresszone(a2adr, n);
+                        if (pumpZoneRow == null) throw new Exception();
+                        pumpZoneRow.Delete();
                         break;
 
                     case ZBUS.DEVICES.MODBUS_ADAPTER:

@@ -901,12 +901,12 @@ namespace PelreVik.Common_forms
             Err = FindOpisDeviceType();
             if (Err.Count > 0)
             {
-                StringBuilder stasb = new StringBuilder(String.Format("В конфигурации присутствует " +
+                StringBuilder logText = new StringBuilder(String.Format("В конфигурации присутствует " +
                 " смешение типов устройств число " +
                 " ошибочно выбранных : {0}", Err.Count));
                 StringBuilder strB1 = new StringBuilder(String.Format("- их список ", Err.Count));
                 StringBuilder strB2 = new StringBuilder(String.Format("-  ( ", Err.Count));
-                PelreVikMain.AddUserLogEntry(stasb.ToString());
+                PelreVikMain.AddUserLogEntry(logText.ToString());
 
                 for (int i = 0; i < Err.Count; i++)
                 {
@@ -916,10 +916,10 @@ namespace PelreVik.Common_forms
                 }
                 PelreVikMain.AddUserLogEntry(strB1.ToString());
                 PelreVikMain.AddUserLogEntry(strB2.ToString());
-                stasb.Append(strB1.ToString());
-                stasb.Append(strB2.ToString());
+                logText.Append(strB1.ToString());
+                logText.Append(strB2.ToString());
 
-                MessageBox.Show(stasb.ToString(), "Предупреждение", MessageBoxButtons.OK,
+                MessageBox.Show(logText.ToString(), "Предупреждение", MessageBoxButtons.OK,
                               MessageBoxIcon.Warning);
 
                 // OkButton has no DialogResult of its own (under Mono a button's DialogResult closes
@@ -949,13 +949,13 @@ namespace PelreVik.Common_forms
 
 
             // The product is computed in int before it is widened to Int64.
-            Int64 chetothochuvstd = kolNotEmptyInParent + eventLst.Count * deviceLst.Count;
+            Int64 totalRowCount = kolNotEmptyInParent + eventLst.Count * deviceLst.Count;
             
             // The total must stay within 4064 minus the rows used by other entries. For example,
             // 4000 existing rows plus 10 events × 8 devices = 4080, which exceeds 4064 when
             // MaxStateAdressStringOther is 0. Accepting the prompt closes with OK. How many rows
             // are actually added is left to the caller.
-            if (chetothochuvstd > (4064 - MaxStateAdressStringOther))
+            if (totalRowCount > (4064 - MaxStateAdressStringOther))
             {
                 if (MessageBox.Show("Число событий, которые должны быть добавлены"+
                     " с учетом уже имею.щихся в таблице превысит максимально возможное. Добавить возможное ?", "Предупреждение", MessageBoxButtons.OKCancel,
@@ -963,7 +963,7 @@ namespace PelreVik.Common_forms
                 {
                     PelreVikMain.AddUserLogEntry(String.Format("AddAllSelectRecordForm: было {0} хотим добавить {1} ={2} *{3}",
                         kolNotEmptyInParent,
-                        chetothochuvstd,       
+                        totalRowCount,       
                         eventLst.Count,
                         deviceLst.Count));
                     DialogResult = System.Windows.Forms.DialogResult.None;

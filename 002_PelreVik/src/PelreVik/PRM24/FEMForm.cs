@@ -440,15 +440,15 @@ namespace PelreVik.PRM24
 				cbManegmentTO.SelectedIndex = 0;
 
 				Array events = Enum.GetValues(typeof(ZBUS.FIRE_EVENTABLE_NOTICES_HOCHIKI));
-				List<FireEventableNoticeItemHochiki> fInotCs = new List<FireEventableNoticeItemHochiki>();
+				List<FireEventableNoticeItemHochiki> fireEquipmentItems = new List<FireEventableNoticeItemHochiki>();
 				for (int ind = 0; ind < events.Length; ind++)
 				{
-					fInotCs.Add(new FireEventableNoticeItemHochiki((ZBUS.FIRE_EVENTABLE_NOTICES_HOCHIKI)events.GetValue(ind)));
+					fireEquipmentItems.Add(new FireEventableNoticeItemHochiki((ZBUS.FIRE_EVENTABLE_NOTICES_HOCHIKI)events.GetValue(ind)));
 				}
 				// Same reason as for `cbManegmentTO`: the handler is detached during binding and
 				// reattached at the end of the `Fire_Equipment1` block in `UpdateData`.
 				cbFireEquipment.SelectedIndexChanged -= new System.EventHandler(this.cbFireEquipment_SelectedIndexChanged);
-				cbFireEquipment.DataSource = fInotCs;
+				cbFireEquipment.DataSource = fireEquipmentItems;
 				cbFireEquipment.DisplayMember = "Text";
 				cbFireEquipment.ValueMember = "Text";
 				cbFireEquipment.SelectedIndex = 0;
