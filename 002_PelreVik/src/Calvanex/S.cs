@@ -1,7 +1,7 @@
 namespace Calvanex
 {
     /// <summary>
-    /// Holds only a first-use flag; unlike Snew, a new instance starts with it false.
+    /// Holds only a first-use flag; unlike WriteTreeNodeState, a new instance starts with it false.
     /// </summary>
     public sealed class S
     {

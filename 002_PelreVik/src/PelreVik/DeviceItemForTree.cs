@@ -68,7 +68,7 @@ namespace PelreVik
 
     }
 
-    public sealed class Snew
+    public sealed class WriteTreeNodeState
     {
         public bool FirstTime { get; set; }
         public int NumCheck { get; set; }
@@ -77,7 +77,7 @@ namespace PelreVik
 
         public bool IsNotConSave { get; set; }
 
-        public Snew()
+        public WriteTreeNodeState()
         {
             IsNotConSave = false;
             NumCheck = 0;

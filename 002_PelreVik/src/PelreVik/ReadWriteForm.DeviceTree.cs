@@ -147,9 +147,9 @@ namespace PelreVik
         /// <param name="nd">нод</param>
         private void RecursijaForWriteNodeTree(BaseAction task, TreeNode ndParent, TreeNode nd, StringBuilder sp, List<byte> AdrStrickedDevice)
         {
-            // Each node in the write tree carries a Snew, not a BaseDevice; the matching
+            // Each node in the write tree carries a WriteTreeNodeState, not a BaseDevice; the matching
             // BaseDevice is looked up in the select tree by full address and type.
-            Snew snew_lg = (Snew)nd.Tag;
+            WriteTreeNodeState snew_lg = (WriteTreeNodeState)nd.Tag;
             BaseDevice dev = FindDeviceInTree(snew_lg.Fulladdress, false, snew_lg.DevType);
             if (dev != null && task != null)
             {
@@ -187,7 +187,7 @@ namespace PelreVik
                 }
                 else if (ndParent != null)
                 {
-                    Snew sn_parent = ((Snew)ndParent.Tag);
+                    WriteTreeNodeState sn_parent = ((WriteTreeNodeState)ndParent.Tag);
                     BaseDevice dev_parent = FindDeviceInTree(sn_parent.Fulladdress, false, sn_parent.DevType);
                     if (dev_parent != null)
                     {
@@ -859,32 +859,32 @@ namespace PelreVik
         {
             FormTargetNetworkTreeFromFile();
             TargetNetworkTree.ExpandAll();
-            Snew snewLogic;
+            WriteTreeNodeState snewLogic;
             // The checkboxes are set on four fixed levels (adapter, main, block, slave). Nodes
             // deeper than that are never checked. An unsaved node stops the walk, so nothing below
             // it gets checked either.
             foreach (TreeNode tnAdapter in TargetNetworkTree.Nodes)
             {
-                snewLogic = (Snew)tnAdapter.Tag;
+                snewLogic = (WriteTreeNodeState)tnAdapter.Tag;
                 if (!snewLogic.IsNotConSave)
                 {
                     tnAdapter.Checked = true;
                     foreach (TreeNode tnMain in tnAdapter.Nodes)
                     {
-                        snewLogic = (Snew)tnMain.Tag;
+                        snewLogic = (WriteTreeNodeState)tnMain.Tag;
                         if (!snewLogic.IsNotConSave)
                         {
                             tnMain.Checked = true;
                             foreach (TreeNode tnBlock in tnMain.Nodes)
                             {
-                                snewLogic = (Snew)tnBlock.Tag;
+                                snewLogic = (WriteTreeNodeState)tnBlock.Tag;
 
                                 if (!snewLogic.IsNotConSave)
                                 {
                                     tnBlock.Checked = true;
                                     foreach (TreeNode tnSlave in tnBlock.Nodes)
                                     {
-                                        snewLogic = (Snew)tnSlave.Tag;
+                                        snewLogic = (WriteTreeNodeState)tnSlave.Tag;
                                         if (!snewLogic.IsNotConSave) tnSlave.Checked = true;
 
                                     }

@@ -521,7 +521,7 @@ namespace PelreVik
             try
             {
                 Monitor.Enter(this, ref lockWas);
-                Snew jj = (Snew)e.Node.Tag;
+                WriteTreeNodeState jj = (WriteTreeNodeState)e.Node.Tag;
                 // PO-type devices with a full address from 31 to 255 cannot be unchecked;
                 // unchecking is reverted at once.
                 if (jj != null && GetString.isPoType(jj.DevType) && jj.Fulladdress < 0x100 && jj.Fulladdress > 30)
@@ -542,18 +542,18 @@ namespace PelreVik
                         // recurse into it.
                         if (e.Action == TreeViewAction.ByMouse)
                         {
-                            // The first click on a branch only creates the Snew counters for it
+                            // The first click on a branch only creates the WriteTreeNodeState counters for it
                             // and its child branches, without propagating.
                             if (e.Node.Tag == null)
                             {
-                                e.Node.Tag = new Snew();
+                                e.Node.Tag = new WriteTreeNodeState();
                                 foreach (object y in e.Node.Nodes)
                                 {
                                     TreeNode tL1 = (TreeNode)y;
                                     if (tL1.GetNodeCount(false) != 0)
                                     {
                                         if (tL1.Tag == null)
-                                            tL1.Tag = new Snew();
+                                            tL1.Tag = new WriteTreeNodeState();
                                     }
                                 }
                             }
@@ -562,13 +562,13 @@ namespace PelreVik
                                 if (e.Node.Checked == false)
                                 {
                                     // кол-во признаков проставленных в узлах  меньших на уровень вниз
-                                    ((Snew)e.Node.Tag).NumCheck = ((Snew)e.Node.Tag).NumCheck + 1;
+                                    ((WriteTreeNodeState)e.Node.Tag).NumCheck = ((WriteTreeNodeState)e.Node.Tag).NumCheck + 1;
                                     foreach (object y in e.Node.Nodes)
                                     {
                                         TreeNode tL1 = (TreeNode)y;
                                         if (tL1.GetNodeCount(false) != 0)
                                         {
-                                            Snew tN1 = (Snew)tL1.Tag;
+                                            WriteTreeNodeState tN1 = (WriteTreeNodeState)tL1.Tag;
                                             if (tN1 != null)
                                                 if (tN1.NumCheck != 0)
                                                     tN1.NumCheck = 0;
@@ -600,13 +600,13 @@ namespace PelreVik
                                 else
                                 {
                                     // кол-во признаков проставленных в узлах  меньших на уровень вниз
-                                    ((Snew)e.Node.Tag).NumCheck = ((Snew)e.Node.Tag).NumCheck + 1;
+                                    ((WriteTreeNodeState)e.Node.Tag).NumCheck = ((WriteTreeNodeState)e.Node.Tag).NumCheck + 1;
                                     foreach (object y in e.Node.Nodes)
                                     {
                                         TreeNode tL1 = (TreeNode)y;
                                         if (tL1.GetNodeCount(false) != 0)
                                         {
-                                            Snew tN1 = (Snew)tL1.Tag;
+                                            WriteTreeNodeState tN1 = (WriteTreeNodeState)tL1.Tag;
                                             if (tN1 != null)
                                                 if (tN1.NumCheck != 0)
                                                     tN1.NumCheck = 0;
@@ -614,7 +614,7 @@ namespace PelreVik
                                     }
 
                                     // флажок стал в значение TRUE
-                                    if (((Snew)e.Node.Tag).NumCheck == 4 || ((Snew)e.Node.Tag).NumCheck == 5)
+                                    if (((WriteTreeNodeState)e.Node.Tag).NumCheck == 4 || ((WriteTreeNodeState)e.Node.Tag).NumCheck == 5)
                                     {
                                         foreach (object y in e.Node.Nodes)
                                         {
@@ -637,7 +637,7 @@ namespace PelreVik
                                                 }
                                             }
                                         }
-                                        ((Snew)e.Node.Tag).NumCheck = 0;
+                                        ((WriteTreeNodeState)e.Node.Tag).NumCheck = 0;
                                     }
                                 }
                             }
@@ -663,7 +663,7 @@ namespace PelreVik
                 // проверить цепочку вверх
                 if (eNode.Parent.Parent != null)
                 {
-                    Snew pn = (Snew)eNode.Parent.Parent.Tag;
+                    WriteTreeNodeState pn = (WriteTreeNodeState)eNode.Parent.Parent.Tag;
                     // && binds tighter than ||, so an unchecked direct parent clears the node
                     // whatever the grandparent's type.
                     if (pn.DevType != DEVICES.MODBUS_ADAPTER_RW && pn.DevType != DEVICES.MODBUS_ADAPTER_RO &&
@@ -673,12 +673,12 @@ namespace PelreVik
                         if (eNode.Checked)
                             eNode.Checked = false;
                     }
-                    if (((Snew)eNode.Tag).IsNotConSave && eNode.Checked)
+                    if (((WriteTreeNodeState)eNode.Tag).IsNotConSave && eNode.Checked)
                         eNode.Checked = false;
                 }
                 else
                 {
-                    Snew pn = (Snew)eNode.Parent.Tag;
+                    WriteTreeNodeState pn = (WriteTreeNodeState)eNode.Parent.Tag;
                     if (pn.DevType != DEVICES.MODBUS_ADAPTER_RO && pn.DevType != DEVICES.MODBUS_ADAPTER_RW && 
                         !eNode.Parent.Checked)
                     {
@@ -686,7 +686,7 @@ namespace PelreVik
                         if (eNode.Checked)
                             eNode.Checked = false;
                     }
-                    if (((Snew)eNode.Tag).IsNotConSave && eNode.Checked)
+                    if (((WriteTreeNodeState)eNode.Tag).IsNotConSave && eNode.Checked)
                         eNode.Checked = false;
                 }
 
@@ -707,7 +707,7 @@ namespace PelreVik
                 Monitor.Enter(this, ref lockWas);
                 if (!e.Node.Checked && e.Node.Parent != null && !e.Node.Parent.Checked && e.Action == TreeViewAction.ByMouse)
                 {
-                    Snew pn = (Snew)e.Node.Parent.Tag;
+                    WriteTreeNodeState pn = (WriteTreeNodeState)e.Node.Parent.Tag;
                     if (pn.DevType != DEVICES.MODBUS_ADAPTER_RW && pn.DevType != DEVICES.MODBUS_ADAPTER_RO)
                         MessageBox.Show(this, "Перед установкой флажка на устройство надо установить флажок на его родителя\r\n",
                             "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -715,7 +715,7 @@ namespace PelreVik
                 else
                 if (!e.Node.Checked && e.Action == TreeViewAction.ByMouse)
                 {
-                    Snew pn = (Snew)e.Node.Tag;
+                    WriteTreeNodeState pn = (WriteTreeNodeState)e.Node.Tag;
                     if (pn != null && pn.IsNotConSave)
                         MessageBox.Show(this, "Устройство не может быть отмечено для записи, поскольку настройка его параметров не завершена\r\n",
                             "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);

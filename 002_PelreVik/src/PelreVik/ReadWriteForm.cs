@@ -452,7 +452,7 @@ namespace PelreVik
                     if(i==1)
                         baseD = (BaseDevice)homeNodeResPHTree.Tag;
                     //Добавляем на формирование для резервного пульста
-                    Snew strnew = new Snew();
+                    WriteTreeNodeState strnew = new WriteTreeNodeState();
                     strnew.Fulladdress = baseD.FullAdress;
                     strnew.DevType = baseD.DevType;
                     // The root's save flag is computed the same way as for its children, so a root
@@ -517,7 +517,7 @@ namespace PelreVik
             {
                 TreeNode nd = null;
                 bool isAll = true;
-                Snew strnew = new Snew();
+                WriteTreeNodeState strnew = new WriteTreeNodeState();
                 strnew.Fulladdress = r.address;
                 strnew.DevType = ZBUS.ZBUSBase.GetCodeByTypeStringP(r.type);
                 strnew.IsNotConSave = this.IsNotCanSave(strnew.Fulladdress, strnew.DevType);

@@ -2,7 +2,7 @@ namespace Calvanex
 {
     using ZBUS;
 
-    public sealed class Snew
+    public sealed class WriteTreeNodeState
     {
         private bool firstTime;
         /// <summary>
@@ -16,7 +16,7 @@ namespace Calvanex
         /// A fresh instance means first use: no checks counted, device type unknown and no
         /// unsaved-change mark, so callers must clear FirstTime themselves after the first pass.
         /// </summary>
-        public Snew()
+        public WriteTreeNodeState()
         {
             this.NumCheck = 0;
             this.FirstTime = true;
