@@ -355,7 +355,7 @@ namespace PelreVik
 
             // The default timeout is 30 s. SelectTimeWait resets the interval for each command
             // before it starts.
-            WaitReceivCommandTimer = new System.Timers.Timer(30000);
+            WaitReceivCommandTimer = new System.Timers.Timer(PHConst.WAIT_RECEIVE_MESSAGE_SEND_INTERVAL);
             WaitReceivCommandTimer.Elapsed += WaitReceivCommandTimerElapsed;
             WaitReceivCommandTimer.AutoReset = false;
             WaitReceivCommandTimer.Enabled = false;
@@ -2296,7 +2296,7 @@ namespace PelreVik
             switch (KodReceive)
             {
                 case 0x40:
-                     WaitReceivCommandTimer.Interval = 60000;
+                     WaitReceivCommandTimer.Interval = PHConst.WAIT_RECEIVE_MESSAGE_SEND_INTERVAL_40;
                     break;
                 case 0xc1:
                 case 0xc6:
@@ -2305,16 +2305,16 @@ namespace PelreVik
                     WaitReceivCommandTimer.Interval = 60000;
                     break;
                 case 0xb1:
-                    WaitReceivCommandTimer.Interval = 90000;
+                    WaitReceivCommandTimer.Interval = PHConst.WAIT_RECEIVE_MESSAGE_SEND_B1_INTERVAL;
                     break;
                 case 0xbc:
-                    WaitReceivCommandTimer.Interval = 5 * 1000;
+                    WaitReceivCommandTimer.Interval = PHConst.WAIT_RECEIVE_MESSAGE_SEND_BC_INTERVAL;
                     break;
                 case 0xce:
-                    WaitReceivCommandTimer.Interval = 8 * 60 * 1000;
+                    WaitReceivCommandTimer.Interval = PHConst.WAIT_RECEIVE_MESSAGE_SEND_INTERVAL_CE;
                     break;
                 default:
-                    WaitReceivCommandTimer.Interval = 30000;
+                    WaitReceivCommandTimer.Interval = PHConst.WAIT_RECEIVE_MESSAGE_SEND_INTERVAL;
                     break;
             }
         }

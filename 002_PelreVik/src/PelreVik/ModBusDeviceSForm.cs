@@ -871,7 +871,7 @@ namespace PelreVik
                     // An empty row is only appended while the combined row count is below 4064. It
                     // is placed after the last row by address, because the rows are sorted
                     // ascending by address.
-                    if (newClr.Length < (4064 - MaxStateAdressStringOther))
+                    if (newClr.Length < (ZBUS.ZBUSBase.MaxStateAdressString - MaxStateAdressStringOther))
                     {
                         if (newClr.Length > 0)
                             AddEmptyOrString(true, newClr[newClr.Length - 1], null);
@@ -1271,7 +1271,7 @@ namespace PelreVik
         {
             try
             {
-                if (StateEventsDataGridView.RowCount >= (4064 - MaxStateAdressStringOther))
+                if (StateEventsDataGridView.RowCount >= (ZBUS.ZBUSBase.MaxStateAdressString - MaxStateAdressStringOther))
                     AddStateEventStripMenuItem.Enabled = false;
                 if (StateEventsDataGridView.RowCount == 0)
                 {
@@ -1904,7 +1904,7 @@ namespace PelreVik
                     {
                         // addrLast counts the rows added in this call. AddEmptyOrString also adds
                         // a grid row each time, so RowCount already grows with each add.
-                        if (addrLast + StateEventsDataGridView.RowCount < (4064 - this.MaxStateAdressStringOther))
+                        if (addrLast + StateEventsDataGridView.RowCount < (ZBUS.ZBUSBase.MaxStateAdressString - this.MaxStateAdressStringOther))
                         {
                             number_current = FindNewNumber();
                             if (number_current != -1)

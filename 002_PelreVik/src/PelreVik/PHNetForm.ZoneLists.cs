@@ -232,7 +232,7 @@ namespace PelreVik
             {
                 return 1;
             }
-            else if (this.phdata.zones_f.Rows.Count == 1022)
+            else if (this.phdata.zones_f.Rows.Count == ZBUS.ZBUSBase.MAX_FIRE_ZONES)
             {
                 return 0;
             }
@@ -254,7 +254,7 @@ namespace PelreVik
                 }
                 // With no gap, the next number is one past the count, unless that would exceed
                 // 1022 zones.
-                if (index >= 0x3fe)
+                if (index >= ZBUS.ZBUSBase.MAX_FIRE_ZONES)
                 {
                     return 0;
                 }

@@ -955,7 +955,7 @@ namespace PelreVik.Common_forms
             // 4000 existing rows plus 10 events × 8 devices = 4080, which exceeds 4064 when
             // MaxStateAdressStringOther is 0. Accepting the prompt closes with OK. How many rows
             // are actually added is left to the caller.
-            if (totalRowCount > (4064 - MaxStateAdressStringOther))
+            if (totalRowCount > (ZBUSBase.MaxStateAdressString - MaxStateAdressStringOther))
             {
                 if (MessageBox.Show("Число событий, которые должны быть добавлены"+
                     " с учетом уже имею.щихся в таблице превысит максимально возможное. Добавить возможное ?", "Предупреждение", MessageBoxButtons.OKCancel,
