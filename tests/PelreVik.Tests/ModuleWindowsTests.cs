@@ -178,7 +178,7 @@ namespace PelreVik.Tests
             io.enabled = true;
             io.isnormalclosed = false;
             io.zone = 9;
-            io.threshold1 = io.threshold2 = io.norm = ZBUSBase.GetNoticeStringByCode((NOTICES)0);
+            io.threshold1 = io.threshold2 = io.norm = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
             io.text = "";
             io.recalc = 0;
             io.offPowerTime = 0;

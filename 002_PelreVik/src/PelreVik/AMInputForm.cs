@@ -133,9 +133,9 @@ namespace PelreVik
         ir.enabled = false;
         ir.isnormalclosed = false;
         ir.zone = 0;
-        ir.threshold1 = ZBUSBase.GetNoticeStringByCode((NOTICES)0);
-        ir.threshold2 = ZBUSBase.GetNoticeStringByCode((NOTICES)0);
-        ir.norm = ZBUSBase.GetNoticeStringByCode((NOTICES)0);
+        ir.threshold1 = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
+        ir.threshold2 = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
+        ir.norm = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
         ir.text = "Вход " + i.ToString();
         ir.recalc = 0;
         ir.offPowerTime = 0;

@@ -786,7 +786,7 @@ namespace PelreVik
                             if ((Parent.IsDeviceInizializeWaitList(DevCurrent.FullAdress))
                                 && (!GetString.isPoType(DevCurrent.DevType)))
                             {// для устройства происходила инициализация 
-                                if (kod_s_r != 0xce)
+                                if (kod_s_r != (byte)ZBUS_NOTICES.EVT_POWERUP_DONE)
                                 {
                                     restart = true;
                                     PelreVikMain.AddUserLogEntry(string.Format(" WaitReceivCommandTimerElapsed->инициализация устройства не была завершена"));
@@ -896,7 +896,7 @@ namespace PelreVik
                     }
                     // A timed-out 0xce with no send or receive code still releases the device from
                     // the initialisation wait list.
-                    if (kod_s_r == 0xce)
+                    if (kod_s_r == (byte)ZBUS_NOTICES.EVT_POWERUP_DONE)
                     {
                         Parent.DeviceInizializeWaitListRemove(DevCurrent.FullAdress, this);
                     }
@@ -2513,7 +2513,7 @@ namespace PelreVik
                                 // With no send code the command only waits for a notice. 0xcc and
                                 // any nonzero reply code start the timer; a reply code of 0 starts
                                 // nothing.
-                                if (t.KodReceive == 0xcc)
+                                if (t.KodReceive == (byte)ZBUS_NOTICES.EVT_CONFIG_MODE)
                                 {
                                     WaitReceivCommandTimer.Start();
                                     PelreVikMain.AddUserLogEntry("SendWaitCommand->_____таймер запущен на ожидание 0xсс");

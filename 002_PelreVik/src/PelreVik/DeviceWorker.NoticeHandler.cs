@@ -27,7 +27,7 @@ namespace PelreVik
 				// When the port link is not an adapter, or the adapter has an address above 256,
 				// the reply can never be a broadcast. The raw address is then remapped relative to
 				// the linked device.
-				if ((DeviceLinkToCom != null && DeviceLinkToCom.DevType != 0) && (!GetString.isAdapterType( DeviceLinkToCom.DevType ) || DeviceLinkToCom.FullAdress > 256 )){
+				if ((DeviceLinkToCom != null && DeviceLinkToCom.DevType != DEVICES.UNKNOWN) && (!GetString.isAdapterType( DeviceLinkToCom.DevType ) || DeviceLinkToCom.FullAdress > 256 )){
 					isBroadcast = false;
 					if (!GetString.isPoType( DeviceLinkToCom.DevType )){
 						// Only non-PO links need remapping here. For PO links the shifted address

@@ -49,7 +49,7 @@ namespace PelreVik
                                     // called on this pass.
                                     if (IsDeviceInizializeWaitList(task.DevCurrent.FullAdress))
                                     {
-                                        if ((task.GetKodReceive() == 206) && task.GetStateOpisCommand() == PH_DRV_STATE_CONF_SIZE.S_WAIT)
+                                        if ((task.GetKodReceive() == (int)ZBUS.UART_KOD_ANSW.REPEAT_COMMAND) && task.GetStateOpisCommand() == PH_DRV_STATE_CONF_SIZE.S_WAIT)
                                         {
                                             return;
                                         }
@@ -57,7 +57,7 @@ namespace PelreVik
                                         // A code 206 reply in S_FAULT clears the status and forces
                                         // ERROR_SAVECOMPLETE, so the switch below takes the error
                                         // path on this same call.
-                                        if ((task.GetKodReceive() == 206) && task.GetStateOpisCommand() == PH_DRV_STATE_CONF_SIZE.S_FAULT)
+                                        if ((task.GetKodReceive() == (int)ZBUS.UART_KOD_ANSW.REPEAT_COMMAND) && task.GetStateOpisCommand() == PH_DRV_STATE_CONF_SIZE.S_FAULT)
                                         {
                                             temp_state = task.ClearStatus();
                                             task.DevCurrent.StatOwn = ZBUS_NOTICES_OWN.ERROR_SAVECOMPLETE;

@@ -133,7 +133,7 @@ namespace PelreVik
                 item.SubItems[2].Text = r.alarm_zone.ToString();
             }
             // Enter and Escape both close the editor. Only Enter writes the choice.
-            if ((e.KeyChar == '\r') || (e.KeyChar == 27)) AlarmZonesComboBox.Visible = false;
+            if ((e.KeyChar == '\r') || (e.KeyChar == (char)Keys.Escape)) AlarmZonesComboBox.Visible = false;
         }
 
         private void UpdateData()

@@ -508,13 +508,13 @@ namespace PelreVik
             switch (e.KeyChar)
             {
                 // Character 27 is Escape and character 13 is Enter.
-                case (char)27:
+                case (char)Keys.Escape:
                     //Escape - прячем список выбора.
                     ConditionsComboBox.Visible = false;
                     PumpStationConditionsComboBox.Visible = false;
                     StartVariantComboBox.Visible = false;
                     break;
-                case (char)13:
+                case (char)Keys.Enter:
                     if ((sender as ComboBox).Name == "StartVariantComboBox") SaveCondition(4);
                     else SaveCondition(2);
                     ConditionsComboBox.Visible = false;
@@ -531,11 +531,11 @@ namespace PelreVik
         {
             switch (e.KeyChar)
             {
-                case (char)27:
+                case (char)Keys.Escape:
                     //Escape - прячем список выбора.
                     ExtDurationNumericUpDown.Visible = false;
                     break;
-                case (char)13:
+                case (char)Keys.Enter:
                     SaveCondition(3);
                     ExtDurationNumericUpDown.Visible = false;
                     break;

@@ -131,10 +131,10 @@ namespace PelreVik.Ver2_0
                 CfgDataSet.ph_amout_ioRow orow = amdata.ph_amout_io.Newph_amout_ioRow();
                 orow.address = fulladr;
                 orow.io_num = i;
-                orow.activation = ZBUSBase.GetNoticeStringByCode((NOTICES)0);
-                orow.deactivation = ZBUSBase.GetNoticeStringByCode((NOTICES)0);
-                orow.activationMessage = ZBUSBase.GetNoticeStringByCode((NOTICES)0);
-                orow.deactivationMessage = ZBUSBase.GetNoticeStringByCode((NOTICES)0);
+                orow.activation = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
+                orow.deactivation = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
+                orow.activationMessage = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
+                orow.deactivationMessage = ZBUSBase.GetNoticeStringByCode(NOTICES.NO_NOTICES);
                 orow.delay = 0;
                 orow.duration = 0;
                 orow.text = "Выход " + i.ToString();

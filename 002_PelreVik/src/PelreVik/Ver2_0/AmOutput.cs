@@ -298,7 +298,7 @@ namespace PelreVik.Ver2_0
             if (ActivationC == 148)
             {
                 var list = GetEnemList(new [] {
-                       (NOTICES) 0,
+                       NOTICES.NO_NOTICES,
                        NOTICES.EVENT_GA_STOP,
                        NOTICES.EVENT_OUTPUT_ACTIVE
                    });
@@ -317,7 +317,7 @@ namespace PelreVik.Ver2_0
             if (ActivationC == 148)
             {
                 var list = GetEnemList(new [] {
-                       (NOTICES) 0,
+                       NOTICES.NO_NOTICES,
                        NOTICES.EVENT_GA_STOP,
                        NOTICES.EVENT_OUTPUT_ACTIVE
                    });
