@@ -122,9 +122,9 @@ namespace PelreVik
                 byte tempp;
                 lock (this)
                 {
-                    tempp = (byte)adapteradres;
+                    tempp = adapteradres;
                 }
-                return (byte)tempp;
+                return tempp;
             }
         }
 
@@ -1528,7 +1528,7 @@ namespace PelreVik
             int kol;
             // Start keys: KeyAdapterConf for A1 4, KeyAdapterConf+0x700 for A1 7. The third entry
             // is not indexed below.
-            uint[] beginIndSizeConf = { (uint)ConstConf.KeyAdapterConf, (uint)ConstConf.KeyAdapterConf + 0x700, (uint)0x2300};
+            uint[] beginIndSizeConf = { ConstConf.KeyAdapterConf, ConstConf.KeyAdapterConf + 0x700, (uint)0x2300};
             PelreVikMain.AddUserLogEntry(string.Format("temp ModifySizeConf adr {0} a1 {3} a0 {1}  Count for{2}", StaticFunction.getAddressText(DevCurrent.FullAdress), A0,
                 DevCurrent.SizeConfSizeCount(), A1));
            
@@ -1656,7 +1656,7 @@ namespace PelreVik
                 ii = 64;
                 for (uint j = 1; j <= ii; j++)
                 {
-                    uint key_2 = (uint)(key_get + j);
+                    uint key_2 = key_get + j;
                     DevCurrent.RemoveSizeOpisConf(key_2);
                 }
                 // и все команды по этой конфигурации
@@ -1767,7 +1767,7 @@ namespace PelreVik
                         { //вспомогательных нет
                             for (int z = 2; z >= (col_in + out_col); z--)
                             {
-                                key_get = (uint)(beginIndSizeConf[z] + A0);
+                                key_get = beginIndSizeConf[z] + A0;
                                 lock (lockCommandList)
                                 {
                                     DevCurrent.RemoveSizeOpisConf(key_get);
@@ -1807,7 +1807,7 @@ namespace PelreVik
                                 {
                                     for (uint j = 1; j <= 4; j++)
                                     {
-                                        key_get = (uint)(beginIndSizeConf[z] + 4096 * j + A0);
+                                        key_get = beginIndSizeConf[z] + 4096 * j + A0;
                                         DevCurrent.RemoveSizeOpisConf(key_get);
                                         sb.AppendFormat("{0:x}, ", key_get);
                                     }
@@ -2486,7 +2486,7 @@ namespace PelreVik
                                     " _F:",
                                     t.KodSend, t.KodReceive, t.A1, t.A0, t.StateOwn));
                                 if ((command == SELECTED_ACTION.WRITE_CONFIG)
-                                 || (command == SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI && ((byte)t.KodSend == 129)))
+                                 || (command == SELECTED_ACTION.WRITE_CONFIG_AND_VERIFI && (t.KodSend == 129)))
                                 {
                                     Parent.InStatusPanel(this, t.NumberInList);
                                 }
@@ -2709,7 +2709,7 @@ namespace PelreVik
                     data1[0] = (byte)0x02;
                     data1[2] = (byte)0x00;
                     data1[3] = (byte)0x00;
-                    data1[4] = (byte)zone;
+                    data1[4] = zone;
                     break;
                 case ZBUS_COMMANDS.CMD_RST_RESET:
                     data1 = new byte[10];
@@ -2717,7 +2717,7 @@ namespace PelreVik
                     data1[0] = (byte)0x02;
                     data1[2] = (byte)0x00;
                     data1[3] = (byte)0x00;
-                    data1[4] = (byte)zone;
+                    data1[4] = zone;
                     break;
                 case ZBUS_COMMANDS.CMD_RST_FIRE:
                     data1 = new byte[10];
@@ -2725,7 +2725,7 @@ namespace PelreVik
                     data1[0] = (byte)0x02;
                     data1[2] = (byte)0x00;
                     data1[3] = (byte)0x00;
-                    data1[4] = (byte)zone;
+                    data1[4] = zone;
                     break;
                 default:
                     if (data != null)
@@ -2736,7 +2736,7 @@ namespace PelreVik
                     data1[1] = (byte)mes;
                     data1[2] = (byte)0x00;
                     data1[3] = (byte)0x00;
-                    data1[4] = (byte)zone;
+                    data1[4] = zone;
                     if (data != null)
                         Array.Copy(data, 0, data1, 10, data.Length);
                     break;

@@ -184,7 +184,7 @@ namespace PelreVik
                                 {
                                     adp.port2_parity = MODBUSBase.GetParityStringByCode(ParityInd.ODD);
                                 }
-                                adp.port2_StopBits = (byte)(tomConfada[5]);
+                                adp.port2_StopBits = tomConfada[5];
 
                                 sb.AppendFormat(" UART2  enable {0}, rate {1}, parity {2}, mode {3}, typ_line {4}, dataBits {5}, stopBit {6}", adp.port2_enable, adp.port2_rate, adp.port2_parity, adp.port2_mode, adp.port2_TypLine, adp.port2_DataBits, adp.port2_StopBits);
                             }
@@ -203,7 +203,7 @@ namespace PelreVik
                                     }
                                     // This line writes port2_StopBits even though it sits in the
                                     // UART3 branch.
-                                    adp.port2_StopBits = (byte)(tomConfada[5]);
+                                    adp.port2_StopBits = tomConfada[5];
                                     sb.AppendFormat(" UART3  enable {0}, rate {1}, parity {2}, mode {3} ,", adp.port3_enable, adp.port3_rate, adp.port3_parity, adp.port3_mode);
                                 }
                                 else
@@ -440,8 +440,8 @@ namespace PelreVik
                                                     // The register address is big-endian in bytes 9 and
                                                     // 10 of the record.
                                                     evrow.address = tomConfada[z + 10] + tomConfada[z + 9] * 256ul;
-                                                    if ((n_tom >= beg_tom1 && n_tom <= end_tom1)) evrow.modbus_device_address = (byte)(adr_slave2);
-                                                    else evrow.modbus_device_address = (byte)(adr_slave3);
+                                                    if ((n_tom >= beg_tom1 && n_tom <= end_tom1)) evrow.modbus_device_address = adr_slave2;
+                                                    else evrow.modbus_device_address = adr_slave3;
                                                     // The port and ModBus device come from which volume
                                                     // range the line fell in. The first range means port
                                                     // 2, anything else means port 3.

@@ -620,8 +620,8 @@ namespace PelreVik
                     {
                         // A config key splits into a volume (the high part) and a string number
                         // (the low byte). For example, key 0x203 is volume 2, string 3.
-                        n_tom = (UInt32)(listConfKey[i] / 256);
-                        n_str = (UInt32)(listConfKey[i] % 256);
+                        n_tom = listConfKey[i] / 256;
+                        n_str = listConfKey[i] % 256;
                         PelreVikMain.AddUserLogEntry(String.Format("{3}{4}FormTableDown_RT->i {2} n_tom {0} n_str {1} {5}", n_tom, n_str, i, " %%", " _F:", StaticFunction.getDataText(aa)));
 
                         switch (n_tom)

@@ -621,7 +621,7 @@ public void FormAllEmptySizeConf_Plat(byte flag)
             for (int i = 0; i < pageCount; i++)
             {
                 object lockObj = null;
-                uint key = (uint)((uint)(baseAddr[2] + ((long)(i + 1))));
+                uint key = (uint)(baseAddr[2] + ((long)(i + 1)));
                 bool lockTaken = false;
                 try
                 {
@@ -705,7 +705,7 @@ public void FormAllEmptySizeConf_Plat(byte flag)
             for (int i = 0; i < index; i++)
             {
                 object lockObj = null;
-                uint key = (uint)((uint)(baseAddr[4] + ((long)(i + 1))));
+                uint key = (uint)(baseAddr[4] + ((long)(i + 1)));
                 bool lockTaken = false;
                 try
                 {
@@ -831,7 +831,7 @@ public void FormAllEmptySizeConf_Plat(byte flag)
                     // Blocks 0x1f, 0x20 and 0x21 start at 0x1f00 and go up 0x100 per k. The first
                     // two get 170 pages and the last gets 171 (0xab), so the last key is 0x2100 +
                     // 171 = 0x21ab.
-                    uint key = (uint)((uint)(baseAddr[7] + (k * 0x100) + ((long)(i + 1))));
+                    uint key = (uint)(baseAddr[7] + (k * 0x100) + ((long)(i + 1)));
                     bool lockTaken = false;
                     try
                     {
@@ -872,7 +872,7 @@ public void FormAllEmptySizeConf_Plat(byte flag)
             {
                 confData[index] = new SizeConf(PH_DRV_STATE_CONF_SIZE.S_WAIT, 0x22, (byte)(index + 1), 14, 0);
                 object lockObj = null;
-                uint key = (uint)((uint)(baseAddr[8] + ((long)(index + 1))));
+                uint key = (uint)(baseAddr[8] + ((long)(index + 1)));
                 bool lockTaken = false;
                 try
                 {

@@ -564,7 +564,7 @@ namespace PelreVik
 
                                 if (GetString.isDeviceStrickOut(address_left, crow.address, strickedDev))
                                    continue;
-                                iter = (ulong)(crow.address & 0xff);
+                                iter = crow.address & 0xff;
                                 i8 = iter / 32;
                                 address_base = iter % 32;
 

@@ -275,7 +275,7 @@ namespace PelreVik
                                                     // The device text is stored in record 2 of the same
                                                     // page. Loop texts follow in records 3 to 9, one
                                                     // record per loop index j.
-                                                    UInt32 key = (UInt32)(n_tom * 256) + 2;
+                                                    UInt32 key = (n_tom * 256) + 2;
                                                     data2 = this.GetOneReadConfSize(key);
                                                     if (data2 != null) row.text = ZBUS.StaticFunction.SetTextString(data2);
 

@@ -462,9 +462,9 @@ namespace PelreVik
                                                     // The loop texts follow it, so the two offsets must
                                                     // change together with the text pages used below.
                                                     if (this.Mod_Ver == 0)
-                                                        Adress = (UInt32)(n_tom * 256) + 2;
+                                                        Adress = (n_tom * 256) + 2;
                                                     else
-                                                        Adress = (UInt32)(n_tom * 256) + 3;
+                                                        Adress = (n_tom * 256) + 3;
 
                                                     buffer1 = GetOneReadConfSize(Adress);
                                                     if (buffer1 != null)
@@ -515,7 +515,7 @@ namespace PelreVik
                                                             // Loop texts start right after the unit text. For
                                                             // example, loop 1 is on page 3 and loop 14 is on
                                                             // page 16.
-                                                            Adress = (UInt32)((n_tom * 256) + ofst_adress + 3);
+                                                            Adress = (n_tom * 256) + ofst_adress + 3;
 
                                                             buffer1 = GetOneReadConfSize(Adress);
                                                             if (buffer1 != null)
@@ -570,7 +570,7 @@ namespace PelreVik
                                                 // Loop texts start one page later than for Mod_Ver
                                                 // 0, after the unit text on page 3. For example,
                                                 // loop 1 is on page 4 and loop 14 is on page 17.
-                                                Adress = (UInt32)((n_tom * 256) + ofst_adress + 4);
+                                                Adress = (n_tom * 256) + ofst_adress + 4;
 
                                                 buffer1 = GetOneReadConfSize(Adress);
                                                 if (buffer1 != null)

@@ -601,7 +601,7 @@ namespace PelreVik
             devrow.adapter_address = adapterAdres;
             // The program version is packed as prefix * 1000 + number. For example, prefix 2 and
             // version 15 give 2015.
-            devrow.NumPR = (uint)((int)verProb.VersijaPrefix * 1000 + verProb.Versija);
+            devrow.NumPR = (uint)(verProb.VersijaPrefix * 1000 + verProb.Versija);
             srvdataR.devices.AdddevicesRow(devrow);
             srvdataR.devices.AcceptChanges();
             // The row is looked up again by address after AcceptChanges, so the caller receives

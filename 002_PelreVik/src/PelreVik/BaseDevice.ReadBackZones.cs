@@ -629,7 +629,7 @@ namespace PelreVik
 
                                         }
                                         for (int i = 0; i < lstZone.Count; i++)
-                                            AddToLstRow(lstZ, adrPlat, (UInt16)lstZone[i], "");
+                                            AddToLstRow(lstZ, adrPlat, lstZone[i], "");
 
                                     }
                                     break;
@@ -700,7 +700,7 @@ namespace PelreVik
 
                                                 }
                                                 for (int i = 0; i < lstZone.Count; i++)
-                                                    AddToLstRow(lstZ, adrPlat, (UInt16)lstZone[i], "");
+                                                    AddToLstRow(lstZ, adrPlat, lstZone[i], "");
                                             }
 
 
@@ -923,7 +923,7 @@ namespace PelreVik
                             }
                                 for (int i = 0; i < l_zones.Count; i++)
                                 {
-                                    AddToLstRow(lstZ, adrPlat, (UInt16)l_zones[i], "");
+                                    AddToLstRow(lstZ, adrPlat, l_zones[i], "");
                                 }
                         }
 
@@ -978,7 +978,7 @@ namespace PelreVik
                                 }
                                 for (int i = 0; i < l_zones.Count; i++)
                                 {
-                                    AddToLstRow(lstZ, adrPlat, (UInt16)l_zones[i], "");
+                                    AddToLstRow(lstZ, adrPlat, l_zones[i], "");
                                 }
                             }
                             break;

@@ -282,7 +282,7 @@ namespace PelreVik
                                 // Control zones are split into low and high bytes the same way,
                                 // e.g. low 10 and high 2 give 522. The int result is narrowed to
                                 // UInt16 for the lookup and the key.
-                                int numberZone = (int)(curr_io_aout_list[q].controlZone + curr_io_aout_list[q].controlZoneHight * 256);
+                                int numberZone = curr_io_aout_list[q].controlZone + curr_io_aout_list[q].controlZoneHight * 256;
                                 zone_row = source.zones_f.FindBynumber((UInt16)numberZone);
                                 if (zone_row != null)
                                 {

@@ -110,7 +110,7 @@ namespace PelreVik {
 
                 StringBuilder sb = new StringBuilder(string.Format("FormTableDown_UnitestLC->kol_size {0} :", kol_kyte));
                 for (int i = 0; i < kol_kyte; i++) {
-                    sb.AppendFormat(" {0:x}", (UInt32)(n_keyAll[i]));
+                    sb.AppendFormat(" {0:x}", n_keyAll[i]);
                 }
                 if (sb.Length > 0)
                     PelreVikMain.AddUserLogEntry(sb.ToString());
@@ -127,8 +127,8 @@ namespace PelreVik {
                     // A key packs volume and row: key 0x0512 gives volume 0x05 and row 0x12. The
                     // volume's low nibble selects the record kind below; the high nibble is used
                     // for zone records.
-                    n_tom = (UInt32)n_keyAll[i] / (UInt32)0x100;      //номер тома
-                    n_str = (UInt32)n_keyAll[i] % (UInt32)0x100;      //номер строки для устройств
+                    n_tom = n_keyAll[i] / (UInt32)0x100;      //номер тома
+                    n_str = n_keyAll[i] % (UInt32)0x100;      //номер строки для устройств
 
                     if (b_dt != null) 
                     {
@@ -509,7 +509,7 @@ namespace PelreVik {
                 target.devices.RemovedevicesRow(hDevices);                          // удаление
                 target.devices.AcceptChanges();
                 //удаляем записи из контрольных записей
-                controlRow = (CfgDataSet.ph_aminRow)target.ph_amin.FindByaddress(this.FullAdress);
+                controlRow = target.ph_amin.FindByaddress(this.FullAdress);
                 if (controlRow != null) target.ph_amin.Removeph_aminRow(controlRow);
                 target.ph_amin.AcceptChanges();
                 //удаляем записи из выходов
@@ -525,7 +525,7 @@ namespace PelreVik {
             int kol_kyte = ReadSizeConfCount();
             UInt32[] n_keyAll = this.GetReadConfKeyAll();
             System.Text.StringBuilder sb = new StringBuilder(string.Format("FormTableDown_AMI->kol_size {0} :", kol_kyte));
-            for (int i = 0; i < kol_kyte; i++) sb.AppendFormat(" {0:x}", (UInt32)(n_keyAll[i]));
+            for (int i = 0; i < kol_kyte; i++) sb.AppendFormat(" {0:x}", n_keyAll[i]);
             if (sb.Length > 0)
                 PelreVikMain.AddUserLogEntry(sb.ToString());
 
@@ -649,11 +649,11 @@ namespace PelreVik {
                 target.devices.RemovedevicesRow(hDevices);                          // удаление
                 target.devices.AcceptChanges();
                 //удаляем записи из контрольных записей
-                controlRow = (CfgDataSet.ph_aminRow)target.ph_amin.FindByaddress(this.FullAdress);
+                controlRow = target.ph_amin.FindByaddress(this.FullAdress);
                 if (controlRow != null) target.ph_amin.Removeph_aminRow(controlRow);
                 target.ph_amin.AcceptChanges();
                 //удаляем записи из ВИУС 
-                controlRowPdsParam = (CfgDataSet.ph_aminCD_paramRow)target.ph_aminCD_param.FindByaddress(this.FullAdress);
+                controlRowPdsParam = target.ph_aminCD_param.FindByaddress(this.FullAdress);
                 if (controlRowPdsParam != null) target.ph_aminCD_param.Removeph_aminCD_paramRow(controlRowPdsParam);
                 target.ph_aminCD_param.AcceptChanges();
                 //удаляем записи из выходов
@@ -669,7 +669,7 @@ namespace PelreVik {
             int kol_kyte = ReadSizeConfCount();
             UInt32[] n_keyAll = this.GetReadConfKeyAll();
             System.Text.StringBuilder sb = new StringBuilder(string.Format("FormTableDown_AMI_CD->kol_size {0} :", kol_kyte));
-            for (int i = 0; i < kol_kyte; i++) sb.AppendFormat(" {0:x}", (UInt32)(n_keyAll[i]));
+            for (int i = 0; i < kol_kyte; i++) sb.AppendFormat(" {0:x}", n_keyAll[i]);
             if (sb.Length > 0)
                 PelreVikMain.AddUserLogEntry(sb.ToString());
 

@@ -53,7 +53,7 @@ namespace PelreVik
             GetLocalTime(ref st);
 
             // Year minus its hundreds keeps only the last two digits, e.g. 2024 - 2000 = 24.
-            byte[] ret = { (byte)((byte)st.Day), (byte)((byte)st.Month), (byte)((byte)(st.Year - Math.Floor(st.Year/100.0)*100)), (byte)((byte)st.Hour), (byte)((byte)st.Minute), (byte)((byte)st.Second) };
+            byte[] ret = { (byte)st.Day, (byte)st.Month, (byte)(st.Year - Math.Floor(st.Year/100.0)*100), (byte)st.Hour, (byte)st.Minute, (byte)st.Second };
 
             return ret;
         }
@@ -68,12 +68,12 @@ namespace PelreVik
 
              byte[] ret = {0,0,0,0,0,0};
 
-             ret[3] = (byte)((byte)st.Day);
-             ret[4] = (byte)((byte)st.Month);
-             ret[5] = (byte)((byte)(st.Year - Math.Floor(st.Year / 100.0) * 100));
-             ret[0] = (byte)((byte)st.Hour);
-             ret[1] = (byte)((byte)st.Minute);
-             ret[2] = (byte)((byte)st.Second);
+             ret[3] = (byte)st.Day;
+             ret[4] = (byte)st.Month;
+             ret[5] = (byte)(st.Year - Math.Floor(st.Year / 100.0) * 100);
+             ret[0] = (byte)st.Hour;
+             ret[1] = (byte)st.Minute;
+             ret[2] = (byte)st.Second;
 
              return ret;
          }

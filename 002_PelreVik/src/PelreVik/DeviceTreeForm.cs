@@ -663,7 +663,7 @@ namespace PelreVik
 
                 // Entry 13 has no text. Entry 12 is shown as an output numbered A0 - 40, so 53
                 // shows as "Выход 13". All other entries are shown as "Вход" with A0.
-                string strnum = adapter+": "+ZBUS.ZBUSBase.GetAddressString(fulladr)+": " + (i != 13 ? (i != 12 ? "Вход " + addr_A0.ToString() : "Выход " + ((int)(addr_A0 - 40)).ToString()) : "") + " " + ZBUS.ZBUSBase.GetTypeAStringByCodeP(ZBUS.ZBUSBase.GetCodeByTypeStringP(slaverow.type));
+                string strnum = adapter+": "+ZBUS.ZBUSBase.GetAddressString(fulladr)+": " + (i != 13 ? (i != 12 ? "Вход " + addr_A0.ToString() : "Выход " + (addr_A0 - 40).ToString()) : "") + " " + ZBUS.ZBUSBase.GetTypeAStringByCodeP(ZBUS.ZBUSBase.GetCodeByTypeStringP(slaverow.type));
 
                 MyNodeTree loc_dev_node = new MyNodeTree(strnum, ZBUS.ZBUSBase.GetCodeByTypeStringP(slaverow.type));
 

@@ -21,7 +21,7 @@ namespace PelreVik
 				// The bus address sits above the low 16 bits of the address fields, so shifting
 				// right by 16 drops them. Values below 256 are treated as addressed to the adapter
 				// itself.
-				UInt64 bAdress = (UInt64)StaticFunction.setAddressFields( adrl ) >> 16;
+				UInt64 bAdress = StaticFunction.setAddressFields( adrl ) >> 16;
 				BaseDevice currDevReceived = null;
 				bool isBroadcast = bAdress < 256 ;
 				// When the port link is not an adapter, or the adapter has an address above 256,
@@ -580,7 +580,7 @@ namespace PelreVik
 												// example A1=2, A0=5 gives 517. Logging the stored
 												// data may throw when the key is missing, so it is
 												// caught here.
-												uint key = (uint)(A1 * (uint)256 + A0);
+												uint key = A1 * (uint)256 + A0;
 												PelreVikMain.AddUserLogEntry( string.Format( "MessageProg->тoм {0:x} str {1:x} key {2}  получено {3} было  {4}" ,  A1 ,  A0 ,  key ,  StaticFunction.getDataText( data ) ,  StaticFunction.getDataText( dev.GetOneSizeConf( key ).Data ) ));
 												}
 											catch (Exception exc){

@@ -369,15 +369,15 @@ namespace PelreVik
                                 System.Array.Copy(command, 10, mess, 0, mlength - 2 - 8);
                                 sb1.Remove(0, sb1.Length);
                                 sb1.AppendFormat("{3}  {4}WriteInfo-> (SEND)(0x{0:x} {5}{1} {6}{2:x}  ",
-                                    (byte)command[0],
+                                    command[0],
                                     StaticFunction.getAddressText(dstAdres),
-                                    (byte)command[1], " _COM_S_ ", " _F:", " _ADR:", " _K:");
+                                    command[1], " _COM_S_ ", " _F:", " _ADR:", " _K:");
                                 if (mess != null)
                                 {
                                     sb1.AppendFormat("{0}{1} Параметры:{2}", " _L_PARAM:", mess.Length, StaticFunction.getDataText(mess));
                                 }
                                 /// отправка к устройству 
-                                Srv.Send((byte)command[0], dstAdres, (byte)command[1], mess);
+                                Srv.Send(command[0], dstAdres, command[1], mess);
                                 PelreVikMain.AddUserLogEntry(sb1.ToString());
                                 /// отобразить в переписке информацию об отправленной команде
                                 string text = String.Format("Прошла команда \" {0} \"", ZBUSBase.GetCommandStringByCode((COMMANDS)command[1]));

@@ -521,7 +521,7 @@ namespace PelreVik
                                                         // A page key packs A1 into the high byte and A0 into
                                                         // the low byte; for example, A0 = 0x02 and A1 = 0x05
                                                         // give 0x0502.
-                                                        UInt32 key = (uint)((uint)A0 + (((uint)A1) << 8));
+                                                        UInt32 key = (uint)A0 + (((uint)A1) << 8);
                                                         devCur.SetStateSizeConf(key, PH_DRV_STATE_CONF_SIZE.S_FAULT);
                                                     }
                                                     temp_state = task.ClearStatus();

@@ -194,7 +194,7 @@ namespace PelreVik
 
                 // Port 0 means that no COM port was chosen yet. The server is then started later
                 // by SetPort or SetProperty.
-                if (port != (int) 0) SrvThread_Task(SELECTED_ACTION.START_ZBUSSERVER);
+                if (port != 0) SrvThread_Task(SELECTED_ACTION.START_ZBUSSERVER);
 
             }
             catch (Exception ex)
@@ -674,7 +674,7 @@ namespace PelreVik
                     // taskFor.
                     PelreVikMain.AddUserLogEntry(String.Format(
                         "{2}- Команда {1} не будет выполнена. Порт  {0} . Устройство не найдено {3} ",
-                        port, task, "_DRV_WARNING_ ", (taskOp.DevCurrent != null) ? (UInt64)taskOp.DevCurrent.FullAdress : 0));
+                        port, task, "_DRV_WARNING_ ", (taskOp.DevCurrent != null) ? taskOp.DevCurrent.FullAdress : 0));
                  }
             
             }//выключить

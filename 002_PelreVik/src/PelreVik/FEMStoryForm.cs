@@ -214,7 +214,7 @@ namespace PelreVik
             if (row.zone == 0)
                 ControlZoneComboBox.SelectedIndex = 0;
             else
-                ControlZoneComboBox.SelectedItem = (ushort)row.zone;
+                ControlZoneComboBox.SelectedItem = row.zone;
             FD2in1RadioButton.Checked = row.fire_decision == ZBUSBase.FEMSTR_FIREDECISION_2IN1;
             FD2in3RadioButton.Checked = row.fire_decision == ZBUSBase.FEMSTR_FIREDECISION_2IN3;
             FD2inAnyRadioButton.Checked = row.fire_decision == ZBUSBase.FEMSTR_FIREDECISION_2INANY;

@@ -76,7 +76,7 @@ namespace PelreVik
                 //"выбрать все устройстива (и адаптеры) адреса которых входят в диапазон adres(раньше был 0x56)-first*256");
                 case QueryDataSetString.AdressOneTYpeChildrn:
                      // A given row wins over parentAdr.
-                     padrt = dev_row != null ? dev_row.address : (UInt64)parentAdr;
+                     padrt = dev_row != null ? dev_row.address : parentAdr;
                     // Matches direct children only. Parent 0x12 gives (address > 4608) AND
                     // (address < 4864), which is 0x1201..0x12FF. The strict bound leaves out the
                     // parent's own shifted value 0x1200, and deeper descendants such as 0x120305
@@ -716,19 +716,19 @@ namespace PelreVik
                 // slot.
                 if (address > 0 && address < 0x100)
                 {
-                    address |= (ulong)(AdapterAddress << (8 * 1));
+                    address |= AdapterAddress << (8 * 1);
                 }
                 else if (address > 0x100 && address < 0x10000)
                 {
-                    address |= (ulong)(AdapterAddress << (8 * 2));
+                    address |= AdapterAddress << (8 * 2);
                 }
                 else if (address > 0x10000 && address < 0x1000000)
                 {
-                    address |= (ulong)(AdapterAddress << (8 * 3));
+                    address |= AdapterAddress << (8 * 3);
                 }
                 else if (address >0x1000000 && address < 0x100000000)
                 {
-                    address |= (ulong)(AdapterAddress << (8 * 4));
+                    address |= AdapterAddress << (8 * 4);
                 }
                 else
                 {
@@ -736,7 +736,7 @@ namespace PelreVik
                     // open ranges and land here, as does every value from 0x100000000 up. The
                     // adapter byte then goes to bit 40, so adapter 5 with address 0 gives
                     // 0x50000000000.
-                    address |= (ulong)(AdapterAddress << (8 * 5));
+                    address |= AdapterAddress << (8 * 5);
                 }
             }
             else

@@ -465,7 +465,7 @@ namespace PelreVik
                 ulong tmp = (ulong)this.AddressNumericUpDown.Value;
                 // Any other device already at the new address is deleted to keep addresses unique
                 // in the devices table.
-                CfgDataSet.devicesRow r1 = this.lcdata.devices.FindByaddress((ulong)tmp);
+                CfgDataSet.devicesRow r1 = this.lcdata.devices.FindByaddress(tmp);
                 if (r1 != null)
                 {
                     MessageBox.Show("Внимание: удалено устройство \"" + r1.type + "\" по адресу " + tmp.ToString(), "Информация", MessageBoxButtons.OK, MessageBoxIcon.Warning);

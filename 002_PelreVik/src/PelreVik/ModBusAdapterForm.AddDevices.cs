@@ -60,7 +60,7 @@ namespace PelreVik
                     {
                         // The right-click delete has no confirmation dialog. The explicit byte
                         // cast is redundant, because address is already a byte.
-                        DeleteDeviceFromPort3Net((byte)address);
+                        DeleteDeviceFromPort3Net(address);
                         SetChanges();
                         PelreVikMain.AddUserLogEntry("ModBusAdapterForm: удалено ModBus-устройство с адреса " + address.ToString());
                     }

@@ -1252,7 +1252,7 @@ namespace PelreVik
 
                         // Добавляю новую строку
                         StateEventsDataGridView.Rows.Add();
-                        StateEventsDataGridView.Rows[StateEventsDataGridView.RowCount - 1].Cells[0].Value = "Регистр " + ((int)(i / 16) + 1).ToString();
+                        StateEventsDataGridView.Rows[StateEventsDataGridView.RowCount - 1].Cells[0].Value = "Регистр " + ((i / 16) + 1).ToString();
                         StateEventsDataGridView.Rows[StateEventsDataGridView.RowCount - 1].Cells[1].Value = "Смещение " + k.ToString() + "  [" + StateEventsDataGridView.RowCount.ToString()+"]";
                         // The background flips only on the first bit of each register, so all 16
                         // rows of one register share a colour and neighbouring registers
@@ -1352,7 +1352,7 @@ namespace PelreVik
 
                         // Добавляю новую строку
                         WorkEventsDataGridView.Rows.Add();
-                        WorkEventsDataGridView.Rows[WorkEventsDataGridView.RowCount - 1].Cells[0].Value = "Регистр " + ((int)(i / 16) + 1).ToString();
+                        WorkEventsDataGridView.Rows[WorkEventsDataGridView.RowCount - 1].Cells[0].Value = "Регистр " + ((i / 16) + 1).ToString();
                         // In the control table the offset lives in column 4 and the zone in column
                         // 3, unlike the state table. Column indices here must follow the column
                         // order set in InitializeComponent.
@@ -1514,7 +1514,7 @@ namespace PelreVik
                             // unchanged rather than added.
                             bd_data.modbus_zone_f_event.AcceptChanges();
                             StateEventsDataGridView.Rows.Add();
-                            StateEventsDataGridView.Rows[StateEventsDataGridView.RowCount - 1].Cells[0].Value = "Регистр " + ((int)((StateEventsDataGridView.RowCount - 1) / 16) + 1);
+                            StateEventsDataGridView.Rows[StateEventsDataGridView.RowCount - 1].Cells[0].Value = "Регистр " + (((StateEventsDataGridView.RowCount - 1) / 16) + 1);
                             // The offset cell is unlocked for the write and then locked again so
                             // the user cannot edit it.
                             StateEventsDataGridView.Rows[StateEventsDataGridView.RowCount - 1].Cells[1].ReadOnly = false;
@@ -1761,7 +1761,7 @@ namespace PelreVik
                             bd_data.modbus_zone_f_event.Addmodbus_zone_f_eventRow(row);
                             bd_data.modbus_zone_f_event.AcceptChanges();
                             WorkEventsDataGridView.Rows.Add();
-                            WorkEventsDataGridView.Rows[WorkEventsDataGridView.RowCount - 1].Cells[0].Value = "Регистр " + ((int)((WorkEventsDataGridView.RowCount - 1) / 16) + 1);
+                            WorkEventsDataGridView.Rows[WorkEventsDataGridView.RowCount - 1].Cells[0].Value = "Регистр " + (((WorkEventsDataGridView.RowCount - 1) / 16) + 1);
                             WorkEventsDataGridView.Rows[WorkEventsDataGridView.RowCount - 1].Cells[4].Value = "Смещение " + (i+1).ToString() + "  [" + WorkEventsDataGridView.RowCount.ToString()+"]";
 
 

@@ -1567,7 +1567,7 @@ namespace PelreVik
                                 // 4 gives 52. numInReg moves the row's count to the new
                                 // register.
                                 DelOneNewRegistr((long)Row_mod.address);
-                                Row_mod.address = (UInt64)((UInt64)((UInt64)(res_int) * 16UL) + (UInt64)(dit_int));
+                                Row_mod.address = ((UInt64)(res_int) * 16UL) + (UInt64)(dit_int);
                                 AddOneNewRegistr(Row_mod.address);
                                 StateEventsDataGridView.Rows[e.RowIndex].Cells[1].ReadOnly = false;
                                 StateEventsDataGridView.Rows[e.RowIndex].Cells[1].Value = ZBUS.StaticFunction.FormStringAddressMOne(Row_mod.address);
@@ -1818,7 +1818,7 @@ namespace PelreVik
                            // The address is register × 16 + bit from the dialog. For example,
                            // register 10, bit 0 gives 160.
                            DelOneNewRegistr((long)Row_clik.address);
-                           Row_clik.address = (UInt64)((UInt64)((UInt64)(dtf2.reg ) * 16UL) + (UInt64)(dtf2.offset));
+                           Row_clik.address = ((UInt64)(dtf2.reg ) * 16UL) + (UInt64)(dtf2.offset);
                            AddOneNewRegistr(Row_clik.address);
                            StateEventsDataGridView.Rows[e.RowIndex].Cells[1].ReadOnly = false;
                            StateEventsDataGridView.Rows[e.RowIndex].Cells[1].Value = ZBUS.StaticFunction.FormStringAddressMOne(Row_clik.address);

@@ -172,7 +172,7 @@ namespace PelreVik
                     {
                         System.Threading.Monitor.Enter(__lockObj, ref LockTookRef);
                         if (devLst != null)
-                            res = (int)devLst.Count();
+                            res = devLst.Count();
                     }
                     finally
                     {

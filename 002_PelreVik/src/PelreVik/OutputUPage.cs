@@ -457,7 +457,7 @@ namespace PelreVik
                  }
                  // если выбрали какое-то значение, которого нет в этом устройстве - пишем Нет извещения
                  if (DeactivationComboBox.SelectedValue == null)
-                     DeactivationComboBox.SelectedValue = (int)0;
+                     DeactivationComboBox.SelectedValue = 0;
              }
         }
 
@@ -499,7 +499,7 @@ namespace PelreVik
                 }
                 // если выбрали какое-то значение, которого нет в этом устройстве - пишем Нет извещения
                 if (DeactivationIComboBox.SelectedValue == null)
-                    DeactivationIComboBox.SelectedValue = (int)0;
+                    DeactivationIComboBox.SelectedValue = 0;
             }
         }
 
@@ -565,7 +565,7 @@ namespace PelreVik
                 }
                 // если выбрали какое-то значение, которого нет в этом устройстве - пишем Нет извещения
                 if (ActivationComboBox.SelectedValue == null)
-                    ActivationComboBox.SelectedValue = (int)0;
+                    ActivationComboBox.SelectedValue = 0;
             }
         }
 
@@ -612,7 +612,7 @@ namespace PelreVik
                 }
                 // если выбрали какое-то значение, которого нет в этом устройстве - пишем Нет извещения
                 if (ActivationIComboBox.SelectedValue == null)
-                    ActivationIComboBox.SelectedValue = (int)0;
+                    ActivationIComboBox.SelectedValue = 0;
             }
         }
 

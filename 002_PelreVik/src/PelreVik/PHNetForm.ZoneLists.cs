@@ -56,13 +56,13 @@ namespace PelreVik
                         // The packed address puts the loop address in bits 16 and up, the device
                         // address in bits 8 to 15 and the output in the low byte. For example,
                         // loop 2, device 5, output 3 gives 0x020503 = 132355.
-                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row3.hochiki_ioRowParent.hochiki_devicesRowParent.type, (ulong) ((((ulong) (row3.lc_address << 0x10)) + (row3.hdev_adr << 8)) + row3.output), row3.hochiki_ioRowParent.text));
+                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row3.hochiki_ioRowParent.hochiki_devicesRowParent.type, ((row3.lc_address << 0x10) + (row3.hdev_adr << 8)) + row3.output, row3.hochiki_ioRowParent.text));
                     }
                     filterExpression = "zone_number = " + row.number.ToString();
                     CfgDataSet.unitest_zonesRow[] rowArray4 = (CfgDataSet.unitest_zonesRow[])this.phdata.unitest_zones.Select(filterExpression);
                     foreach (CfgDataSet.unitest_zonesRow row4 in rowArray4)
                     {
-                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row4.unitest_ioRowParent.unitest_deviceRowParent.type, (ulong) ((((ulong) (row4.lc_adress << 0x10)) + (row4.hdev_adr << 8)) + row4.output), row4.unitest_ioRowParent.text));
+                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row4.unitest_ioRowParent.unitest_deviceRowParent.type, ((row4.lc_adress << 0x10) + (row4.hdev_adr << 8)) + row4.output, row4.unitest_ioRowParent.text));
                     }
                     filterExpression = "zone_number = " + row.number.ToString();
                     CfgDataSet.modules_zonesRow[] rowArray5 = (CfgDataSet.modules_zonesRow[])this.phdata.modules_zones.Select(filterExpression);
@@ -70,7 +70,7 @@ namespace PelreVik
                     {
                         // Module outputs pack the module address above the low byte and the I/O
                         // number in it. For example, address 4 with io_num 2 gives 0x0402 = 1026.
-                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row5.ph_amout_ioRowParent.ph_amoutRow.modification, (ulong) ((row5.address << 8) + row5.io_num), row5.ph_amout_ioRowParent.text));
+                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row5.ph_amout_ioRowParent.ph_amoutRow.modification, (row5.address << 8) + row5.io_num, row5.ph_amout_ioRowParent.text));
                     }
                     filterExpression = "zone = " + row.number.ToString();
                     CfgDataSet.buns_zonesRow[] rowArray6 = (CfgDataSet.buns_zonesRow[])this.phdata.buns_zones.Select(filterExpression);
@@ -115,14 +115,14 @@ namespace PelreVik
                     foreach (CfgDataSet.hochiki_ioRow row9 in rowArray9)
                     {
                         flag = false;
-                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row9.hochiki_devicesRowParent.type, (ulong) ((((ulong) (row9.lc_address << 0x10)) + (row9.hdev_adr << 8)) + row9.io_number), row9.text));
+                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row9.hochiki_devicesRowParent.type, ((row9.lc_address << 0x10) + (row9.hdev_adr << 8)) + row9.io_number, row9.text));
                     }
                     filterExpression = "zone = " + row.number.ToString();
                     CfgDataSet.unitest_ioRow[] rowArray10 = (CfgDataSet.unitest_ioRow[])this.phdata.unitest_io.Select(filterExpression);
                     foreach (CfgDataSet.unitest_ioRow row10 in rowArray10)
                     {
                         flag = false;
-                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row10.unitest_deviceRowParent.type, (ulong) ((((ulong) (row10.lc_address << 0x10)) + (row10.hdev_adr << 8)) + row10.io_number), row10.text));
+                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row10.unitest_deviceRowParent.type, ((row10.lc_address << 0x10) + (row10.hdev_adr << 8)) + row10.io_number, row10.text));
                     }
                     // Zone numbers are stored here as a low byte and a high byte, so zone 300 is
                     // looked up as numberZone = 44 AND numberZoneHIght = 1.
@@ -156,7 +156,7 @@ namespace PelreVik
                     {
                         flag = false;
 
-                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], ZBUS.ZBUSBase.GetTypeStringByCodeP(ZBUS.DEVICES.PH_INPUT), (ulong) ((row14.address << 8) + row14.io_num), row14.text));
+                        this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], ZBUS.ZBUSBase.GetTypeStringByCodeP(ZBUS.DEVICES.PH_INPUT), (row14.address << 8) + row14.io_num, row14.text));
                     }
                     // Control zones of output channels use the same low/high byte split as the
                     // module zone columns above.
@@ -170,7 +170,7 @@ namespace PelreVik
                         if (row16 != null)
                         {
                             flag = false;
-                            this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row16.modification, (ulong) ((row15.address << 8) + row15.io_num), row15.text));
+                            this.ZonesListView.Items.Add(this.CreateZoneItem(items[i], row16.modification, (row15.address << 8) + row15.io_num, row15.text));
                         }
                     }
                     filterExpression = "zone = " + row.number.ToString();
@@ -628,7 +628,7 @@ namespace PelreVik
                 Console.WriteLine("table \"" + table.TableName + "\":");
                 for (int i = 0; i < table.Rows.Count; i++)
                 {
-                    DataRow row = (DataRow)table.Rows[i];
+                    DataRow row = table.Rows[i];
                     Console.WriteLine("--row " + i.ToString() + ": " + row.RowState.ToString());
                     foreach (DataColumn column in table.Columns)
                     {

@@ -626,7 +626,7 @@ namespace PelreVik
                 var pr = MainForm.GetFirstNumPr(true, t);
                 if (pr != 0)
                 {
-                  ddr.NumPR = (uint)pr;
+                  ddr.NumPR = pr;
                   PelreVikMain.AddUserLogEntry(String.Format("Произошло изменение версии прошивки {0}  {1:x} с {2} на {3}", ddr.type, fadr, 0, pr));
                   phdata.devices.AcceptChanges();
                   SetChanges();
@@ -653,7 +653,7 @@ namespace PelreVik
                   UInt32 pr = MainForm.GetFirstNumPr(false, dt);
                   if (pr != 0)
                   {
-                    dr.NumPR = (uint)pr;
+                    dr.NumPR = pr;
                     PelreVikMain.AddUserLogEntry(String.Format("Произошло изменение версии прошивки {0}  {1:x} с {2} на {3}", dr.type, fadr, 0, pr));
                     phdata.devices.AcceptChanges();
                     SetChanges();
@@ -669,7 +669,7 @@ namespace PelreVik
                   if (f.oldPr != f.newPr)
                   {
 
-                    dr.NumPR = (uint)f.newPr;
+                    dr.NumPR = f.newPr;
                     PelreVikMain.AddUserLogEntry(String.Format("Произошло изменение версии прошивки {0}  {1:x} с {2} на {3}", dr.type, fadr, f.oldPr, f.newPr));
                     phdata.devices.AcceptChanges();
                     SetChanges();
@@ -731,7 +731,7 @@ namespace PelreVik
 
             // A commutator is identified by board address plus commutator address, not by a single
             // key; only the first match is deleted or viewed.
-            CfgDataSet.ph_CommutatorRow[] data = (CfgDataSet.ph_CommutatorRow[])phdata.ph_Commutator.Select(string.Format("address={0} AND commutator_address={1}", this.AddressNumericUpDown.Value, (int)(adr + 64)));
+            CfgDataSet.ph_CommutatorRow[] data = (CfgDataSet.ph_CommutatorRow[])phdata.ph_Commutator.Select(string.Format("address={0} AND commutator_address={1}", this.AddressNumericUpDown.Value, adr + 64));
             if (data != null && data.Length > 0)
             {
               if (MessageBox.Show("Удалить коммутатор?", "Предупреждение", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -759,7 +759,7 @@ namespace PelreVik
             PelreVikMain.AddUserLogEntry("PHNetForm: сброс режима выделения устройства");
             break;
           case DevicePanel.DeviceActions.VIEW:
-            data = (CfgDataSet.ph_CommutatorRow[])phdata.ph_Commutator.Select(string.Format("address={0} AND commutator_address={1}", this.AddressNumericUpDown.Value, (int)(adr + 64)));
+            data = (CfgDataSet.ph_CommutatorRow[])phdata.ph_Commutator.Select(string.Format("address={0} AND commutator_address={1}", this.AddressNumericUpDown.Value, adr + 64));
             if (data != null && data.Length > 0)
             {
               target.SetFontColor(adr, Color.Red);
@@ -984,7 +984,7 @@ namespace PelreVik
       for (int i = 1; i < 61; i++)
       {
         ulong address = (ulong)(((int)this.AddressNumericUpDown.Value << 8) + i);
-        CfgDataSet.devicesRow dr = phdata.devices.FindByaddress((ulong)address);
+        CfgDataSet.devicesRow dr = phdata.devices.FindByaddress(address);
         if (dr != null)
         {
           ZBUS.DEVICES d = ZBUS.ZBUSBase.GetCodeByTypeStringP(dr.type);

@@ -600,7 +600,7 @@ namespace PelreVik
                         }
                         if (isExist)
                         {
-                            AdrChildrn.Add((ulong)dvList[i].address);
+                            AdrChildrn.Add(dvList[i].address);
                             sp.AppendFormat("{0:x}, ", dvList[i].address);
                         }
                     }

@@ -790,7 +790,7 @@ namespace PelreVik
                     if (strTarget == 0 && osn_pl.DeviceLinkToCom != null && GetString.isAdapterType(osn_pl.DeviceLinkToCom.DevType))
                         treeTarget = homeNodeTree;
                     else
-                        treeTarget = FindNodeDeviceInTree((ulong)strTarget, DEVICES.UNKNOWN);
+                        treeTarget = FindNodeDeviceInTree(strTarget, DEVICES.UNKNOWN);
 
                     if (treeTarget != null)
                     {

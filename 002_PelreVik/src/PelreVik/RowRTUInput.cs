@@ -133,7 +133,7 @@ namespace PelreVik
                         // Address and condition are truncated to a byte and the zone
                         // number to a ushort; values above those ranges wrap silently.
                         row.adapter_adress = parent.fulladr;
-                        row.address = (byte)parent.DeviceAddress;
+                        row.address = parent.DeviceAddress;
                         row.zone_number = (ushort)ZoneNumber;
                         row.condition = (byte)Activated;
                         parent.DeviceData.modbus_rtu_zonesA.Addmodbus_rtu_zonesARow(row);
@@ -162,7 +162,7 @@ namespace PelreVik
                 {
                     CfgDataSet.modbus_rtu_zonesBRow row1 = parent.DeviceData.modbus_rtu_zonesB.Newmodbus_rtu_zonesBRow();
                     row1.adapter_adress = parent.fulladr;
-                    row1.address = (byte)parent.DeviceAddress;
+                    row1.address = parent.DeviceAddress;
                     row1.zone_number = (ushort)ZoneNumber;
                     row1.condition = (byte)Blocked;
                     parent.DeviceData.modbus_rtu_zonesB.Addmodbus_rtu_zonesBRow(row1);

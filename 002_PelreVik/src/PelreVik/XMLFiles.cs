@@ -303,7 +303,7 @@ namespace PelreVik
             {
                 if (xml.Name != "conninfo")
                     continue;
-                XmlNode childnode = (XmlNode)xml;
+                XmlNode childnode = xml;
                 // RemoveAll drops both child nodes and attributes, so tags that are not written
                 // again below are lost.
                 childnode.RemoveAll();

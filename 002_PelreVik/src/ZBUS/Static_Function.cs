@@ -1265,7 +1265,7 @@ public static PelreVik.CfgDataSet.devicesRow AddKchUInDataSet(PelreVik.CfgDataSe
         public static String getDataText(uint[] data)
         {
             if (data == null) return " ";
-            return getDataText(data, (int) data.Length);
+            return getDataText(data, data.Length);
         }
 
         /// <summary>

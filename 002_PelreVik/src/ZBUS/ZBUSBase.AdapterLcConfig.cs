@@ -580,9 +580,9 @@ namespace ZBUS
                         }
 
                         res[tableIndex][slotIndex][6] =
-                            (byte)ZBUSBase.HOCHIKIBase.EncodeSensorThreshold((HOCHIKIDEVICES)res[tableIndex][slotIndex][0], y.treshold);
+                            ZBUSBase.HOCHIKIBase.EncodeSensorThreshold((HOCHIKIDEVICES)res[tableIndex][slotIndex][0], y.treshold);
                         res[tableIndex][slotIndex][7] =
-                            (byte)ZBUSBase.HOCHIKIBase.EncodeSensorGradient((HOCHIKIDEVICES)res[tableIndex][slotIndex][0], y.gradient);
+                            ZBUSBase.HOCHIKIBase.EncodeSensorGradient((HOCHIKIDEVICES)res[tableIndex][slotIndex][0], y.gradient);
 
                         data = System.Text.Encoding.Convert(System.Text.Encoding.Unicode,
                             System.Text.Encoding.GetEncoding(1251), System.Text.Encoding.Unicode.GetBytes(y.text));
@@ -711,7 +711,7 @@ namespace ZBUS
                                 res[1][a][b * 6 + 2] = (byte)(rows[ind].sn_num % 256);
                                 res[1][a][b * 6 + 3] = (byte)(rows[ind].sn_num / 256);
                                 res[1][a][b * 6 + 4] = 0;
-                                res[1][a][b * 6 + 5] = (byte)rows[ind].CRC;
+                                res[1][a][b * 6 + 5] = rows[ind].CRC;
                             }
                         }
                     }

@@ -152,7 +152,7 @@ namespace ZBUS
             {
                 CfgDataSet.devicesRow r;
                 foreach(CfgDataSet.devicesRow r1 in strdevices){
-                    r=(CfgDataSet.devicesRow)r1;
+                    r=r1;
                     // Address 70 goes to page 2, byte 6. The filter keeps addresses below 256, so
                     // the page index stays within 0 to 7.
                     varpage=  r.address/32;//0.5.16a
@@ -926,8 +926,8 @@ namespace ZBUS
                 file[ntom][nstr][n + 2] = v5[2];//2 - байт (address up)
                 file[ntom][nstr][n + 1] = v5[3];//3 - байт (address low)
                 file[ntom][nstr][n + 4] = v5[0];//4 - индекс в таблице ULONG
-                file[ntom][nstr][n + 5] = (byte)arrLst[i].st_row.address_A1;//5-АLOW индекс в таблице ULONG
-                file[ntom][nstr][n + 6] = (byte)arrLst[i].st_row.address_A0;//6-АHIGH индекс в таблице ULONG
+                file[ntom][nstr][n + 5] = arrLst[i].st_row.address_A1;//5-АLOW индекс в таблице ULONG
+                file[ntom][nstr][n + 6] = arrLst[i].st_row.address_A0;//6-АHIGH индекс в таблице ULONG
                 file[ntom][nstr][n + 8] = (byte)0;// 8 - только для коммутатора! 7 - ULONG indexPar 
                 file[ntom][nstr][n + 7] = (byte)0;// 8 - только для коммутатора! 7 - ULONG indexPar 
                 // The entry address is stored high byte at +9 and low byte at +10.

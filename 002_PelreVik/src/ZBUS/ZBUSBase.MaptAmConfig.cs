@@ -207,23 +207,23 @@ namespace ZBUS
                 if (rowConfig.PkpInZoneActivate != 0)
                   retVal[1][0][1] = (byte)(retVal[1][0][1] + 4);
 
-                retVal[1][0][2] = (byte)(rowConfig.equipment_duration);
-                retVal[1][0][3] = (byte)(rowConfig.wait_start_confirm_time);
-                retVal[1][0][4] = (byte)(rowConfig.start_delay);
+                retVal[1][0][2] = rowConfig.equipment_duration;
+                retVal[1][0][3] = rowConfig.wait_start_confirm_time;
+                retVal[1][0][4] = rowConfig.start_delay;
                 // start_duration is cut to its low byte here; start_interval at 6..7 is sent as
                 // low byte then high byte.
                 retVal[1][0][5] = (byte)(rowConfig.start_duration & 0xFF);
                 retVal[1][0][6] = (byte)(rowConfig.start_interval & 0xFF);
                 retVal[1][0][7] = (byte)(rowConfig.start_interval >> 8);
-                retVal[1][0][8] = (byte)(rowConfig.reset_off_time);
-                retVal[1][0][9] = (byte)(rowConfig.reset_ignore_time);
+                retVal[1][0][8] = rowConfig.reset_off_time;
+                retVal[1][0][9] = rowConfig.reset_ignore_time;
                 retVal[1][0][10] = (byte)(rowConfig.qweryTimeOutValue);
 
                 // 16-bit zone in bytes 11 and 12, in machine byte order.
                 BitConverter.GetBytes((short)rowConfig.zone).CopyTo(retVal[1][0], 11);
 
                 // When timeWaitPt2 is DBNull, 0 is sent and also stored back into the row.
-                try { retVal[1][0][13] = (byte)rowConfig.timeWaitPt2; }
+                try { retVal[1][0][13] = rowConfig.timeWaitPt2; }
                 catch (Exception) 
                 { 
                     rowConfig.timeWaitPt2 = 0; 
@@ -461,18 +461,18 @@ namespace ZBUS
                 // Only the low byte of the zone is sent; zones above 255 are cut to their low
                 // byte.
                 retVal[1][0][1] = (byte)(rowConfig.zone & 0xFF);
-                retVal[1][0][2] = (byte)(rowConfig.wait_start_confirm_time);
+                retVal[1][0][2] = rowConfig.wait_start_confirm_time;
 
                 // equipment_duration and start_duration each take 16 bits, low byte first.
                 retVal[1][0][3] = (byte)(rowConfig.equipment_duration & 0xFF);
                 retVal[1][0][4] = (byte)(rowConfig.equipment_duration >> 8);
 
-                retVal[1][0][5] = (byte)(rowConfig.start_delay);
+                retVal[1][0][5] = rowConfig.start_delay;
                 retVal[1][0][6] = (byte)(rowConfig.start_duration & 0xFF);
                 retVal[1][0][7] = (byte)(rowConfig.start_duration >> 8);
 
-                retVal[1][0][8] = (byte)(rowConfig.reset_off_time);
-                retVal[1][0][9] = (byte)(rowConfig.reset_ignore_time);
+                retVal[1][0][8] = rowConfig.reset_off_time;
+                retVal[1][0][9] = rowConfig.reset_ignore_time;
 
                 retVal[1][0][10] = (byte)(GetCodeByNoticeString(rowConfig.crelay_condition));
                 if (rowConfig.text.Length > 0)
@@ -710,16 +710,16 @@ namespace ZBUS
                             // build.
                             if (retVal[1][outrow.io_num - 1] == null)
                                 retVal[1][outrow.io_num - 1] = new byte[32];
-                            retVal[1][outrow.io_num - 1][0] = (byte)outrow.controlZone;
+                            retVal[1][outrow.io_num - 1][0] = outrow.controlZone;
                             // A DBNull controlZoneHight is sent as 0 and also saved to the row.
-                            try { retVal[1][outrow.io_num - 1][1] = (byte)outrow.controlZoneHight; }
+                            try { retVal[1][outrow.io_num - 1][1] = outrow.controlZoneHight; }
                             catch (Exception ex)
                             {
                                 outrow.controlZoneHight = 0;
-                                retVal[1][outrow.io_num - 1][1] = (byte)outrow.controlZoneHight;
+                                retVal[1][outrow.io_num - 1][1] = outrow.controlZoneHight;
 
                             }
-                            retVal[1][outrow.io_num - 1][2] = (byte)tmpFoe;
+                            retVal[1][outrow.io_num - 1][2] = tmpFoe;
                             retVal[1][outrow.io_num - 1][3] = (byte)GetCodeByNoticeString(outrow.deactivation);
                             retVal[1][outrow.io_num - 1][4] = (byte)GetCodeByNoticeString(outrow.activationMessage);
                             retVal[1][outrow.io_num - 1][5] = (byte)GetCodeByNoticeString(outrow.deactivationMessage);
@@ -960,11 +960,11 @@ namespace ZBUS
                     }
                     retVal[2][0] = new byte[24];
 
-                    try { retVal[2][0][0] = (byte)rowConfig.flagControl; }
+                    try { retVal[2][0][0] = rowConfig.flagControl; }
                     catch (Exception ex)
                     {
                         rowConfig.flagControl = 1;
-                        retVal[2][0][0] = (byte)rowConfig.flagControl;
+                        retVal[2][0][0] = rowConfig.flagControl;
                     }
 
                     try { object bb = rowConfig.numberZoneHIght; }
@@ -975,12 +975,12 @@ namespace ZBUS
                     // they stay 0.
                     if (rowConfig.numberZone != 0 || rowConfig.numberZoneHIght != 0 || rowConfig.flagControl == 0)
                     {
-                        retVal[2][0][1] = (byte)rowConfig.numberZone;
-                        try { retVal[2][0][2] = (byte)rowConfig.numberZoneHIght; }
+                        retVal[2][0][1] = rowConfig.numberZone;
+                        try { retVal[2][0][2] = rowConfig.numberZoneHIght; }
                         catch (Exception ex)
                         {
                             rowConfig.numberZoneHIght = 0;
-                            retVal[2][0][2] = (byte)rowConfig.numberZoneHIght;
+                            retVal[2][0][2] = rowConfig.numberZoneHIght;
                         }
                     }
 
