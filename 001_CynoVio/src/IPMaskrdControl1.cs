@@ -97,8 +97,7 @@ namespace CynoVio
         }
         public IPAddress GetIpAddress()
         {
-            IPAddress ipAddress=IPAddress.Parse(string.Format("{0}.{1}.{2}.{3}", first, next1, next2, last));
-            return ipAddress;
+            return IPAddress.Parse(string.Format("{0}.{1}.{2}.{3}", first, next1, next2, last));
         }
 
         private void maskedTextBox1_Enter(object sender, EventArgs e)

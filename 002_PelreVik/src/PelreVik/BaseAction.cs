@@ -624,23 +624,17 @@ namespace PelreVik
 
         public byte GetKodSend()
         {
-            byte result = 0;
-            result = opisCommand.KodSend;
-            return result;
+            return opisCommand.KodSend;
         }
 
         public byte GetKodReceive()
         {
-            byte result = 0;
-            result = opisCommand.KodReceive;
-            return result;
+            return opisCommand.KodReceive;
         }
 
         public ZBUS_NOTICES_OWN GetStateOwn()
         {
-            ZBUS_NOTICES_OWN result = ZBUS_NOTICES_OWN.UNKNOWN;
-            result = opisCommand.StateOwn;
-            return result;
+            return opisCommand.StateOwn;
         }
 
         public void SetStateOpisCommand(PH_DRV_STATE_CONF_SIZE st)
@@ -663,16 +657,12 @@ namespace PelreVik
 
         public byte GetOpisCommandA1()
         {
-            byte result = 0;
-            result = opisCommand.A1;
-            return result;
+            return opisCommand.A1;
         }
 
         public byte GetOpisCommandA0()
         {
-            byte result = 0;
-            result = opisCommand.A0;
-            return result;
+            return opisCommand.A0;
         }
 
         public byte GetOpisCommandNumberInList()

@@ -701,8 +701,7 @@ namespace PelreVik
         /// <returns></returns>
         public string FormingNameForNode(ulong AdapterAddress)
         {
-            string result = GetString.FormingNameForNode(AdapterAddress, FullAdress, DevType);
-            return result;
+            return GetString.FormingNameForNode(AdapterAddress, FullAdress, DevType);
         }
 
         /// <summary>

@@ -53,9 +53,7 @@ namespace PelreVik
             GetLocalTime(ref st);
 
             // Year minus its hundreds keeps only the last two digits, e.g. 2024 - 2000 = 24.
-            byte[] ret = { (byte)st.Day, (byte)st.Month, (byte)(st.Year - Math.Floor(st.Year/100.0)*100), (byte)st.Hour, (byte)st.Minute, (byte)st.Second };
-
-            return ret;
+            return new byte[] { (byte)st.Day, (byte)st.Month, (byte)(st.Year - Math.Floor(st.Year/100.0)*100), (byte)st.Hour, (byte)st.Minute, (byte)st.Second };
         }
 
          /// <summary>

@@ -126,8 +126,7 @@ namespace PelreVik
         /// </summary>
         public string AddInLog()
         {
-            string str = String.Format("[a {0} t {1}]", adres, DevType);
-            return str;
+            return String.Format("[a {0} t {1}]", adres, DevType);
         } 
     }
 }

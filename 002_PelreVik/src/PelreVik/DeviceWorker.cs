@@ -754,9 +754,7 @@ namespace PelreVik
         //вызов функции из формы владельца
         public List<UInt64> GetAllChildrnAdresNotExistInLst(UInt64 FullAdress, List<UInt64> NAdr, bool MainA)
         {
-            List<UInt64> adrs = null;
-            adrs = parent.GetAllChildrnAdresNotExistInLst(FullAdress, NAdr, MainA);
-            return adrs;
+            return parent.GetAllChildrnAdresNotExistInLst(FullAdress, NAdr, MainA);
         }
 
 
@@ -908,9 +906,7 @@ namespace PelreVik
         //2.есть ли в списке 
         public bool IsDeviceInizializeWaitList(UInt64 adr)
         {
-            bool ret = false;
-            ret = IsDeviceInizializeWaitList(adr,false);
-            return ret;
+            return IsDeviceInizializeWaitList(adr,false);
             
         }
 

@@ -1086,7 +1086,6 @@ namespace PelreVik
         public static Boolean isForChildrnTask(BaseAction task)
         {
             BaseDevice dev = null;
-            bool rez = false;
             switch (task.Command)
             {
                 case SELECTED_ACTION.UNMASKED_CHILDRN:  dev  = task.GetRefDevFromList(0);
@@ -1108,8 +1107,7 @@ namespace PelreVik
 
 
 
-            rez = dev != null;
-            return rez;
+            return dev != null;
         }
         /// <summary>
         /// Выходы данного исполнительного устройства

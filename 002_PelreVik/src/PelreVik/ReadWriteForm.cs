@@ -675,11 +675,8 @@ namespace PelreVik
 
         public bool isCheketAndNotStricked(BaseDevice dev)
         {
-            bool fl = false;
             TreeNode nd = this.FindNodeDeviceInWriteTree(dev.FullAdress, dev.DevType);
-            fl = ProverkaCheckInTree(nd);
-
-            return fl;
+            return ProverkaCheckInTree(nd);
 
         }
 

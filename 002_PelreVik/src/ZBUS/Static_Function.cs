@@ -1000,8 +1000,7 @@ public static PelreVik.CfgDataSet.devicesRow AddKchUInDataSet(PelreVik.CfgDataSe
         {
             // Splits the address into address/16 and address%16. Example: 2222 gives " 138.14
             // [2222]".
-            String ss1 = string.Format(" {0:d3}.{1:d2} [{2:d4}]", address / 16, address % 16 == 00 ? 0 : address % 16, address);
-            return ss1;
+            return string.Format(" {0:d3}.{1:d2} [{2:d4}]", address / 16, address % 16 == 00 ? 0 : address % 16, address);
         }
 
         /// <summary>
@@ -1011,8 +1010,7 @@ public static PelreVik.CfgDataSet.devicesRow AddKchUInDataSet(PelreVik.CfgDataSe
         /// <returns></returns>
         public static string FormStringAddressMOne(UInt64 address)
         {
-            String ss1 = string.Format("  [{0:d4}]", address);
-            return ss1;
+            return string.Format("  [{0:d4}]", address);
         }
 
         /// <summary>
@@ -1022,8 +1020,7 @@ public static PelreVik.CfgDataSet.devicesRow AddKchUInDataSet(PelreVik.CfgDataSe
         /// <returns></returns>
         public static string FormStringAddressMOneReg(UInt64 address)
         {
-            String ss1 = string.Format("{0:d}", address / 16);
-            return ss1;
+            return string.Format("{0:d}", address / 16);
         }
 
         /// <summary>
@@ -1033,8 +1030,7 @@ public static PelreVik.CfgDataSet.devicesRow AddKchUInDataSet(PelreVik.CfgDataSe
         /// <returns></returns>
         public static string FormStringAddressMOneOff(UInt64 address)
         {
-            String ss1 = string.Format("{0:d}", address % 16 == 00 ? 0 : address % 16);
-            return ss1;
+            return string.Format("{0:d}", address % 16 == 00 ? 0 : address % 16);
         }
 
         /// <summary>

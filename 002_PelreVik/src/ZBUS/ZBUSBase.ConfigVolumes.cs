@@ -995,8 +995,7 @@ namespace ZBUS
         /// </summary>
         static public bool isMaskedKode(bool fire, int kod)
         {
-            bool ret = false;
-            return ret;
+            return false;
         }
     }
 }
