@@ -207,9 +207,11 @@ namespace PelreVik
                 k_do = false;
                 MessageBox.Show((IWin32Window)this, "Выбор устройства в дереве не был произведен (режим не изменен)", "Предупреждение", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 homeNodeSelectTree = homeNodeTree;
-                if (homeNodeSelectTree != null) osn_pl.DeviceLinkToCom = (BaseDevice)homeNodeSelectTree.Tag;
                 if (homeNodeSelectTree != null)
+                {
+                  osn_pl.DeviceLinkToCom = (BaseDevice)homeNodeSelectTree.Tag;
                   SetFontForRootForComInTree(true);
+                }
               }
               else
               {

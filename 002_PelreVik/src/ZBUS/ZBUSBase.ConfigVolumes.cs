@@ -95,15 +95,8 @@ namespace ZBUS
                     }
                     // The zone pair is written when either zone byte is set, or when flagControl
                     // is 0 even if both are zero. Otherwise bytes 5 and 6 stay zero.
-                    byte zoneHigh;
-                    try
-                    {
-                        zoneHigh = amin.numberZoneHIght;
-                    }
-                    catch (Exception ex)
-                    {
-                        amin.numberZoneHIght = 0;
-                    }
+                    try { object bb = amin.numberZoneHIght; }
+                    catch (Exception) { amin.numberZoneHIght = 0; }
                     if (amin.numberZone != 0 || amin.numberZoneHIght != 0 || amin.flagControl == 0)
                     {
                         retdata[2][0][5] = amin.numberZone;
