@@ -46,13 +46,9 @@ public class UpdFile
 public class CRC16
 {
     /// <summary>
-    /// Nibble lookup tables: each byte is processed as two 4-bit halves, so each table holds 16
+    /// Nibble lookup table: each byte is processed as two 4-bit halves, so the table holds 16
     /// entries indexed 0..15.
     /// </summary>
-    private UInt16[] h_table = {0x0000, 0xA001, 0xC003, 0x6002,
-    0x8007, 0x2006, 0x4004, 0xE005,
-    0x800F, 0x200E, 0x400C, 0xE00D,
-    0x8008, 0x2009, 0x400B, 0xE00A};
     private UInt16[] lo_table = {0x0000, 0xCC01, 0xD801, 0x1400,
     0xF001, 0x3C00, 0x2800, 0xE401,
     0xA001, 0x6C00, 0x7800, 0xB401,
