@@ -59,6 +59,26 @@ namespace PelreVik.Tests
             return f;
         }
 
+        // КШ UNITEST с одним устройством типа type по адресу 5, пока без строк входов/выходов
+        static CfgDataSet UnitestData(UNITESTDEVICES type)
+        {
+            CfgDataSet ds = new CfgDataSet();
+            AddDevice(ds, Lc, DEVICES.UNITEST_LC);
+            CfgDataSet.pu_lcRow lc = ds.pu_lc.Newpu_lcRow();
+            lc.address = Lc;
+            lc.reservAddress = 0;
+            lc.typAddressLine = 1;
+            lc.CRC = 0;
+            ds.pu_lc.Addpu_lcRow(lc);
+            CfgDataSet.unitest_deviceRow u = ds.unitest_device.Newunitest_deviceRow();
+            u.lc_address = Lc;
+            u.hdev_adr = 5;
+            u.type = ZBUSBase.UNITESTBase.GetTypeStringByCode(type);
+            u.sn_num = 1234;
+            ds.unitest_device.Addunitest_deviceRow(u);
+            return ds;
+        }
+
         [Fact]
         public void HochikiOutputPageSettingsLandInIoRow()
         {
@@ -99,24 +119,7 @@ namespace PelreVik.Tests
         [Fact]
         public void UnitestOutputSettingsLandInIoRow()
         {
-            CfgDataSet ds = new CfgDataSet();
-            CfgDataSet.devicesRow d = ds.devices.NewdevicesRow();
-            d.address = Lc;
-            d.type = ZBUSBase.GetTypeStringByCodeP(DEVICES.UNITEST_LC);
-            d.level_id = "";
-            ds.devices.AdddevicesRow(d);
-            CfgDataSet.pu_lcRow lc = ds.pu_lc.Newpu_lcRow();
-            lc.address = Lc;
-            lc.reservAddress = 0;
-            lc.typAddressLine = 1;
-            lc.CRC = 0;
-            ds.pu_lc.Addpu_lcRow(lc);
-            CfgDataSet.unitest_deviceRow u = ds.unitest_device.Newunitest_deviceRow();
-            u.lc_address = Lc;
-            u.hdev_adr = 5;
-            u.type = ZBUSBase.UNITESTBase.GetTypeStringByCode(UNITESTDEVICES.A16_Uop);
-            u.sn_num = 1234;
-            ds.unitest_device.Addunitest_deviceRow(u);
+            CfgDataSet ds = UnitestData(UNITESTDEVICES.A16_Uop);
             CfgDataSet.unitest_ioRow io = ZBUSBase.UNITESTBase.CreateDefaultUOutput(ds);
             io.lc_address = Lc;
             io.hdev_adr = 5;
@@ -145,20 +148,7 @@ namespace PelreVik.Tests
         public void UnitestThreeInputsLoadAndSurviveOkWhenFirstZoneIsEmpty()
         {
             // А16-Тк-3: у входа 1 зона не задана (DBNull); входы 2 и 3 все равно загружаются и по OK не затираются
-            CfgDataSet ds = new CfgDataSet();
-            AddDevice(ds, Lc, DEVICES.UNITEST_LC);
-            CfgDataSet.pu_lcRow lc = ds.pu_lc.Newpu_lcRow();
-            lc.address = Lc;
-            lc.reservAddress = 0;
-            lc.typAddressLine = 1;
-            lc.CRC = 0;
-            ds.pu_lc.Addpu_lcRow(lc);
-            CfgDataSet.unitest_deviceRow u = ds.unitest_device.Newunitest_deviceRow();
-            u.lc_address = Lc;
-            u.hdev_adr = 5;
-            u.type = ZBUSBase.UNITESTBase.GetTypeStringByCode(UNITESTDEVICES.A16_Tk_3);
-            u.sn_num = 1234;
-            ds.unitest_device.Addunitest_deviceRow(u);
+            CfgDataSet ds = UnitestData(UNITESTDEVICES.A16_Tk_3);
             for (byte n = 1; n <= 3; n++)
             {
                 CfgDataSet.unitest_ioRow io = ZBUSBase.UNITESTBase.CreateDefaultUInput(ds);
