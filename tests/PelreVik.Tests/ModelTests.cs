@@ -63,5 +63,13 @@ namespace PelreVik.Tests
             Assert.NotNull(ds.mapt_zones.FindBymapt_addresszone_number(0x105, 32));
             Assert.NotNull(ds.mapt_zones.FindBymapt_addresszone_number(0x105, 33));
         }
+
+        // Текст извещения по коду и код по тексту - одна и та же пара
+        [Fact]
+        public void NoticeStringByCode_GivesTextOfSameCode()
+        {
+            foreach (NOTICES n in new[] { NOTICES.FAULT_POWER_FAIL, NOTICES.FAULT_WATER_GO })
+                Assert.Equal(n, ZBUSBase.GetCodeByNoticeString(ZBUSBase.GetNoticeStringByCode(n)));
+        }
     }
 }

@@ -185,12 +185,12 @@ namespace ZBUS
 
                 case NOTICES.FAULT_POWER_FAIL:
                     {
-                        return NSTR_FAULT_WATER_GO;
+                        return NSTR_FAULT_POWER_FAIL;
                     }
 
                 case NOTICES.FAULT_WATER_GO:
                     {
-                        return NSTR_FAULT_POWER_FAIL;
+                        return NSTR_FAULT_WATER_GO;
                     }
 
                 case NOTICES.FAULT_COMMON:
