@@ -100,6 +100,12 @@ namespace PelreVik.Tests
             Field<ComboBox>(rtu, "Port2ParityComboBox").SelectedItem = "Нечет";
             Assert.Equal("Нечет", rtu.DeviceData.modbus_adapter.FindByaddress(Adapter).port2_parity);
             Assert.Equal("Нечет", Field<ComboBox>(OpenAdapter(Adapter, DEVICES.MODBUS_ADAPTER_RTU, rtu.DeviceData), "Port2ParityComboBox").SelectedItem);
+
+            // изменения, отмеченные опросом, видны в заголовке окна адаптера RTU
+            rtu.Text = "RTU";
+            using (WhenFormOpens(x => x.GetType().Name == "MessageBoxForm", box => box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK)), false))
+                ZBUSDevice.SetChange(rtu, DEVICES.MODBUS_ADAPTER_RTU, 0);
+            Assert.Equal("RTU*", rtu.Text);
         }
 
         [Fact]

@@ -202,6 +202,7 @@ namespace PelreVik
             {
                 switch (devtype)
                 {
+                    case DEVICES.MODBUS_ADAPTER_RTU://Конвертер Mudbus
                     case DEVICES.MODBUS_ADAPTER_RW://Конвертер Mudbus                   
                     case DEVICES.MODBUS_ADAPTER_RO://Конвертер Mudbus                   
                         ((ModBusAdapterForm)frm).SetChanges();
