@@ -188,6 +188,46 @@ namespace PelreVik.Tests
             Assert.Equal(100, adapter.DeviceData.modbus_devices.FindByaddressadapter_addressport(3, full, "Порт3").state_address_table);
         }
 
+        [Fact]
+        public void EPDeviceZoneTakenByPumpStationIsSelectedAndFilterRowsMade()
+        {
+            // зона 1 устройства занята насосной станцией: её нет в списке свободных зон, но она есть в zones_f
+            CfgDataSet ds = OpenAdapter().DeviceData;
+            AddModBusDevice(ds, 5, Adapter, "Порт2", "Slave");
+            ds.modbus_devices.FindByaddressadapter_addressport(5, Adapter, "Порт2").zone_address_table = 1;
+            AddDevice(ds, 0x0103, DEVICES.PUMP_STATION_6);
+            CfgDataSet.ph_bunsRow b = ds.ph_buns.Newph_bunsRow();
+            b.address = 0x0103;
+            b.zone = 1;
+            ds.ph_buns.Addph_bunsRow(b);
+            ModBusDeviceEPForm f = new ModBusDeviceEPForm(MODBUS.MODBUSDEVICES.EP4, false);
+            f.fulladr = Adapter;
+            f.DeviceAddress = 5;
+            f.Port = "Порт2";
+            f.DeviceData = ds;
+            Call(f, "ModBusDeviceEPForm_Shown");
+
+            Assert.Equal((ushort)1, Field<ComboBox>(f, "ControlZoneComboBox").SelectedItem);
+            Assert.NotNull(ds.modbus_filter_zone.FindByaddressadapter_addressportnumber(5, Adapter, "Порт2", 1));
+
+            // то же окно устройства адаптера RTU
+            CfgDataSet.modbus_rtu_devicesRow r = ds.modbus_rtu_devices.Newmodbus_rtu_devicesRow();
+            r.address = 5;
+            r.adapter_address = Adapter;
+            r.text = "ДУ";
+            r.zone = 1;
+            r.duration = 0;
+            r.delay = 0;
+            r.time_out = 0;
+            ds.modbus_rtu_devices.Addmodbus_rtu_devicesRow(r);
+            ModBusRTUDeviceEPForm rtu = new ModBusRTUDeviceEPForm(MODBUS.MODBUSDEVICES.EP4, false);
+            rtu.fulladr = Adapter;
+            rtu.DeviceAddress = 5;
+            rtu.DeviceData = ds;
+            Call(rtu, "ModBusDeviceEPForm_Shown");
+            Assert.Equal((ushort)1, Field<ComboBox>(rtu, "ControlZoneComboBox").SelectedItem);
+        }
+
         // Диалог выбора файла (под Mono - форма CommonDialog.DialogForm): имя файла в поле с фокусом, кнопка Сохранить/Открыть
         static Timer AnswerFileDialog(string file)
         {

@@ -106,12 +106,15 @@ namespace PelreVik
                         if (!ControlZoneComboBox.Items.Contains((object)modbusdev.zone_address_table))
                         {
                             ControlZoneComboBox.Items.Add((object)modbusdev.zone_address_table);
-                            CfgDataSet.zones_fRow newzone = DeviceData.zones_f.Newzones_fRow();
-                            newzone.number = modbusdev.zone_address_table;
-                            newzone.ph_panel_address = fulladr;
-                            newzone.text = modbusdev.name;
-                            DeviceData.zones_f.Addzones_fRow(newzone);
-                            DeviceData.zones_f.AcceptChanges();
+                            if (DeviceData.zones_f.FindBynumber(modbusdev.zone_address_table) == null)
+                            {
+                                CfgDataSet.zones_fRow newzone = DeviceData.zones_f.Newzones_fRow();
+                                newzone.number = modbusdev.zone_address_table;
+                                newzone.ph_panel_address = fulladr;
+                                newzone.text = modbusdev.name;
+                                DeviceData.zones_f.Addzones_fRow(newzone);
+                                DeviceData.zones_f.AcceptChanges();
+                            }
                         }
                         // This assignment fires SelectedIndexChanged, which writes the same zone
                         // back into the row.

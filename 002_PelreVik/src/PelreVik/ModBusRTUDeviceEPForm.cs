@@ -506,14 +506,17 @@ namespace PelreVik
                             if (ControlZoneComboBox.Items.Contains(row.zone) == false)
                             {
                                 ControlZoneComboBox.Items.Add(row.zone);
-                                CfgDataSet.zones_fRow curzone = DeviceData.zones_f.Newzones_fRow();
-                                curzone.number = row.zone;
-                                curzone.ph_panel_address = fulladr;
-                                curzone.text = row.text;
-                                DeviceData.zones_f.Addzones_fRow(curzone);
-                                // AcceptChanges marks the new zone row as unchanged, so it is not
-                                // reported as a pending edit of the zone table.
-                                DeviceData.zones_f.AcceptChanges();
+                                if (DeviceData.zones_f.FindBynumber(row.zone) == null)
+                                {
+                                    CfgDataSet.zones_fRow curzone = DeviceData.zones_f.Newzones_fRow();
+                                    curzone.number = row.zone;
+                                    curzone.ph_panel_address = fulladr;
+                                    curzone.text = row.text;
+                                    DeviceData.zones_f.Addzones_fRow(curzone);
+                                    // AcceptChanges marks the new zone row as unchanged, so it is not
+                                    // reported as a pending edit of the zone table.
+                                    DeviceData.zones_f.AcceptChanges();
+                                }
                             }
 
                             ControlZoneComboBox.SelectedItem = row.zone;
