@@ -186,6 +186,28 @@ namespace PelreVik.Tests
                 Call(adapter, "UpdateDeviceData", MODBUS.MODBUSDEVICES.ADAPTER, 3ul, "Порт3");
 
             Assert.Equal(100, adapter.DeviceData.modbus_devices.FindByaddressadapter_addressport(3, full, "Порт3").state_address_table);
+
+            // окно без строки устройства: поля адресов пусты; нецифра в поле возвращает его к 1, а не роняет обработчик
+            ModBusDeviceMForm none = OpenMaster(adapter.DeviceData, 4);
+            foreach (string box in new[] { "StateAddressTextBox", "ImpactAddressTextBox" })
+            {
+                Call(none, box + "_Enter");
+                Field<TextBox>(none, box).Text = "x";
+                Assert.Equal("1", Field<TextBox>(none, box).Text);
+            }
+        }
+
+        static ModBusDeviceMForm OpenMaster(CfgDataSet ds, byte address)
+        {
+            ModBusDeviceMForm f = new ModBusDeviceMForm(MODBUS.MODBUSDEVICES.ADAPTER);
+            f.BoardAddress = Panel;
+            f.AdapterAddress = Adapter;
+            f.fulladr = Adapter;
+            f.DeviceAddress = address;
+            f.Port = "Порт3";
+            f.DeviceData = ds;
+            Call(f, "ModBusDeviceForm_Load");
+            return f;
         }
 
         [Fact]

@@ -1025,8 +1025,9 @@ namespace PelreVik
             catch (FormatException)
             {
                 // Restores the text saved on Enter. Setting Text re-enters this handler with the
-                // old value. The saved text is assumed to be numeric.
-                val = ulong.Parse(tmp);
+                // old value. The saved text may be empty (no device row), so it is not required
+                // to parse.
+                ulong.TryParse(tmp, out val);
                 StateAddressTextBox.Text = tmp;
                 PelreVikMain.AddUserLogEntry("ModBusDeviceForm: Введено некорректное значение адреса таблицы состояния для ModBus устройства - адрес " + DeviceAddress.ToString() + ", адаптер " +
                                          AdapterAddress.ToString() + ", " + Port); 
@@ -1112,7 +1113,7 @@ namespace PelreVik
             }
             catch (FormatException)
             {
-                val = ulong.Parse(tmp);
+                ulong.TryParse(tmp, out val);
                 ImpactAddressTextBox.Text = tmp;
                 PelreVikMain.AddUserLogEntry("ModBusDeviceForm: Введено некорректное значение адреса таблицы управления для ModBus устройства - адрес " + DeviceAddress.ToString() + ", адаптер " +
                                          AdapterAddress.ToString() + ", " + Port);
