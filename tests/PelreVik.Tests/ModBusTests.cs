@@ -211,6 +211,28 @@ namespace PelreVik.Tests
         }
 
         [Fact]
+        public void EventChosenForClearedBitLandsInItsRow()
+        {
+            CfgDataSet ds = OpenAdapter().DeviceData;
+            AddModBusDevice(ds, 3, Adapter, "Порт3", "Master");
+            ModBusDeviceMForm f = OpenMaster(ds, 3);
+            // таблица управления (событие - столбец 1) и таблица состояния (событие - столбец 2)
+            foreach (string InOut in new[] { "Work", "State" })
+            {
+                bool work = InOut == "Work";
+                DataGridView grid = Field<DataGridView>(f, work ? "WorkEventsDataGridView" : "StateEventsDataGridView");
+                Call(f, work ? "AddWorkEventStripMenuItem_Click" : "AddStateEventStripMenuItem_Click");
+                int col = work ? 1 : 2;
+                grid.CurrentCell = grid.Rows[0].Cells[col];
+                Call(f, work ? "ClearWorkEventStripMenuItem_Click" : "ClearEventStripMenuItem_Click");
+                string ev = Field<DataGridViewComboBoxColumn>(f, work ? "WorkEventsColumn" : "StateEventsColumn").Items[1].ToString();
+                grid.Rows[0].Cells[col].Value = ev;
+                CfgDataSet.modbus_zone_f_eventRow row = ds.modbus_zone_f_event.FindByaddressmodbus_device_addressadapter_addressportInOut(1, 3, Adapter, "Порт3", InOut);
+                Assert.Equal(ev, row?.event_type);
+            }
+        }
+
+        [Fact]
         public void EPDeviceZoneTakenByPumpStationIsSelectedAndFilterRowsMade()
         {
             // зона 1 устройства занята насосной станцией: её нет в списке свободных зон, но она есть в zones_f

@@ -1626,7 +1626,9 @@ namespace PelreVik
                                                                                                         (byte)DeviceAddress, fulladr, Port,"State");
                     if (row != null)
                     {
-                        row.Delete();
+                        // The row is kept with the event reset (its zone must stay a zones_f
+                        // number), so a later choice in this row still finds it.
+                        row.event_type = StateEventsColumn.Items[0].ToString();
                         // The handler is detached so resetting the cells to zone "" and event item
                         // 0 does not run the change handler.
                         StateEventsDataGridView.CellValueChanged -= new DataGridViewCellEventHandler(StateEventsDataGridView_CellValueChanged);
@@ -1863,7 +1865,9 @@ namespace PelreVik
                     CfgDataSet.modbus_zone_f_eventRow row = bd_data.modbus_zone_f_event.FindByaddressmodbus_device_addressadapter_addressportInOut((ulong)(WorkEventsDataGridView.SelectedCells[0].RowIndex + 1), (byte)DeviceAddress, fulladr, Port, "Work");
                     if (row != null)
                     {
-                        row.Delete();
+                        // The row is kept with the event reset, so a later choice in this row
+                        // still finds it.
+                        row.event_type = WorkEventsColumn.Items[0].ToString();
                         WorkEventsDataGridView.CellValueChanged -= new DataGridViewCellEventHandler(WorkEventsDataGridView_CellValueChanged);
 
                         // Only the event cell is reset. The zone and description cells keep their
