@@ -208,5 +208,17 @@ namespace PelreVik.Tests
             Assert.True(f.DeviceData.mapt_loops.FindBymapt_addressloop_number(Lc, 13).enabled);
             Assert.NotNull(f.DeviceData.devices.FindByaddress(Lc + 1));
         }
+
+        [Fact]
+        public void FemUserLoopOldFormOkGivesItsDefaults()
+        {
+            // старое окно пользовательского шлейфа без заданных значений: по OK - значения, выбранные по умолчанию
+            FEMUserLoopSettingsOldForm f = new FEMUserLoopSettingsOldForm();
+            Call(f, "OKBtn_Click");
+            Assert.Equal(NOTICES.FAULT_OPEN_CIRCUIT, f.SL8OpenCircuitEvent);
+            Assert.Equal(NOTICES.EVENT_INPUT_ACTIVE, f.SL8Threshold1Event);
+            Assert.Equal(NOTICES.EVENT_INPUT_ACTIVE, f.SL8Threshold2Event);
+            Assert.Equal(NOTICES.FAULT_SHORT_CIRCUIT, f.SL8ShortCircuitEvent);
+        }
     }
 }

@@ -215,13 +215,12 @@ namespace PelreVik
 			ShortCircuitComboBox.DataSource = items4;
 			ShortCircuitComboBox.DisplayMember = "Text";
 			ShortCircuitComboBox.ValueMember = "Notice";
-			// These defaults are passed as NOTICES, not FIRE_EVENTABLE_NOTICES_IN, unlike in the
-			// property setters. The backing fields stay at their own defaults until a setter or OK
-			// assigns them.
-			OpenCircuitComboBox.SelectedValue = ZBUS.NOTICES.FAULT_OPEN_CIRCUIT;
-			Threshold1ComboBox.SelectedValue = ZBUS.NOTICES.EVENT_INPUT_ACTIVE;
-			Threshold2ComboBox.SelectedValue = ZBUS.NOTICES.EVENT_INPUT_ACTIVE;
-			ShortCircuitComboBox.SelectedValue = ZBUS.NOTICES.FAULT_SHORT_CIRCUIT;
+			// These defaults are passed as FIRE_EVENTABLE_NOTICES_IN, as in the property setters.
+			// The backing fields stay at their own defaults until a setter or OK assigns them.
+			OpenCircuitComboBox.SelectedValue = ZBUS.FIRE_EVENTABLE_NOTICES_IN.FAULT_OPEN_CIRCUIT;
+			Threshold1ComboBox.SelectedValue = ZBUS.FIRE_EVENTABLE_NOTICES_IN.EVENT_INPUT_ACTIVE;
+			Threshold2ComboBox.SelectedValue = ZBUS.FIRE_EVENTABLE_NOTICES_IN.EVENT_INPUT_ACTIVE;
+			ShortCircuitComboBox.SelectedValue = ZBUS.FIRE_EVENTABLE_NOTICES_IN.FAULT_SHORT_CIRCUIT;
 			// Stops the mouse wheel from changing a selection by accident while the user scrolls.
 			OpenCircuitComboBox.MouseWheel += PelreVik.MainForm.DisableAddresMouseWheel;
 			Threshold1ComboBox.MouseWheel += PelreVik.MainForm.DisableAddresMouseWheel;
