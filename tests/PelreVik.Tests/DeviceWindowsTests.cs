@@ -219,6 +219,12 @@ namespace PelreVik.Tests
             Assert.Equal(NOTICES.EVENT_INPUT_ACTIVE, f.SL8Threshold1Event);
             Assert.Equal(NOTICES.EVENT_INPUT_ACTIVE, f.SL8Threshold2Event);
             Assert.Equal(NOTICES.FAULT_SHORT_CIRCUIT, f.SL8ShortCircuitEvent);
+
+            // извещения, заданного после "нет", нет в списке (внутренняя неисправность): список остается без выбора, OK его сохраняет
+            f.SL8Threshold1Event = NOTICES.NO_NOTICES;
+            f.SL8Threshold1Event = NOTICES.FAULT_INNER;
+            Call(f, "OKBtn_Click");
+            Assert.Equal(NOTICES.FAULT_INNER, f.SL8Threshold1Event);
         }
     }
 }

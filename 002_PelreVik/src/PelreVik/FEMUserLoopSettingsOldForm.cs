@@ -149,7 +149,7 @@ namespace PelreVik
 				sl8OpenCircuitEvent = value;
 				// SelectedValue is given the FIRE_EVENTABLE_NOTICES_IN cast so that it matches the
 				// boxed Notice values in the list. If value has no match in the list, the combo
-				// box keeps its old selection while the field still holds value.
+				// box cannot show it while the field still holds value.
 				OpenCircuitComboBox.SelectedValue = (ZBUS.FIRE_EVENTABLE_NOTICES_IN)value;
 			}
 		}
@@ -232,11 +232,11 @@ namespace PelreVik
 		private void OKBtn_Click(object sender, EventArgs e)
 		{
 			// The fields are written directly, bypassing the setters, so the combo boxes are not
-			// re-selected. This cast expects a non-null SelectedValue.
-			sl8OpenCircuitEvent = (ZBUS.NOTICES)OpenCircuitComboBox.SelectedValue;
-			sl8Threshold1Event = (ZBUS.NOTICES)Threshold1ComboBox.SelectedValue;
-			sl8Threshold2Event = (ZBUS.NOTICES)Threshold2ComboBox.SelectedValue;
-			sl8ShortCircuitEvent = (ZBUS.NOTICES)ShortCircuitComboBox.SelectedValue;
+			// re-selected. A box with no selection leaves its field as the setter gave it.
+			if (OpenCircuitComboBox.SelectedValue != null) sl8OpenCircuitEvent = (ZBUS.NOTICES)OpenCircuitComboBox.SelectedValue;
+			if (Threshold1ComboBox.SelectedValue != null) sl8Threshold1Event = (ZBUS.NOTICES)Threshold1ComboBox.SelectedValue;
+			if (Threshold2ComboBox.SelectedValue != null) sl8Threshold2Event = (ZBUS.NOTICES)Threshold2ComboBox.SelectedValue;
+			if (ShortCircuitComboBox.SelectedValue != null) sl8ShortCircuitEvent = (ZBUS.NOTICES)ShortCircuitComboBox.SelectedValue;
 			// Setting DialogResult closes a modal dialog. Cancel closes through the button's own
 			// DialogResult and leaves the fields untouched.
 			DialogResult = DialogResult.OK;
