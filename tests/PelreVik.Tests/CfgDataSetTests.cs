@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using Xunit;
 using ZBUS;
 using static PelreVik.Tests.TestHelpers;
@@ -19,7 +20,8 @@ namespace PelreVik.Tests
             Assert.Throws<ConstraintException>(() => AddDevice(ds, 0x10005, DEVICES.FEM_GAS));
         }
 
-        // окно коммутатора создает 3 x 5 строк событий; слияния его данных (как по OK окон устройств) их не умножают
+        // окно коммутатора создает 3 x 5 строк событий; слияния его данных (как по OK окон устройств) их не умножают;
+        // сброшенный в 0 код SNMP сохраняется нулями
         [Fact]
         public void CommutatorEventRowsStayOnceAfterTwoMerges()
         {
@@ -32,11 +34,18 @@ namespace PelreVik.Tests
             CommutatorForm f = new CommutatorForm(c);
             f.DeviceData.Merge(ds);
             Call(f, "CommutatorForm_Shown");
+            // код SNMP события 1 задан, затем сброшен в 0 ("не задано")
+            DataGridView events = Field<DataGridView>(f, "EventsDataGridView");
+            events.Rows[0].Cells[2].Value = "290";
+            Call(f, "OKBtn_Click");
+            events.Rows[0].Cells[2].Value = "0";
+            Call(f, "OKBtn_Click");
 
             ds.Merge(f.DeviceData);
             ds.Merge(f.DeviceData);
 
             Assert.Equal(15, ds.ph_CommutatorEvent.Count);
+            Assert.Equal(new byte[4], ((CfgDataSet.ph_CommutatorEventRow)ds.ph_CommutatorEvent.Select("numberID=1 AND numberEvent=1")[0]).SNMPEvent);
         }
 
         // окно БУНС создает 40 входов (34 и 35 - "НЗ"); слияния его данных их не умножают, и страница схемы входов -

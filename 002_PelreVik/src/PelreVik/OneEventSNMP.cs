@@ -109,17 +109,12 @@ namespace PelreVik
                 row.SNMPEvent = new byte[4];
                 for (int i = 0; i < 4; i++)  row.SNMPEvent[i] = 0;
             }
-            // Zero is never written, so setting 0 leaves the previous code in the bytes; only a
-            // fresh null buffer ends up as zeros.
-            if (value != 0)
-            {
-                // Splits the value into four bytes, lowest first, matching the getter: 290 becomes
-                // {34, 1, 0, 0}.
-                row.SNMPEvent[0] =(byte) ( value % 256);
-                row.SNMPEvent[1] = (byte)((value / 256) % 256);
-                row.SNMPEvent[2] = (byte)((value / 256 / 256) % 256);
-                row.SNMPEvent[3] = (byte)(value / 256 / 256 / 256);
-            }
+            // Splits the value into four bytes, lowest first, matching the getter: 290 becomes
+            // {34, 1, 0, 0}, and 0 (not set) clears them.
+            row.SNMPEvent[0] =(byte) ( value % 256);
+            row.SNMPEvent[1] = (byte)((value / 256) % 256);
+            row.SNMPEvent[2] = (byte)((value / 256 / 256) % 256);
+            row.SNMPEvent[3] = (byte)(value / 256 / 256 / 256);
         }
     }
 
