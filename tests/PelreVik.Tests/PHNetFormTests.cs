@@ -146,6 +146,22 @@ namespace PelreVik.Tests
         }
 
         [Fact]
+        public void ModificationChangeRetypesTheReserveBoard()
+        {
+            // панель 1 с резервной платой (адрес 31) из файла; модификация сменена на E - тип резервной платы тоже
+            CfgDataSet file = new CfgDataSet();
+            AddPanelC(file, 1);
+            AddDevice(file, 31, DEVICES.PHE_C_PANEL);
+            PHNetForm frm = OpenProject(DEVICES.PHE_C_PANEL, file);
+            Assert.True(Field<CheckBox>(frm, "ResDevCheckBox").Checked);
+
+            Field<ComboBox>(frm, "ModificationComboBox").SelectedValue = PH_CB_TYPE.PHE0_E;
+
+            Assert.Equal(ZBUSBase.GetTypeStringByCodeP(DEVICES.PHE_E_PANEL), frm.DeviceData.devices.FindByaddress(31).type);
+            frm.Dispose();
+        }
+
+        [Fact]
         public void AlarmZoneEditConfirmedWithoutChangeKeepsTheBoundAlarmZone()
         {
             PHNetForm frm = OpenProject(DEVICES.PHE_C_PANEL, null);

@@ -879,11 +879,11 @@ namespace PelreVik
       ResDevCheckBox.Visible = true;
       WarningLabel.Visible = true;
 
-      // The reserve device, whose address is typed in ResDevTextBox, takes the same panel type as
-      // the main panel. ulong.Parse throws if the text is not a number.
+      // The reserve device, 0x1e above the panel address as UpdateData finds it, takes the same
+      // panel type as the main panel.
       if (ResDevCheckBox.Checked)
       {
-        CfgDataSet.devicesRow dr = phdata.devices.FindByaddress(ulong.Parse(ResDevTextBox.Text));
+        CfgDataSet.devicesRow dr = phdata.devices.FindByaddress((0x1e) + fulladr);
         if (dr != null)
           dr.type = panelrow.devicesRow.type;
       }
