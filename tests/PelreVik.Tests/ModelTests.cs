@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using Xunit;
 using ZBUS;
 using static PelreVik.Tests.TestHelpers;
@@ -70,6 +71,27 @@ namespace PelreVik.Tests
         {
             foreach (NOTICES n in new[] { NOTICES.FAULT_POWER_FAIL, NOTICES.FAULT_WATER_GO })
                 Assert.Equal(n, ZBUSBase.GetCodeByNoticeString(ZBUSBase.GetNoticeStringByCode(n)));
+        }
+
+        // Чтение адаптера RTU: открытка 0x302 битовой карты - устройства 33..64, тома устройства 33 с (4 + 32) * 256
+        [Fact]
+        public void FormTableDown_AdpRTU_TakesDeviceAddressFromBitmapPage()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            BaseDevice dev = new BaseDevice(0x602) { DevType = DEVICES.MODBUS_ADAPTER_RTU };
+            byte[] map = new byte[32];
+            map[0] = 1;
+            dev.ReadSizeConfChange(0x302, map);
+            byte[] head = new byte[32];
+            head[0] = 7;
+            dev.ReadSizeConfChange(0x2401, head);
+
+            dev.FormTableDown_AdpRTU(ds, 0, false);
+
+            Assert.Equal(7, ds.modbus_rtu_devices.FindByaddressadapter_address(33, 0x602).zone);
+            // зона устройства попадает в зоны, сохраняемые с прочитанным
+            dev.SaveZoneFInStructFromReadSize(new StringBuilder(), 6, ds, ds);
+            Assert.NotNull(ds.zones_f.FindBynumber(7));
         }
     }
 }

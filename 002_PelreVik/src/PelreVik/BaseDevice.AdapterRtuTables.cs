@@ -303,9 +303,9 @@ namespace PelreVik
                 target.modbus_adapter.Addmodbus_adapterRow(madp);
 
 
-                // Pages 0x301 to 0x304 form a bitmap of devices. Each nonzero byte j marks an
-                // attached actuator at RTU address j + 1, and that actuator's own pages start at
-                // (4 + j) * 256.
+                // Pages 0x301 to 0x304 form a bitmap of devices. Each nonzero byte j of page i
+                // marks an attached actuator at RTU address i * 32 + j + 1, and that actuator's
+                // own pages start at (4 + i * 32 + j) * 256.
                 for (int i = 0; i < 4; i++)
                 {
                     addr = (UInt16)(3 * 256 + i + 1);
@@ -317,11 +317,11 @@ namespace PelreVik
                             if (buf_adap[j] != 0)
                             {
                                 mdevic = target.modbus_rtu_devices.Newmodbus_rtu_devicesRow();
-                                mdevic.address = (byte)(j + 1);
+                                mdevic.address = (byte)(i * 32 + j + 1);
                                 mdevic.adapter_address = this.FullAdress;
                                 // Every device found in the bitmap is recorded with type AUMA.
                                 mdevic.type = MODBUS.MODBUSBase.GetTypeStringByCode(MODBUSDEVICES.AUMA);
-                                addr_dev = (UInt16)((4 + j) * 256 + 1);
+                                addr_dev = (UInt16)((4 + i * 32 + j) * 256 + 1);
 
                                 buf_device = this.GetOneReadConfSize(addr_dev);
                                 if (buf_device != null)
@@ -352,7 +352,7 @@ namespace PelreVik
                                 //зоны A
                                 for (int k = 0; k < 32; k++)
                                 {
-                                    addr_dev = (UInt16)((4 + j) * 256 + 3 + k);
+                                    addr_dev = (UInt16)((4 + i * 32 + j) * 256 + 3 + k);
                                     buf_device = this.GetOneReadConfSize(addr_dev);
                                     if (buf_device != null)
                                     {
@@ -365,7 +365,7 @@ namespace PelreVik
                                             if (buf_device[l] != 0)
                                             {
                                                 mdevza = target.modbus_rtu_zonesA.Newmodbus_rtu_zonesARow();
-                                                mdevza.address = (byte)(j + 1);
+                                                mdevza.address = (byte)(i * 32 + j + 1);
                                                 mdevza.adapter_adress = this.FullAdress;
 
                                                 mdevza.zone_number = (UInt16)(k * 32 + l + 1);
@@ -378,7 +378,7 @@ namespace PelreVik
                                 //зоны Б
                                 for (int k = 0; k < 32; k++)
                                 {
-                                    addr_dev = (UInt16)((4 + j) * 256 + 35 + k);
+                                    addr_dev = (UInt16)((4 + i * 32 + j) * 256 + 35 + k);
                                     buf_device = this.GetOneReadConfSize(addr_dev);
                                     if (buf_device != null)
                                     {
@@ -387,7 +387,7 @@ namespace PelreVik
                                             if (buf_device[l] != 0)
                                             {
                                                 mdevzb = target.modbus_rtu_zonesB.Newmodbus_rtu_zonesBRow();
-                                                mdevzb.address = (byte)(j + 1);
+                                                mdevzb.address = (byte)(i * 32 + j + 1);
                                                 mdevzb.adapter_adress = this.FullAdress;
                                                 mdevzb.zone_number = (UInt16)(k * 32 + l + 1);
                                                 mdevzb.condition = buf_device[l];

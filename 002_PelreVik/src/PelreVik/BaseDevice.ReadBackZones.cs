@@ -735,7 +735,7 @@ namespace PelreVik
                                         if (buf[k] != 0)
                                         {
                                             //*****цикл по потокам и инициализация PortINI
-                                            adrReadBlock = (UInt16)((4 + k) * 256 + 1);
+                                            adrReadBlock = (UInt16)((4 + i * 32 + k) * 256 + 1);
                                             byte[] ar = GetOneReadConfSize(adrReadBlock);
                                             // Only a 32-byte block is parsed. Its first two bytes
                                             // are read as a little-endian zone number.
@@ -753,7 +753,7 @@ namespace PelreVik
                                                     // from 1 up to 1024. The loop reads ar[0..31]
                                                     // without checking the length, so a shorter block
                                                     // throws and ends the whole collection.
-                                                    adrReadBlock = (UInt16)((4 + k) * 256 + 3 + j);
+                                                    adrReadBlock = (UInt16)((4 + i * 32 + k) * 256 + 3 + j);
                                                     ar = GetOneReadConfSize(adrReadBlock);
                                                     if (ar != null)
                                                     {
@@ -772,7 +772,7 @@ namespace PelreVik
                                                 {
                                                     // The same 32x32 flag layout begins at offset 35 and
                                                     // produces device numbers in the same way.
-                                                    adrReadBlock = (UInt16)((4 + k) * 256 + 35 + j);
+                                                    adrReadBlock = (UInt16)((4 + i * 32 + k) * 256 + 35 + j);
                                                     ar = GetOneReadConfSize(adrReadBlock);
                                                     if (ar != null)
                                                     {
