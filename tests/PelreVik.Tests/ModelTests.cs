@@ -93,5 +93,17 @@ namespace PelreVik.Tests
             dev.SaveZoneFInStructFromReadSize(new StringBuilder(), 6, ds, ds);
             Assert.NotNull(ds.zones_f.FindBynumber(7));
         }
+
+        // Подключенные к концентратору: открытка 0x401 - тип устройства по младшему байту его адреса
+        [Fact]
+        public void GetChildrnList_RouterChildAddressIsItsSlot()
+        {
+            BaseDevice router = new BaseDevice(0x503) { DevType = DEVICES.PH_E_ROUTER };
+            byte[] page = new byte[32];
+            page[5] = (byte)DEVICES.PH_INPUT;
+            router.ReadSizeConfChange(0x401, page);
+
+            Assert.Equal(5, Assert.Single(router.GetChildrnList(false)).Adress);
+        }
     }
 }

@@ -95,10 +95,9 @@ namespace PelreVik
                                 case ZBUS.DEVICES.PH_E_ROUTER:
                                     for (int i = 0; i < sizePage; i++)
                                     {
-                                        // adrP is never assigned on the router path, so it stays 0
-                                        // here and (0 - 1) * 32 + i wraps in the byte cast: i = 0
-                                        // gives 224, i = 5 gives 229.
-                                        adrCH = (byte)((((adrP - 1) * maxSizePage) + i));
+                                        // Page j holds the child types by the low byte of the child
+                                        // address, 32 to a page: page 0, i = 5 gives address 5.
+                                        adrCH = (byte)(((j * maxSizePage) + i));
                                         vnd = fromSizeConf ? baseConf.GetDataByte(i) : baseConfR[i];
                                         ZBUS.DEVICES tempDEV = ZBUS.DEVICES.UNKNOWN;
                                         try
