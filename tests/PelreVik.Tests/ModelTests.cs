@@ -105,5 +105,28 @@ namespace PelreVik.Tests
 
             Assert.Equal(5, Assert.Single(router.GetChildrnList(false)).Adress);
         }
+
+        // Копирование платы 5 из файла: сетевые строки платы 6 в целевых данных остаются
+        [Fact]
+        public void CopyOneDeviceData_Plat_KeepsIPRowsOfOtherPanel()
+        {
+            CfgDataSet source = new CfgDataSet();
+            AddPanelC(source, 5);
+            CfgDataSet target = new CfgDataSet();
+            AddPanelC(target, 5);
+            AddPanelC(target, 6);
+            CfgDataSet.tcp_ipRow ip = target.tcp_ip.Newtcp_ipRow();
+            ip.address = 6;
+            target.tcp_ip.Addtcp_ipRow(ip);
+            CfgDataSet.GroupSendIPRow grp = target.GroupSendIP.NewGroupSendIPRow();
+            grp.address = 6;
+            grp.IPValue = 1;
+            target.GroupSendIP.AddGroupSendIPRow(grp);
+
+            new BaseDevice(5) { DevType = DEVICES.PHE_C_PANEL }.CopyOneDeviceData_Plat(source, target);
+
+            Assert.NotNull(target.tcp_ip.FindByaddress(6));
+            Assert.Single(target.GroupSendIP.Select("address = 6"));
+        }
     }
 }

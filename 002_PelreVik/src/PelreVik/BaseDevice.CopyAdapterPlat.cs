@@ -612,10 +612,10 @@ namespace PelreVik
 
                     # region для ПК
 
-                    // An empty filter selects every row, so every tcp_ip row in target is removed,
-                    // for all devices. CopyOneDeviceDataPlat later refills this device's row and
-                    // its children from source.
-                    dTartIProws = (CfgDataSet.tcp_ipRow[])target.tcp_ip.Select("");
+                    // Only this device's tcp_ip row is removed, as in FormTableDown_Plat.
+                    // CopyOneDeviceDataPlat later refills this device's row and its children from
+                    // source.
+                    dTartIProws = (CfgDataSet.tcp_ipRow[])target.tcp_ip.Select(string.Format("address={0}", this.FullAdress));
                     if (dTartIProws != null)
                     {
                         for (int i = 0; i < dTartIProws.Length; i++)
@@ -623,8 +623,8 @@ namespace PelreVik
                     }
                     target.tcp_ip.AcceptChanges();
 
-                    // Same as above: the whole GroupSendIP table in target is emptied.
-                    dTartGrpIProws = (CfgDataSet.GroupSendIPRow[])target.GroupSendIP.Select("");
+                    // Same as above: only this device's GroupSendIP rows are removed.
+                    dTartGrpIProws = (CfgDataSet.GroupSendIPRow[])target.GroupSendIP.Select(string.Format("address={0}", this.FullAdress));
                     if (dTartGrpIProws != null)
                     {
                         for (int i = 0; i < dTartGrpIProws.Length; i++)
