@@ -128,5 +128,19 @@ namespace PelreVik.Tests
             Assert.NotNull(target.tcp_ip.FindByaddress(6));
             Assert.Single(target.GroupSendIP.Select("address = 6"));
         }
+
+        // Чтение АМ(в) с прибора: контрольная запись 0x301 - флаг, зона (2 байта), байт 3, текст с байта 4.
+        [Fact]
+        public void FormTableDown_AMI_ReadsControlTextFromByte4()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            BaseDevice dev = new BaseDevice(0x105) { DevType = DEVICES.PH_INPUT };
+            for (uint k = 0x201; k <= 0x208; k++) dev.ReadSizeConfChange(k, new byte[32]);
+            dev.ReadSizeConfChange(0x301, new byte[] { 0, 5, 0, 0, (byte)'A', (byte)'B' });
+
+            dev.FormTableDown_AMI(ds, 0, false);
+
+            Assert.Equal("AB", ds.ph_amin.FindByaddress(0x105).textZone);
+        }
     }
 }

@@ -547,10 +547,8 @@ namespace PelreVik {
                     controlRow.numberZone = dat[1];
                     controlRow.numberZoneHIght = dat[2];
                     if (dat.Length > 3) {
-                        // Text starts at byte 4 and is capped at 20 bytes. With dat.Length exactly
-                        // 4 the copy would read past the end; the catch logs the error and the
-                        // text stays as zero bytes.
-                        int l = ((dat.Length - 3) > 20) ? 20 : (dat.Length - 3);
+                        // Text starts at byte 4 and is capped at 20 bytes.
+                        int l = ((dat.Length - 4) > 20) ? 20 : (dat.Length - 4);
                         dat8 = new byte[l];
                         try { Array.Copy(dat, 4, dat8, 0, l); } catch (Exception er) { PelreVikMain.AddException(er); }
                     }
