@@ -131,16 +131,18 @@ namespace PelreVik.Tests
 
         // Чтение АМ(в) с прибора: контрольная запись 0x301 - флаг, зона (2 байта), байт 3, текст с байта 4.
         [Fact]
-        public void FormTableDown_AMI_ReadsControlTextFromByte4()
+        public void FormTableDown_AMI_ReadsControlTextAndAllInputs()
         {
             CfgDataSet ds = new CfgDataSet();
             BaseDevice dev = new BaseDevice(0x105) { DevType = DEVICES.PH_INPUT };
-            for (uint k = 0x201; k <= 0x208; k++) dev.ReadSizeConfChange(k, new byte[32]);
+            for (uint k = 0x201; k <= 0x208; k++) if (k != 0x204) dev.ReadSizeConfChange(k, new byte[32]);
             dev.ReadSizeConfChange(0x301, new byte[] { 0, 5, 0, 0, (byte)'A', (byte)'B' });
 
             dev.FormTableDown_AMI(ds, 0, false);
 
             Assert.Equal("AB", ds.ph_amin.FindByaddress(0x105).textZone);
+            // вход 4 не прочитан - выключен, остальные входы на месте
+            Assert.Equal(8, ds.ph_amin_io.Count);
         }
     }
 }

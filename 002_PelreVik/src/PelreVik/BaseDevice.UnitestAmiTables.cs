@@ -571,9 +571,8 @@ namespace PelreVik {
                 aminioRow = target.ph_amin_io.Newph_amin_ioRow();
                 aminioRow.address = this.FullAdress;
                 aminioRow.io_num = (byte)(j + 1);
-                // Every input key must return data: a null result throws NullReferenceException
-                // and aborts the remaining inputs.
-                if (dat[0] == 0) {          // если вход не прописан 
+                // An input key with no data gives a disabled input, as a zero first byte does.
+                if (dat == null || dat[0] == 0) {          // если вход не прописан 
                     aminioRow.enabled = false;
                 } else {
                     aminioRow.enabled = true;
