@@ -144,5 +144,20 @@ namespace PelreVik.Tests
             // вход 4 не прочитан - выключен, остальные входы на месте
             Assert.Equal(8, ds.ph_amin_io.Count);
         }
+
+        // Чтение АМ(сд) с прибора: 10 входов 0x201..0x20A и контрольная запись 0x301.
+        [Fact]
+        public void FormTableDown_AMI_CD_ReadsAllInputs()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            BaseDevice dev = new BaseDevice(0x105) { DevType = DEVICES.PH_INPUT_CD };
+            for (uint k = 0x201; k <= 0x20A; k++) if (k != 0x204) dev.ReadSizeConfChange(k, new byte[32]);
+            dev.ReadSizeConfChange(0x301, new byte[28]);
+
+            dev.FormTableDown_AMI_CD(ds, 0, false);
+
+            // вход 4 не прочитан - выключен, остальные входы на месте
+            Assert.Equal(10, ds.ph_amin_io.Count);
+        }
     }
 }

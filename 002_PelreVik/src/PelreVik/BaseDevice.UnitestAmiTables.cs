@@ -743,7 +743,8 @@ namespace PelreVik {
 
                 aminioRow.io_num = (byte)(l + 1);
 
-                if (dat[0] == 0) {          // если вход не прописан 
+                // An input key with no data gives a disabled input, as a zero first byte does.
+                if (dat == null || dat[0] == 0) {          // если вход не прописан 
                     aminioRow.enabled = false;
                 } else {
                     // The input is enabled only by bit 0 of the first byte; a nonzero byte without
