@@ -152,10 +152,12 @@ namespace PelreVik.Tests
             CfgDataSet ds = new CfgDataSet();
             BaseDevice dev = new BaseDevice(0x105) { DevType = DEVICES.PH_INPUT_CD };
             for (uint k = 0x201; k <= 0x20A; k++) if (k != 0x204) dev.ReadSizeConfChange(k, new byte[32]);
-            dev.ReadSizeConfChange(0x301, new byte[28]);
+            // короткая контрольная запись: флаг и тип контроля, без времени
+            dev.ReadSizeConfChange(0x301, new byte[] { 1, 2, 38, 30 });
 
             dev.FormTableDown_AMI_CD(ds, 0, false);
 
+            Assert.Equal(2, ds.ph_aminCD_param.FindByaddress(0x105).typ_controlData);
             // вход 4 не прочитан - выключен, остальные входы на месте
             Assert.Equal(10, ds.ph_amin_io.Count);
         }

@@ -709,13 +709,12 @@ namespace PelreVik {
             controlRowPdsParam.address = this.FullAdress;
             keyVius = (UInt32)0x301;        // устанавливаем ключ
             dat = GetOneReadConfSize(keyVius);
-            // Byte 1 is the control data type and bytes 2..4 are notice, minute and hour. Bytes 3
-            // and 4 are read when the length is only above 2, so a 3- or 4-byte record throws
-            // here.
+            // Byte 1 is the control data type and bytes 2..4 are notice, minute and hour. A record
+            // of 2 to 4 bytes gives the type alone.
             if (dat != null && dat.Length > 1) {
 
                 controlRowPdsParam.typ_controlData = dat[1];
-                if (dat.Length > 2) {
+                if (dat.Length > 4) {
                     controlRowPdsParam.notice = dat[2];
                     controlRowPdsParam.minute = dat[3];
                     controlRowPdsParam.hour = dat[4];
