@@ -161,5 +161,23 @@ namespace PelreVik.Tests
             // вход 4 не прочитан - выключен, остальные входы на месте
             Assert.Equal(10, ds.ph_amin_io.Count);
         }
+
+        // Чтение АМ(р) с прибора: выходы 1..8 в ключах 513..520, 32 байта, текст с байта 12.
+        [Fact]
+        public void FormTableDown_AMO_ReadsOutputs()
+        {
+            CfgDataSet ds = new CfgDataSet();
+            BaseDevice dev = new BaseDevice(0x105) { DevType = DEVICES.PH_OUTPUT_RELAY };
+            // выход 1 - запись короче разбираемых 11 байт
+            dev.ReadSizeConfChange(513, new byte[] { 0, 0, (byte)NOTICES.FIRE_1 });
+            byte[] out2 = new byte[32];
+            out2[2] = (byte)NOTICES.FIRE_1;
+            dev.ReadSizeConfChange(514, out2);
+
+            dev.FormTableDown_AMO(ds, 0, false);
+
+            Assert.Null(ds.ph_amout_io.FindByaddressio_num(0x105, 1));
+            Assert.NotNull(ds.ph_amout_io.FindByaddressio_num(0x105, 2));
+        }
     }
 }

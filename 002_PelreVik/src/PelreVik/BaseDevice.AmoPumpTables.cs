@@ -132,11 +132,11 @@ namespace PelreVik
                     startKey = (uint)(512 + i + 1);
                     readAmo = GetOneReadConfSize(startKey);
                     // Outputs 1..8 are stored under keys 513..520.
-                    if (readAmo != null && readAmo.Length > 1)
+                    if (readAmo != null && readAmo.Length > 10)
                     {
                         // Byte 2 set to 0 or 255 marks the output as unused, and it gets a default
-                        // row below. A record that is null or 1 byte long produces no row for that
-                        // output at all.
+                        // row below. A record that is null or shorter than 11 bytes produces no
+                        // row for that output at all.
                         if (readAmo[x_no] == 0 || readAmo[x_no] == 255)
                             flag = false;
                         else
