@@ -170,14 +170,16 @@ namespace PelreVik.Tests
             BaseDevice dev = new BaseDevice(0x105) { DevType = DEVICES.PH_OUTPUT_RELAY };
             // выход 1 - запись короче разбираемых 11 байт
             dev.ReadSizeConfChange(513, new byte[] { 0, 0, (byte)NOTICES.FIRE_1 });
-            byte[] out2 = new byte[32];
+            // выход 2 - без текста, после текста модуля (ключ 1025, текст с байта 4)
+            byte[] out2 = new byte[12];
             out2[2] = (byte)NOTICES.FIRE_1;
             dev.ReadSizeConfChange(514, out2);
+            dev.ReadSizeConfChange(1025, new byte[] { 1, 0, 0, 0, (byte)'M' });
 
             dev.FormTableDown_AMO(ds, 0, false);
 
             Assert.Null(ds.ph_amout_io.FindByaddressio_num(0x105, 1));
-            Assert.NotNull(ds.ph_amout_io.FindByaddressio_num(0x105, 2));
+            Assert.Equal("", ds.ph_amout_io.FindByaddressio_num(0x105, 2).text);
         }
     }
 }

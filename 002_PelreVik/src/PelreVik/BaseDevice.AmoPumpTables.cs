@@ -189,6 +189,7 @@ namespace PelreVik
                             // Bit 2 of byte 10 sets priority mode for every output type.
                             if (readAmo[x_act_start + 4] / 4 % 2 == 1) amout_IoRow1.rejim_prioritet = true;
                             else amout_IoRow1.rejim_prioritet = false;
+                            textAmo = null;
                             if (readAmo.Length > x_dost)
                             {
                                 // The text is capped at 20 bytes.
@@ -205,8 +206,7 @@ namespace PelreVik
 
 
                             }
-                            // textAmo is not cleared between outputs. If this record has no text,
-                            // a text read earlier in this call is applied to this output.
+                            // A record with no text leaves the column default, an empty text.
                             if (textAmo != null) amout_IoRow1.text = StaticFunction.SetTextString(textAmo);
                             target.ph_amout_io.Addph_amout_ioRow(amout_IoRow1);
                             target.ph_amout_io.AcceptChanges();
