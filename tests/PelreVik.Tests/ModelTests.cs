@@ -137,10 +137,13 @@ namespace PelreVik.Tests
             BaseDevice dev = new BaseDevice(0x105) { DevType = DEVICES.PH_INPUT };
             for (uint k = 0x201; k <= 0x208; k++) if (k != 0x204) dev.ReadSizeConfChange(k, new byte[32]);
             dev.ReadSizeConfChange(0x301, new byte[] { 0, 5, 0, 0, (byte)'A', (byte)'B' });
+            // вход 1 включен, зона 1, без текста
+            dev.ReadSizeConfChange(0x201, new byte[] { 1, 0, 0, 0, 1, 0 });
 
             dev.FormTableDown_AMI(ds, 0, false);
 
             Assert.Equal("AB", ds.ph_amin.FindByaddress(0x105).textZone);
+            Assert.Equal("", ds.ph_amin_io.Single(r => r.io_num == 1).text);
             // вход 4 не прочитан - выключен, остальные входы на месте
             Assert.Equal(8, ds.ph_amin_io.Count);
         }
@@ -154,10 +157,14 @@ namespace PelreVik.Tests
             for (uint k = 0x201; k <= 0x20A; k++) if (k != 0x204) dev.ReadSizeConfChange(k, new byte[32]);
             // короткая контрольная запись: флаг и тип контроля, без времени
             dev.ReadSizeConfChange(0x301, new byte[] { 1, 2, 38, 30 });
+            // вход 1 с текстом "X", вход 2 без текста (зона с байта 10, текст с байта 12)
+            dev.ReadSizeConfChange(0x201, new byte[] { 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 0, (byte)'X' });
+            dev.ReadSizeConfChange(0x202, new byte[] { 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 2, 0 });
 
             dev.FormTableDown_AMI_CD(ds, 0, false);
 
             Assert.Equal(2, ds.ph_aminCD_param.FindByaddress(0x105).typ_controlData);
+            Assert.Equal("", ds.ph_amin_io.Single(r => r.io_num == 2).text);
             // вход 4 не прочитан - выключен, остальные входы на месте
             Assert.Equal(10, ds.ph_amin_io.Count);
         }

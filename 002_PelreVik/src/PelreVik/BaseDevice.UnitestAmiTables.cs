@@ -595,10 +595,9 @@ namespace PelreVik {
                         locOffSet = 12;
                     }
 
+                    dat8 = null;
                     if (dat.Length > locOffSet) {
                         int l = ((dat.Length - locOffSet) > 20) ? 20 : (dat.Length - locOffSet);
-                        // dat8 is declared outside the loop, so an input with no text bytes reuses
-                        // the previous input's text.
                         dat8 = new byte[l];
                         try { Array.Copy(dat, locOffSet, dat8, 0, l); } catch (Exception er) { PelreVikMain.AddException(er); }
                     }
@@ -752,6 +751,7 @@ namespace PelreVik {
                     if (StaticFunction.TESTBIT(dat[0], 0)) aminioRow.enabled = true;
                     aminioRow.zone = BitConverter.ToUInt16(dat, 10);
                     byte locOffSet = 12;
+                    dat8 = null;
                     if (dat.Length > locOffSet) {
                         int l2 = ((dat.Length - locOffSet) > 20) ? 20 : (dat.Length - locOffSet);
                         dat8 = new byte[l2];
