@@ -481,8 +481,8 @@ namespace PelreVik
                 for (int i = 1; i <= 127; i++)
                 {
                     this.SlaveDevicePanel.SetDevice(i, HOCHIKIDEVICES.UNKNOWN);
-                    // DeleteDevice looks up rows by the new full address, so rows saved under the
-                    // old address are not found by this loop.
+                    // The address change above cascades to the loop devices, so DeleteDevice finds
+                    // them under the new full address.
                     this.DeleteDevice(i);
                 }
                 this.flag_edit = true;
