@@ -454,7 +454,7 @@ namespace PelreVik
                     }
                     catch (Exception)
                     {
-                        row.time_out = (byte)WaitConfirmTimeNumericUpDown.Minimum;
+                        row.delay = (byte)WaitConfirmTimeNumericUpDown.Minimum;
                     }
            
                     try
