@@ -139,11 +139,15 @@ namespace PelreVik.Tests
             dev.ReadSizeConfChange(0x301, new byte[] { 0, 5, 0, 0, (byte)'A', (byte)'B' });
             // вход 1 включен, зона 1, без текста
             dev.ReadSizeConfChange(0x201, new byte[] { 1, 0, 0, 0, 1, 0 });
+            // вход 3 прибора версии 2: бит 5 - режим перегрузки, как его пишет GetConfigAmInput
+            dev.ver = new VersijaPR { VersijaPrefix = 2 };
+            dev.ReadSizeConfChange(0x203, new byte[] { 0x21, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0 });
 
             dev.FormTableDown_AMI(ds, 0, false);
 
             Assert.Equal("AB", ds.ph_amin.FindByaddress(0x105).textZone);
             Assert.Equal("", ds.ph_amin_io.Single(r => r.io_num == 1).text);
+            Assert.True(ds.ph_amin_io.Single(r => r.io_num == 3).rejim_overload);
             // вход 4 не прочитан - выключен, остальные входы на месте
             Assert.Equal(8, ds.ph_amin_io.Count);
         }

@@ -584,12 +584,12 @@ namespace PelreVik {
                     aminioRow.zone = BitConverter.ToUInt16(dat, 4);
                     byte locOffSet = 6;
                     // From version prefix 2 with more than 7 bytes, bits 3 and 4 set the fire
-                    // reset flag (bit 4 wins with value 2), bit 5 clear means overload mode, and
+                    // reset flag (bit 4 wins with value 2), bit 5 sets overload mode, and
                     // the text moves from offset 6 to 12.
                     if (ver != null && ver.VersijaPrefix >= 2 && dat.Length > 7) {
                         aminioRow.fireResetFlag = StaticFunction.TESTBIT(dat[0], 3) ? (byte)1 : (byte)0;
                         if (StaticFunction.TESTBIT(dat[0], 4)) aminioRow.fireResetFlag = 2;
-                        if (StaticFunction.TESTBIT(dat[0], 5)) aminioRow.rejim_overload = false; else aminioRow.rejim_overload = true;
+                        if (StaticFunction.TESTBIT(dat[0], 5)) aminioRow.rejim_overload = true; else aminioRow.rejim_overload = false;
                         aminioRow.offPowerTime = dat[6];
                         aminioRow.timeIgnore = dat[7];
                         locOffSet = 12;
