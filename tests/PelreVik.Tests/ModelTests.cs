@@ -85,6 +85,7 @@ namespace PelreVik.Tests
             byte[] head = new byte[32];
             head[0] = 7;
             dev.ReadSizeConfChange(0x2401, head);
+            dev.ReadSizeConfChange(0x201, new byte[32]);
 
             dev.FormTableDown_AdpRTU(ds, 0, false);
 
@@ -92,6 +93,8 @@ namespace PelreVik.Tests
             // зона устройства попадает в зоны, сохраняемые с прочитанным
             dev.SaveZoneFInStructFromReadSize(new StringBuilder(), 6, ds, ds);
             Assert.NotNull(ds.zones_f.FindBynumber(7));
+            // прочитанный адаптер снова собирается в конфигурацию для записи
+            Assert.NotNull(ZBUSBase.GetConfigAdapterRTU(ds, 0x602));
         }
 
         // Подключенные к концентратору: открытка 0x401 - тип устройства по младшему байту его адреса

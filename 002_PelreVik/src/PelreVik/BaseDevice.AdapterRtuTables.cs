@@ -224,7 +224,7 @@ namespace PelreVik
                 madp.port2_rejim = rejim_0;
 
                 madp.port3_rate = default_rate1;
-                madp.port2_parity = MODBUSBase.GetParityStringByCode(ParityInd.ODD);
+                madp.port3_parity = MODBUSBase.GetParityStringByCode(ParityInd.ODD);
                 madp.port3_rejim = rejim_0;
 
                 // Both branches currently set the same ports, with port 2 enabled and port 3
@@ -339,12 +339,13 @@ namespace PelreVik
                                         mdevic.delay = buf_device[3];
                                         mdevic.duration = BitConverter.ToUInt16(buf_device, 4);
                                         // The text is kept only when it is not filled with all
-                                        // 0x00 or all 0xFF. In those cases the text column is left
-                                        // unset.
+                                        // 0x00 or all 0xFF. In those cases the text is empty, as
+                                        // the writer sends an empty text.
                                         if (!StaticFunction.IsUneChar(bufTXT, 0, 0x00) && !StaticFunction.IsUneChar(bufTXT, 0xFF, 0x00))
                                         {
                                             mdevic.text = StaticFunction.SetTextString(bufTXT);
                                         }
+                                        else mdevic.text = "";
                                     }
                                 }
 
